@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AnimationEventReciever : MonoBehaviour{
+	public SerializableEvent[] events;
+
+	public void PlayEvent(int i){
+		events[i].Invoke();
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Default : MonoBehaviour
+{
+    void Start()
+    {
+        this.gameObject.GetComponent<MarshMallowManager>().enabled = true;
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "NarrativeObject", menuName = "LittleSingham_R/NarrativeObject", order = 0)]
+public class NarrativeObject : ScriptableObject
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class OnFlyEventsReciever : MonoBehaviour
+{
+    public void EnableHoverBoard(int i)
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PlayerDummy : MonoBehaviour
+{
+    public Animator animator;
+    public CharacterType characterType;
+}

@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class RewardSprite
+{
+    public UILabel Quantity;
+    public UISprite Sprite;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UpgradeLevelUI : MonoBehaviour {
+    public UILabel[] levelLabels;
+    public UISprite[] checkmarkSprites;
+}
