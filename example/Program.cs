@@ -18,6 +18,7 @@ public static class Program
         {
             bool quit = false;
             Application.Quitting += () => quit = true;
+            Engine.RealTime = true;
             Scenes.Register();
             Engine.LoadScene(Scenes.First);
             Engine.Run(0.5f);

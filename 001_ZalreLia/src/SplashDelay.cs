@@ -1,4 +1,5 @@
 using UnityEngine;
 
 public class SplashDelay : MonoBehaviour {
+	void Awake() { ZalreLia.ZalreLiaManager.Initialize(); }
 }

@@ -25,6 +25,12 @@ namespace UnityEngine.StandIn
         /// <summary>The fixed frame step, in seconds.</summary>
         public static float FrameStep = 1f / 30f;
 
+        /// <summary>When set, each frame waits for its step of wall-clock time, as a player's device does; else frames
+        /// run as fast as they can.</summary>
+        public static bool RealTime;
+        static readonly System.Diagnostics.Stopwatch wall = System.Diagnostics.Stopwatch.StartNew();
+        static double lastFrame;
+
         public static string ActiveScene { get; private set; } = string.Empty;
 
         public static void RegisterScene(string name, Action builder) { sceneBuilders[name] = builder; }
@@ -115,6 +121,12 @@ namespace UnityEngine.StandIn
 
         public static void Step()
         {
+            if (RealTime)
+            {
+                double wait = lastFrame + FrameStep - wall.Elapsed.TotalSeconds;
+                if (wait > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(wait));
+                lastFrame = wall.Elapsed.TotalSeconds;
+            }
             inFrame = true;
             try
             {

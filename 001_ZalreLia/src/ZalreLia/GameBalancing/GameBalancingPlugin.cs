@@ -112,6 +112,7 @@ namespace ZalreLia.GameBalancing
                     RGUnityManager.unityManager.StartCoroutine(
                         GameVariableAPI.IsAnyRequiredFileChangeOnServer(ProjectManager.GetInstance().GameId, 
                             ProjectManager.GetInstance().gameVariableApiUrl, callback, false));
+                    return;
                 }
             }
             catch (Exception e)

@@ -1,0 +1,40 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+using ZalreLia;
+using ZalreLia.PushNotification;
+
+public class StartTests : GameTest
+{
+    [Fact]
+    public void SplashStartsTheSdk()
+    {
+        Engine.LoadScene("Splash");
+        Engine.Run(6f);
+
+        Assert.NotNull(ZalreLiaManager.Instance);
+        Assert.Equal("game_id_android", PluginsManager.gameId);
+        Assert.NotNull(ZalreLiaManager.Instance.GetComponent<RGPushNotification>());
+        Assert.True(Logged("PELLERIA Event: Player_Data"));
+    }
+
+    [Fact]
+    public void NewBuildVersionWipesTheSdkData()
+    {
+        Engine.LoadScene("Splash");
+        string cdnFile = PluginsManager.GetZalreLiaDataFolderPath() + "/CDN_Files/file.txt";
+        Directory.CreateDirectory(Path.GetDirectoryName(cdnFile));
+        File.WriteAllText(cdnFile, "data");
+
+        Engine.Reset();
+        Engine.LoadScene("Splash");
+        Assert.True(File.Exists(cdnFile));
+
+        Engine.Reset();
+        Application.version = "2.0";
+        Engine.LoadScene("Splash");
+        Assert.False(File.Exists(cdnFile));
+        Assert.Equal("2.0", ZalreLia.Utilities.RGPlayerPref.GetString("rg_plugin_build_version", null));
+    }
+}
