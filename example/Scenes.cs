@@ -10,6 +10,7 @@ public static partial class Scenes
     public static void Register()
     {
         Engine.RegisterScene("Splash", Splash);
+        Engine.RegisterScene(Main, MainScene);
     }
 
     static void Splash()

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public enum CharacterType
+{
+    CHARACTER_1,
+    CHARACTER_2,
+    CHARACTER_3,
+    CHARACTER_4,
+    CHARACTER_5,
+    NONE
+}
+
+public class CharacterManager : MonoBehaviour
+{
+    public static CharacterManager instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    public CharacterType CurrentSelChar
+    {
+        get { return (CharacterType)PlayerPrefs.GetInt("CurrentSelChar", 0); }
+        set { PlayerPrefs.SetInt("CurrentSelChar", (int)value); }
+    }
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class DataManager : MonoBehaviour
+{
+    public static DataManager instance;
+
+    private int score;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    public int RunNumber
+    {
+        get { return PlayerPrefs.GetInt("RunNumber", 0); }
+        set { PlayerPrefs.SetInt("RunNumber", value); }
+    }
+
+    public int GetProgressionLevel()
+    {
+        return PlayerPrefs.GetInt("ProgressionLevel", 0);
+    }
+
+    public int getScore()
+    {
+        return score;
+    }
+
+    public int GetDailyLettersCount()
+    {
+        return PlayerPrefs.GetInt("DailyLettersCount", 0);
+    }
+
+    public int GetTotalDaysForDailyChallenge()
+    {
+        return PlayerPrefs.GetInt("TotalDaysForDailyChallenge", 0);
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class GUIManager : MonoBehaviour
+{
+    public static GUIManager instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class InfiniteObjectGenerator : MonoBehaviour
+{
+    public static InfiniteObjectGenerator instance;
+
+    [HideInInspector]
+    public float CurrentMovingDistance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}
