@@ -1,5 +1,5 @@
 using UnityEngine;
 
 public class SplashDelay : MonoBehaviour {
-	void Awake() { ZalreLia.ZalreLiaManager.Initialize(); }
+	void Awake() { ZalreLia.ZalreLiaManager.Initialize(); ZalreLia.ZalreLiaManager.RegisterRGPushNotification(); }
 }
