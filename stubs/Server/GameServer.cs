@@ -32,6 +32,7 @@ namespace Stubs.Server
         public int Status = 200;
         public byte[] Body = new byte[0];
         public string ContentType = "application/json";
+        public Dictionary<string, string> Headers = new Dictionary<string, string>();
 
         public Reply() { }
         public Reply(string body) { Body = Encoding.UTF8.GetBytes(body); }
@@ -53,6 +54,11 @@ namespace Stubs.Server
 
         /// <summary>Where the server keeps what it is sent (scores, purchases); a fresh folder each start.</summary>
         public string StoreFolder { get; private set; }
+
+        /// <summary>Test switch: how far the server's clock (its Date) is from this machine's.</summary>
+        public TimeSpan ClockOffset;
+
+        public DateTime Now { get { return DateTime.UtcNow + ClockOffset; } }
 
         static GameServer()
         {
@@ -125,7 +131,8 @@ namespace Stubs.Server
                 HttpListenerResponse response = context.Response;
                 response.StatusCode = reply.Status;
                 response.ContentType = reply.ContentType;
-                response.Headers["Date"] = DateTime.UtcNow.ToString("r");
+                response.Headers["Date"] = Now.ToString("r");
+                foreach (KeyValuePair<string, string> h in reply.Headers) response.Headers[h.Key] = h.Value;
                 response.ContentLength64 = reply.Body.Length;
                 response.OutputStream.Write(reply.Body, 0, reply.Body.Length);
                 response.Close();

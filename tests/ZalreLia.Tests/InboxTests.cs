@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using System.Linq;
+using Stubs.Server;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+using ZalreLia.InboxSystem;
+using ZalreLia.Utilities;
+
+public class InboxTests : GameTest
+{
+    List<Reward> Refresh()
+    {
+        List<Reward> rewards = null;
+        Inbox.RefreshServerInboxData((list, done) => rewards = list, true, "en", 0);
+        Engine.RunUntil(() => rewards != null, 1f);
+        return rewards;
+    }
+
+    [Fact]
+    public void InboxFetchesActiveRewardsSortedWithImages()
+    {
+        using (GameServer.Start())
+        {
+            Engine.LoadScene("Splash");
+            List<Reward> rewards = Refresh();
+
+            Assert.Equal(new long[] { 302, 301 }, rewards.Select(r => r.RewardId));
+            Assert.True(Engine.RunUntil(() => rewards[0].TextureRewardImage != null && rewards[1].TextureNPCImage != null, 1f));
+            Assert.Equal(64, rewards[1].GetRewardImage().width);
+            Assert.Equal(2, Inbox.GetNewRewardCount());
+
+            Application.internetReachability = NetworkReachability.NotReachable;
+            Inbox.PushLocalRewardToInbox(new Reward { RewardName = "Daily naans" });
+            Assert.Equal(3, Inbox.GetNewRewardCount());
+            Assert.Equal(3, Inbox.RefreshLocalInboxData(0).Count);
+            Inbox.Instance.CollectAllRewards();
+            Assert.Equal(0, Inbox.GetNewRewardCount());
+            Assert.Empty(Inbox.RefreshLocalInboxData(0));
+        }
+    }
+
+    [Fact]
+    public void ExpiryAndTheSavedCopy()
+    {
+        using (GameServer.Start())
+        {
+            Engine.LoadScene("Splash");
+            Refresh();
+            Engine.Run(1f);
+            List<Reward> again = Refresh();
+
+            Assert.Equal(new long[] { 302, 301 }, again.Select(r => r.RewardId));
+            Assert.NotNull(again[1].GetRewardImage());
+            Inbox.PushLocalRewardToInbox(new Reward { RewardName = "Late", expiredTimeStamp = Util.GetMilliSeconds(System.DateTime.UtcNow) - 1000 });
+            Inbox.PushLocalRewardToInbox(new Reward { RewardName = "Kept" });
+            Assert.Equal(new[] { "Festival gift", "Welcome back", "Kept" }, Inbox.GetRewardList().Select(r => r.RewardName));
+        }
+    }
+}

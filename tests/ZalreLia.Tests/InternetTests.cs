@@ -1,0 +1,34 @@
+using System;
+using Stubs.Server;
+using UnityEngine.StandIn;
+using Xunit;
+using ZalreLia.Internet;
+using ZalreLia.Utilities;
+
+public class InternetTests : GameTest
+{
+    [Fact]
+    public void MonitorFollowsTheServer()
+    {
+        GameServer server = GameServer.Start();
+        server.ClockOffset = TimeSpan.FromHours(3);
+        Engine.RealTime = true;
+        try
+        {
+            Engine.LoadScene("Splash");
+            RGInternetConnection.StartInternetMonitoring();
+
+            Assert.True(Engine.RunUntil(() => RGInternet.Instance.CurrentRealTimeMillis > 0, 5f));
+            Assert.True(RGInternetConnection.IsInternetConnected);
+            Assert.InRange(RGTimer.Instance.CurrentMilliSeconds - Util.GetMilliSeconds(DateTime.UtcNow.AddHours(3)), -3000, 3000);
+            server.Stop();
+            Assert.True(Engine.RunUntil(() => !RGInternetConnection.IsInternetConnected, 10f));
+        }
+        finally
+        {
+            RGInternetConnection.StopInternetMonitoring();
+            server.Dispose();
+            Engine.RealTime = false;
+        }
+    }
+}
