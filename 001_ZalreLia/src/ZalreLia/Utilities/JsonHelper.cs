@@ -19,6 +19,11 @@ namespace ZalreLia.Utilities
             return helper.SerializeObject(obj);
         }
 
+        public static string SerializeObject<T>(T obj)
+        {
+            return helper.SerializeObject(obj);
+        }
+
         public static T DeserializeObject<T>(string json)
         {
             return helper.DeserializeObject<T>(json);
