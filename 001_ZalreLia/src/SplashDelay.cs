@@ -1,5 +1,8 @@
 using UnityEngine;
 
 public class SplashDelay : MonoBehaviour {
-	void Awake() { ZalreLia.ZalreLiaManager.Initialize(); }
+	void Awake() {
+		ZalreLia.ZalreLiaManager.Initialize();
+		ZalreLia.GameBalancing.GameBalancingPlugin.Initialize(ZalreLia.Utilities.DeviceInfoManager.GetLanguage(), false, null);
+	}
 }
