@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.StandIn;
 
@@ -15,7 +16,7 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
-        Engine.Reset();
+        NewProcess();
         string root = Path.Combine(Path.GetTempPath(), "ZalreLiaTests", Environment.ProcessId.ToString());
         if (Directory.Exists(root)) Directory.Delete(root, true);
         Application.DataRoot = root;
@@ -25,6 +26,23 @@ public abstract class GameTest : IDisposable
         keep = (message, stack, type) => { lock (Log) Log.Add(message); };
         Application.logMessageReceived += keep;
         Scenes.Register();
+    }
+
+    /// <summary>The SDK's game-variable state as a new process has it (strings, numbers and nulls).</summary>
+    static readonly Dictionary<FieldInfo, object> fresh = new Dictionary<FieldInfo, object>();
+
+    static GameTest()
+    {
+        foreach (Type t in new[] { typeof(ZalreLia.GameVariables.GameVariableAPI), typeof(ZalreLia.GameBalancing.GameBalancingPlugin) })
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (!f.IsLiteral && !f.IsInitOnly) fresh[f] = f.GetValue(null);
+    }
+
+    /// <summary>Objects, time and that state as a new process has them; the device's files stay.</summary>
+    protected static void NewProcess()
+    {
+        Engine.Reset();
+        foreach (KeyValuePair<FieldInfo, object> f in fresh) f.Key.SetValue(null, f.Value);
     }
 
     protected bool Logged(string text) { lock (Log) return Log.Exists(l => l.Contains(text)); }
