@@ -17,6 +17,11 @@ public class DataManager : MonoBehaviour
         set { PlayerPrefs.SetInt("RunNumber", value); }
     }
 
+    public int getLanguage()
+    {
+        return PlayerPrefs.GetInt("Language", (int)LanguageSelectionType.English);
+    }
+
     public int GetProgressionLevel()
     {
         return PlayerPrefs.GetInt("ProgressionLevel", 0);

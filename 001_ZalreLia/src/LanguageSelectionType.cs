@@ -1,0 +1,5 @@
+public enum LanguageSelectionType
+{
+    English,
+    Arabic
+}
