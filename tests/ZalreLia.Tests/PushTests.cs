@@ -1,3 +1,4 @@
+using Stubs.Server;
 using UnityEngine.StandIn;
 using Xunit;
 using ZalreLia;
@@ -11,11 +12,15 @@ public class PushTests : GameTest
     {
         string token = null;
         RGPushNotification.onPushNotificationRegistration = t => token = t;
-        Engine.LoadScene("Splash");
+        using (GameServer.Start())
+        {
+            Engine.LoadScene("Splash");
+            Assert.True(Engine.RunUntil(() => token != null, 1f));
+        }
 
+        Assert.Equal("{\"startHour\":22,\"endHour\":8}", Device.RGPushNotification.nightConfig);
         Assert.Equal("game_id_android", Device.RGPushNotification.gameId);
         Assert.Equal(ProjectManager.GetInstance().pushNotificationUrl, Device.RGPushNotification.url);
-        Assert.NotNull(token);
         Assert.Equal(token, RGPushNotification.GetPushNotificationToken());
         RGPushNotification.SetPushNotificationState(false);
         Assert.False(RGPushNotification.IsPushNotificationEnabled());
