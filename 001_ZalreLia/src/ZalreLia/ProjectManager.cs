@@ -16,6 +16,8 @@ namespace ZalreLia
         public string gameVariableApiUrl;
         public string inboxSystemUrl;
         public string pushNotificationUrl;
+        public string iapVerificationUrl;
+        public string purchaseVerificationUrl;
 
         /// <summary> Game id of this build's platform </summary>
         public string GameId

@@ -207,7 +207,7 @@ namespace UnityEngine.StandIn
             }
             else
             {
-                c = (Component)Activator.CreateInstance(type, true);
+                c = (Component)NewScript(type);
                 c.go = go;
                 go.components.Add(c);
                 Serialization.InitDefaults(c);
@@ -218,6 +218,17 @@ namespace UnityEngine.StandIn
             if (building != null) building.Add(c);
             else if (c is MonoBehaviour mb && go.activeInHierarchy) Activate(mb);
             return c;
+        }
+
+        /// <summary>A script without a parameterless constructor is made as Unity makes it: only its base classes' constructors run.</summary>
+        static object NewScript(Type type)
+        {
+            Type t = type;
+            while (t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) t = t.BaseType;
+            if (t == type) return Activator.CreateInstance(type, true);
+            object script = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+            t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null).Invoke(script, null);
+            return script;
         }
 
         static RectTransform ReplaceTransform(GameObject go)

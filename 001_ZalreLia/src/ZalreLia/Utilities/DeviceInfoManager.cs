@@ -34,6 +34,11 @@ namespace ZalreLia.Utilities
             return Application.version;
         }
 
+        public static string GetBundleIdentifier()
+        {
+            return Application.identifier;
+        }
+
         public static string GetDeviceUniqueIdentifier()
         {
             return SystemInfo.deviceUniqueIdentifier;

@@ -80,5 +80,25 @@ namespace ZalreLia.Utilities
                 (response, responseHeader) => callback(response == null ? null : Encoding.UTF8.GetString(response), responseHeader),
                 HTTPMethod.POST, tag, contentType));
         }
+
+        /// <summary> A blocking request through RGWebClient; the answer, or null on error </summary>
+        public static string WebClientMethod(string url, string data, HTTPMethod method = HTTPMethod.POST, int timeOutInSec = 10,
+            string contentType = "application/json", string accept = "text/plain")
+        {
+            try
+            {
+                using (RGWebClient client = new RGWebClient(timeOutInSec))
+                {
+                    client.Headers["Content-Type"] = contentType;
+                    client.Headers["Accept"] = accept;
+                    return method == HTTPMethod.GET ? client.DownloadString(url + data) : client.UploadString(url, data);
+                }
+            }
+            catch (Exception e)
+            {
+                ZalreLiaLogs.Log("NetworkUtil.WebClientMethod()->>Url: " + url + ", Error: " + e.Message);
+            }
+            return null;
+        }
     }
 }

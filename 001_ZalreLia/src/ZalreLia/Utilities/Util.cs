@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
+using Newtonsoft.Json;
 using UnityEngine;
 
 namespace ZalreLia.Utilities
@@ -209,5 +212,41 @@ namespace ZalreLia.Utilities
             if (texture != null)
                 UnityEngine.Object.Destroy(texture);
         }
+
+        /// <summary> The [Description] of an enum value, else its name </summary>
+        public static string GetDescription(this Enum value)
+        {
+            FieldInfo field = value.GetType().GetField(value.ToString());
+            DescriptionAttribute attribute = field == null ? null : field.GetCustomAttribute<DescriptionAttribute>();
+            return attribute != null ? attribute.Description : value.ToString();
+        }
+
+        public static T ParseEnum<T>(string value, Type enumType)
+        {
+            object result;
+            return Enum.TryParse(enumType, value, true, out result) ? (T)result : default(T);
+        }
+
+        /// <summary> Keeps an object in a file, with its types, as BinaryFormatter did </summary>
+        public static bool WriteObjectToStorage(object obj, string path)
+        {
+            return WriteFile(path, JsonConvert.SerializeObject(obj, storageSettings), false);
+        }
+
+        public static object ReadObjectFromStorage(string path)
+        {
+            try
+            {
+                string json = ReadFile(path);
+                return json == null ? null : JsonConvert.DeserializeObject(json, storageSettings);
+            }
+            catch (Exception e)
+            {
+                ZalreLiaLogs.Log("Util.ReadObjectFromStorage()->>Path: " + path + ", " + e.Message);
+            }
+            return null;
+        }
+
+        static readonly JsonSerializerSettings storageSettings = new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All };
     }
 }
