@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary> The store's products, read from Resources/IAP_Details; billing starts with them </summary>
+public class StoreData : MonoBehaviour
+{
+    public static StoreData instance;
+
+    public IAPData[] iapData = { new IAPData(), new IAPData(), new IAPData() };
+
+    void Awake()
+    {
+        instance = this;
+        new XMLReader().ReadIAPXML();
+        IAPManager.Initialize();
+    }
+}
