@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json.Linq;
 using Stubs.Device;
 using Stubs.Server;
 using UnityEngine;
@@ -44,7 +46,6 @@ public class BillingTests : GameTest
     public override void Dispose()
     {
         RGBillingPlugin.Paid = false;
-        IAPVerificationManager.timeoutForIAPVerification = 20;
         server.Dispose();
         base.Dispose();
     }
@@ -55,7 +56,7 @@ public class BillingTests : GameTest
         StartGame();
         Assert.Equal("₹159.00", IAPManager.instance.GetIAPPrice(Character));
 
-        Engine.Reset();
+        NewProcess();
         Application.internetReachability = NetworkReachability.NotReachable;
         StartGame();
         Assert.Equal("₹159.00", IAPManager.instance.GetIAPPrice(Character));
@@ -155,9 +156,15 @@ public class BillingTests : GameTest
     [Fact]
     public void ServerAnswerAfterTheTimeOutFails()
     {
+        string copy = Path.Combine(Application.DataRoot, "server");
+        Directory.CreateDirectory(copy);
+        foreach (string file in Directory.GetFiles(server.DataFolder)) File.Copy(file, Path.Combine(copy, Path.GetFileName(file)));
+        server.DataFolder = copy;
+        JObject data = JObject.Parse(File.ReadAllText(Path.Combine(copy, "game_variables.json")));
+        data["gameVariables"]["TIME_OUT_FOR_IAP_VERIFICATION_IN_SEC"] = 5;
+        File.WriteAllText(Path.Combine(copy, "game_variables.json"), data.ToString());
         StartGame();
-        IAPVerificationManager.timeoutForIAPVerification = 1;
-        Checks.DelayMilliseconds = 2500;
+        Checks.DelayMilliseconds = 5500;
         Assert.False(Buy(Character, RGPurchaseType.NON_CONSUMABLE, Valid(Character, "nonconsumable")).isPurchased);
         Assert.True(Logged("isServerResponseNull_True"));
     }
