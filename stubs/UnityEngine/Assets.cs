@@ -69,7 +69,7 @@ namespace UnityEngine
         public static ScriptableObject CreateInstance(Type type)
         {
             ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
-            Serialization.InitDefaults(so);
+            StandIn.Serialization.InitDefaults(so);
             MethodInfo awake = type.GetMethod("Awake", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
             awake?.Invoke(so, null);
             MethodInfo onEnable = type.GetMethod("OnEnable", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
@@ -157,7 +157,7 @@ namespace UnityEngine
     {
         static readonly JsonSerializerSettings settings = new JsonSerializerSettings
         {
-            ContractResolver = new Serialization.UnityContractResolver(),
+            ContractResolver = new StandIn.Serialization.UnityContractResolver(),
             ObjectCreationHandling = ObjectCreationHandling.Replace,
         };
 
@@ -174,7 +174,7 @@ namespace UnityEngine
         {
             if (typeof(Object).IsAssignableFrom(type)) throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + ".'");
             object obj = Activator.CreateInstance(type, true);
-            Serialization.InitDefaults(obj);
+            StandIn.Serialization.InitDefaults(obj);
             JsonConvert.PopulateObject(json, obj, settings);
             return obj;
         }

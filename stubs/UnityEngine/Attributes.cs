@@ -54,4 +54,9 @@ namespace UnityEngine
     {
         [AttributeUsage(AttributeTargets.All)] public sealed class PreserveAttribute : Attribute { }
     }
+
+    namespace Serialization
+    {
+        [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class FormerlySerializedAsAttribute : Attribute { public FormerlySerializedAsAttribute(string oldName) { } }
+    }
 }

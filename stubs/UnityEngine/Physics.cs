@@ -134,7 +134,8 @@ namespace UnityEngine
             return all;
         }
 
-        /// <summary>Nearest hit of a box swept along the ray: each collider's box grown by the swept shape's half size.</summary>
+        /// <summary>Nearest hit of a box swept along the ray: each collider's box grown by the swept shape's half size.
+        /// As in Unity, a collider that the shape starts in is not hit.</summary>
         static bool Cast(Vector3 origin, Vector3 direction, Vector3 halfExtents, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction qti)
         {
             hitInfo = new RaycastHit();
@@ -146,7 +147,7 @@ namespace UnityEngine
                 if (c.isTrigger && (qti == QueryTriggerInteraction.Ignore || (qti == QueryTriggerInteraction.UseGlobal && !queriesHitTriggers))) continue;
                 Bounds b = c.bounds;
                 b.Expand(halfExtents * 2);
-                if (!RayBox(origin, dir, b, out float t) || t > maxDistance || t >= best) continue;
+                if (b.Contains(origin) || !RayBox(origin, dir, b, out float t) || t > maxDistance || t >= best) continue;
                 best = t;
                 hitInfo = new RaycastHit { collider = c, distance = t, point = origin + dir * t, normal = -dir };
             }
