@@ -36,4 +36,16 @@ public class DataManager : MonoBehaviour
     {
         return PlayerPrefs.GetInt("TotalDaysForDailyChallenge", 0);
     }
+
+    public bool getSFXState() { return PlayerPrefs.GetInt("sfx", 1) == 1; }
+    public bool getMusicState() { return PlayerPrefs.GetInt("music", 1) == 1; }
+
+    public int GetSlideCount() { return PlayerPrefs.GetInt("SlideCount", 0); }
+    public void SetSlideCount(int count) { PlayerPrefs.SetInt("SlideCount", count); }
+    public int GetCentreSlideCount() { return PlayerPrefs.GetInt("CentreSlideCount", 0); }
+    public void SetCentreSlideCount(int count) { PlayerPrefs.SetInt("CentreSlideCount", count); }
+    public int GetLeftSlideCount() { return PlayerPrefs.GetInt("LeftSlideCount", 0); }
+    public void SetLeftSlideCount(int count) { PlayerPrefs.SetInt("LeftSlideCount", count); }
+    public int GetRightSlideCount() { return PlayerPrefs.GetInt("RightSlideCount", 0); }
+    public void SetRightSlideCount(int count) { PlayerPrefs.SetInt("RightSlideCount", count); }
 }

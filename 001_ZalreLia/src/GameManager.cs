@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 public class GameManager : MonoBehaviour
@@ -13,8 +14,44 @@ public class GameManager : MonoBehaviour
     [HideInInspector]
     public string obstacleName;
 
+    // The run's state (runner kit).
+    public VillainAIController enemy;
+    [HideInInspector]
+    public bool gameActive;
+    [HideInInspector]
+    public bool shouldPlayerRun;
+    [HideInInspector]
+    public bool _gamePaused;
+    [HideInInspector]
+    public bool isReviveActive;
+    [HideInInspector]
+    public bool isBossFightActive;
+
+    public event Action<bool> onPauseGame;
+
     void Awake()
     {
         instance = this;
+    }
+
+    public bool isGameActive()
+    {
+        return gameActive;
+    }
+
+    public void startGame()
+    {
+        gameActive = shouldPlayerRun = true;
+        DataManager.instance.RunNumber++;
+        FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Run_Start();
+    }
+
+    public void pauseGame(bool pause)
+    {
+        _gamePaused = pause;
+        if (pause)
+            FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Run_Pause();
+        if (onPauseGame != null)
+            onPauseGame(pause);
     }
 }
