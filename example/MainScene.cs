@@ -13,6 +13,7 @@ public static partial class Scenes
         managers.AddComponent<CharacterManager>();
         new GameObject("GUIManager").AddComponent<GUIManager>();
         new GameObject("InfiniteObjectGenerator").AddComponent<InfiniteObjectGenerator>();
+        Billing();
         Run();
     }
 }
