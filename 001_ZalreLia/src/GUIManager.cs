@@ -4,6 +4,10 @@ public class GUIManager : MonoBehaviour
 {
     public static GUIManager instance;
 
+    public UILabel storeClothPriceTag;
+    [HideInInspector]
+    public bool shouldGetBackToClothsStore;
+
     void Awake()
     {
         instance = this;

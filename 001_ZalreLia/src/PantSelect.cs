@@ -16,6 +16,8 @@ public class PantSelect : MonoBehaviour {
 		{
 		    gameObject.transform.Find("Tick").gameObject.SetActive(true);	
 		}
+		SetPantPriceOnPriceTag();
+		GlowSelectedPant();
 	}
 	//check whether pant is selected
 

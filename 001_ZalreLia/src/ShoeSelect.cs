@@ -112,6 +112,7 @@ public class ShoeSelect : MonoBehaviour {
 			value = StoreViewCustomCharacter.instance.SetSoePrice(-1) ;
 		}
 		
+		GetShoePrice((int)shoe_ID) ;
 		StoreViewCustomCharacter.instance.SetCurrentShoesDes(shoeDes) ;
 		StoreViewCustomCharacter.instance.SetCurrentShoes((int)shoe_ID) ;
 		transform.parent.gameObject.GetComponent<ShowSelectedShoes>().GlowSelectedShoes();

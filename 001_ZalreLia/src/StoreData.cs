@@ -6,6 +6,7 @@ public class StoreData : MonoBehaviour
     public static StoreData instance;
 
     public IAPData[] iapData = { new IAPData(), new IAPData(), new IAPData() };
+    public CustomizationData[] customizationData;
 
     void Awake()
     {
