@@ -15,5 +15,6 @@ public static partial class Scenes
         new GameObject("InfiniteObjectGenerator").AddComponent<InfiniteObjectGenerator>();
         Billing();
         Run();
+        Store();
     }
 }
