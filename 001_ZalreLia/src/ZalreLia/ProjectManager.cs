@@ -16,6 +16,7 @@ namespace ZalreLia
         public string gameVariableApiUrl;
         public string inboxSystemUrl;
         public string pushNotificationUrl;
+        public string gameName;
 
         /// <summary> Game id of this build's platform </summary>
         public string GameId
