@@ -37,6 +37,29 @@ public class ArabicMenu : MonoBehaviour
  
     public void ArabicSetting()
     {
+        if (Prev_LanguageSelected != "Arabic")
+        {
+            Local_Pos = Store_GO.transform.localPosition;
+            Store_GO.transform.parent = Parent_Left.transform;
+            Store_GO.transform.localPosition = Settings_GO.transform.localPosition;
+
+            Settings_GO.transform.parent = Parent_Right.transform;
+            Settings_GO.transform.localPosition = Local_Pos;
+
+            if (LeaderBoard_GO != null)
+            {
+                Global_Pos = LeaderBoard_GO.transform.localPosition;
+                LeaderBoard_GO.transform.parent = Parent_TopLeft.transform;
+                LeaderBoard_GO.transform.localPosition = MenuDrawer_GO.transform.localPosition;
+                LeaderBoard_GO.GetComponent<UISprite>().flip = UIBasicSprite.Flip.Horizontally;
+            }
+
+            MenuDrawer_GO.transform.parent = Parent_TopRight.transform;
+            MenuDrawer_GO.transform.localPosition = Global_Pos;
+            MenuDrawer_GO.GetComponent<UISprite>().flip = UIBasicSprite.Flip.Horizontally;
+
+            Prev_LanguageSelected = "Arabic";
+        }
     }
 
     public void EnglishSetting()

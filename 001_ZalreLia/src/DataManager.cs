@@ -6,6 +6,9 @@ public class DataManager : MonoBehaviour
 
     private int score;
 
+    // The main menu's coin counter, shown again each time the menu opens.
+    public UILabel totalCoinsLabel;
+
     void Awake()
     {
         instance = this;
@@ -40,5 +43,15 @@ public class DataManager : MonoBehaviour
     public int GetTotalDaysForDailyChallenge()
     {
         return PlayerPrefs.GetInt("TotalDaysForDailyChallenge", 0);
+    }
+
+    public int GetTotalCoins()
+    {
+        return PlayerPrefs.GetInt("TotalCoins", 0);
+    }
+
+    public void ReAssignTotalCoins()
+    {
+        totalCoinsLabel.text = GetTotalCoins().ToString();
     }
 }
