@@ -1,7 +1,7 @@
 using UnityEngine;
 
-// MainScene_UI_No_Turns, the player's language: the popup texts in English and Arabic, the main menu whose buttons
-// change sides for Arabic, a label in the player's language, the coin counter.
+// MainScene_UI_No_Turns, the player's language and the festival: the popup texts in English and Arabic, the main menu
+// whose buttons change sides for Arabic, a label in the player's language, the coin counter, the festival banner.
 public static partial class Scenes
 {
     static void Language()
@@ -46,6 +46,10 @@ public static partial class Scenes
         play.English_Text = "PLAY";
         play.Arabic_text = "العب";
         Object.FindObjectOfType<DataManager>().totalCoinsLabel = MenuPart(menu, "TotalCoins", 300, 300).AddComponent<UILabel>();
+
+        BannerDisplay festival = menu.AddComponent<BannerDisplay>();
+        festival.banner = MenuPart(menu, "RepublicDayBanner", 0, 150);
+        festival.banner.AddComponent<UISprite>();
     }
 
     static GameObject MenuPart(GameObject parent, string name, float x, float y)

@@ -13,8 +13,15 @@ public class GameManager : MonoBehaviour
     [HideInInspector]
     public string obstacleName;
 
+    // The festival config (a CDN file) and the festival it makes active.
+    public FestivalsConfigData festivalsConfig;
+    [HideInInspector]
+    public Festival activeFestival;
+
     void Awake()
     {
         instance = this;
+        festivalsConfig.ReadDataFromPlugin();
+        activeFestival = festivalsConfig.data.festival;
     }
 }

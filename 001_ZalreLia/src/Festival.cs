@@ -1,0 +1,17 @@
+using System;
+
+public enum Festival
+{
+    None,
+    RepublicDay
+}
+
+[Serializable]
+public class MatkiPowerUpData
+{
+}
+
+[Serializable]
+public class ModakCollectibleData
+{
+}
