@@ -41,4 +41,44 @@ public class DataManager : MonoBehaviour
     {
         return PlayerPrefs.GetInt("TotalDaysForDailyChallenge", 0);
     }
+
+    public bool GetBronzebadge()
+    {
+        return PlayerPrefs.GetInt("BronzeBadge", 0) == 1;
+    }
+
+    public void SetBronzeBadge(bool unlocked)
+    {
+        PlayerPrefs.SetInt("BronzeBadge", unlocked ? 1 : 0);
+    }
+
+    public bool GetSilverbadge()
+    {
+        return PlayerPrefs.GetInt("SilverBadge", 0) == 1;
+    }
+
+    public void SetSilverBadge(bool unlocked)
+    {
+        PlayerPrefs.SetInt("SilverBadge", unlocked ? 1 : 0);
+    }
+
+    public bool GetGoldbadge()
+    {
+        return PlayerPrefs.GetInt("GoldBadge", 0) == 1;
+    }
+
+    public void SetGoldBadge(bool unlocked)
+    {
+        PlayerPrefs.SetInt("GoldBadge", unlocked ? 1 : 0);
+    }
+
+    public bool GetPlatinumbadge()
+    {
+        return PlayerPrefs.GetInt("PlatinumBadge", 0) == 1;
+    }
+
+    public void SetPlatinumBadge(bool unlocked)
+    {
+        PlayerPrefs.SetInt("PlatinumBadge", unlocked ? 1 : 0);
+    }
 }

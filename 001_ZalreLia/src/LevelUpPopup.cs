@@ -37,7 +37,7 @@ public class LevelUpPopup : MonoBehaviour {
 			GUIManager.instance.showGUI (GUIState.BadgeUnlock);
 			DataManager.instance.SetGoldBadge (true);	
 		}
-		else if((DataManager.instance.GetProgressionLevel() + 1) >= 100 && !DataManager.instance.GetGoldbadge())
+		else if((DataManager.instance.GetProgressionLevel() + 1) >= 100 && !DataManager.instance.GetPlatinumbadge())
 		{
 			GUIManager.instance.showGUI(GUIState.BadgeUnlock);
 			DataManager.instance.SetPlatinumBadge(true);

@@ -46,7 +46,7 @@ public class MissionXMLReader  {
 			}
 			else if(m_Language.ToString()=="Arabic")
 			{
-				FullText = ZalreLia.PluginsManager.GetFileData("GD_Missions_Hindi.txt");
+				FullText = ZalreLia.PluginsManager.GetFileData("GD_Missions_Arabic.txt");
 			}
 		}
 		
