@@ -3,6 +3,6 @@ using UnityEngine;
 public class SplashDelay : MonoBehaviour {
 	void Awake() {
 		ZalreLia.ZalreLiaManager.Initialize();
-		ZalreLia.GameBalancing.GameBalancingPlugin.Initialize(ZalreLia.Utilities.DeviceInfoManager.GetLanguage(), false, null);
+		ZalreLia.GameBalancing.GameBalancingPlugin.Initialize(ZalreLia.Utilities.DeviceInfoManager.GetLanguage(), false, ZalreLia.ZalreLiaManager.RegisterRGPushNotification);
 	}
 }
