@@ -14,5 +14,6 @@ public static partial class Scenes
         new GameObject("GUIManager").AddComponent<GUIManager>();
         new GameObject("InfiniteObjectGenerator").AddComponent<InfiniteObjectGenerator>();
         LevelUp();
+        Billing();
     }
 }
