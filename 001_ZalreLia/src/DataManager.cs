@@ -45,6 +45,57 @@ public class DataManager : MonoBehaviour
         return PlayerPrefs.GetInt("TotalDaysForDailyChallenge", 0);
     }
 
+    public bool getSFXState() { return PlayerPrefs.GetInt("sfx", 1) == 1; }
+    public bool getMusicState() { return PlayerPrefs.GetInt("music", 1) == 1; }
+
+    public int GetSlideCount() { return PlayerPrefs.GetInt("SlideCount", 0); }
+    public void SetSlideCount(int count) { PlayerPrefs.SetInt("SlideCount", count); }
+    public int GetCentreSlideCount() { return PlayerPrefs.GetInt("CentreSlideCount", 0); }
+    public void SetCentreSlideCount(int count) { PlayerPrefs.SetInt("CentreSlideCount", count); }
+    public int GetLeftSlideCount() { return PlayerPrefs.GetInt("LeftSlideCount", 0); }
+    public void SetLeftSlideCount(int count) { PlayerPrefs.SetInt("LeftSlideCount", count); }
+    public int GetRightSlideCount() { return PlayerPrefs.GetInt("RightSlideCount", 0); }
+    public void SetRightSlideCount(int count) { PlayerPrefs.SetInt("RightSlideCount", count); }
+    public bool GetBronzebadge()
+    {
+        return PlayerPrefs.GetInt("BronzeBadge", 0) == 1;
+    }
+
+    public void SetBronzeBadge(bool unlocked)
+    {
+        PlayerPrefs.SetInt("BronzeBadge", unlocked ? 1 : 0);
+    }
+
+    public bool GetSilverbadge()
+    {
+        return PlayerPrefs.GetInt("SilverBadge", 0) == 1;
+    }
+
+    public void SetSilverBadge(bool unlocked)
+    {
+        PlayerPrefs.SetInt("SilverBadge", unlocked ? 1 : 0);
+    }
+
+    public bool GetGoldbadge()
+    {
+        return PlayerPrefs.GetInt("GoldBadge", 0) == 1;
+    }
+
+    public void SetGoldBadge(bool unlocked)
+    {
+        PlayerPrefs.SetInt("GoldBadge", unlocked ? 1 : 0);
+    }
+
+    public bool GetPlatinumbadge()
+    {
+        return PlayerPrefs.GetInt("PlatinumBadge", 0) == 1;
+    }
+
+    public void SetPlatinumBadge(bool unlocked)
+    {
+        PlayerPrefs.SetInt("PlatinumBadge", unlocked ? 1 : 0);
+    }
+
     public int GetTotalCoins()
     {
         return PlayerPrefs.GetInt("TotalCoins", 0);
