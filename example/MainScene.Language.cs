@@ -1,7 +1,8 @@
 using UnityEngine;
 
-// MainScene_UI_No_Turns, the player's language and the festival: the popup texts in English and Arabic, the main menu
-// whose buttons change sides for Arabic, a label in the player's language, the coin counter, the festival banner.
+// MainScene_UI_No_Turns, the player's language and the festival: the popup texts in English and Arabic, and on the main
+// menu (MainScene.Run.cs) the buttons that change sides for Arabic, the Play label in the player's language, the coin
+// counter and the festival banner.
 public static partial class Scenes
 {
     static void Language()
@@ -27,7 +28,7 @@ public static partial class Scenes
         texts.youhave_Eng = "You have"; texts.youhave_Arb = "لديك";
         texts.NoVideo_Eng = "No video available"; texts.NoVideo_Arb = "لا يوجد فيديو متاح";
 
-        GameObject menu = new GameObject("MainMenu");
+        GameObject menu = GameObject.Find("MainMenu");
         ArabicMenu arabic = menu.AddComponent<ArabicMenu>();
         arabic.Parent_Left = MenuPart(menu, "Parent_Left", -400, -250);
         arabic.Parent_Right = MenuPart(menu, "Parent_Right", 400, -250);
@@ -40,7 +41,7 @@ public static partial class Scenes
         foreach (GameObject button in new[] { arabic.Settings_GO, arabic.Store_GO, arabic.MenuDrawer_GO, arabic.LeaderBoard_GO })
             button.AddComponent<UISprite>();
 
-        GameObject playLabel = MenuPart(menu, "PlayLabel", 0, -100);
+        GameObject playLabel = MenuPart(menu.transform.Find("Play").gameObject, "PlayLabel", 0, 0);
         playLabel.AddComponent<UILabel>();
         FixGUITextCS play = playLabel.AddComponent<FixGUITextCS>();
         play.English_Text = "PLAY";
