@@ -85,6 +85,16 @@ namespace ZalreLia.Utilities
             return Util.ConvertStringTo(GetString(key, null), defaultValue);
         }
 
+        public static void SetFloat(string key, float value)
+        {
+            SetString(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        }
+
+        public static void SetInt(string key, int value)
+        {
+            SetString(key, value.ToString());
+        }
+
         public static int GetInt(string key, int defaultValue)
         {
             return Util.ConvertStringTo(GetString(key, null), defaultValue);

@@ -56,7 +56,7 @@ namespace ZalreLia.Utilities
             }
         }
 
-        public static object GetObjectFromJson(Dictionary<string, object> jsonData, string key, object defaultValue)
+        public static object GetObjectFromJson(Dictionary<string, object> jsonData, string key, object defaultValue = null)
         {
             object value;
             return jsonData != null && jsonData.TryGetValue(key, out value) && value != null ? value : defaultValue;
@@ -90,6 +90,17 @@ namespace ZalreLia.Utilities
         public static DateTime GetDateFromMillis(long milliSeconds)
         {
             return epoch.AddMilliseconds(milliSeconds);
+        }
+
+        public static DateTime GetDateFromMillis(string milliSeconds)
+        {
+            return GetDateFromMillis(ConvertStringTo(milliSeconds, 0L));
+        }
+
+        public static T ParseEnum<T>(string value, Type enumType)
+        {
+            object result;
+            return Enum.TryParse(enumType, value, true, out result) ? (T)result : default(T);
         }
 
         /// <summary> Milliseconds since 1970 of an HTTP Date header (RFC 1123, GMT) </summary>
