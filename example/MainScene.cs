@@ -13,5 +13,6 @@ public static partial class Scenes
         managers.AddComponent<CharacterManager>();
         new GameObject("GUIManager").AddComponent<GUIManager>();
         new GameObject("InfiniteObjectGenerator").AddComponent<InfiniteObjectGenerator>();
+        Ads();
     }
 }

@@ -107,7 +107,7 @@ public class AdLadderPanel : MonoBehaviour
         {
             DateTime SavedDateTime = new DateTime(CurrTimerTicks);
             DateTime CurrDate = new DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day, ResetTime_Hour, 0, 0);
-            if (SavedDateTime < CurrDate)
+            if (SavedDateTime < ResetDateTime)
             {
                 bShowTimer = true;
             }

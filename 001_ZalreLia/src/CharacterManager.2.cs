@@ -24,4 +24,18 @@ public class CharacterManager : MonoBehaviour
         get { return (CharacterType)PlayerPrefs.GetInt("CurrentSelChar", 0); }
         set { PlayerPrefs.SetInt("CurrentSelChar", (int)value); }
     }
+
+    public bool IsAllCharacterUnlocked()
+    {
+        return GetNextCharacterToken() == CharacterType.NONE;
+    }
+
+    /// <summary> The first locked character, whose tokens the rewards collect </summary>
+    public CharacterType GetNextCharacterToken()
+    {
+        for (CharacterType type = CharacterType.CHARACTER_2; type < CharacterType.NONE; type++)
+            if (PlayerPrefs.GetInt("CharacterUnlocked_" + type, 0) == 0)
+                return type;
+        return CharacterType.NONE;
+    }
 }

@@ -36,4 +36,24 @@ public class DataManager : MonoBehaviour
     {
         return PlayerPrefs.GetInt("TotalDaysForDailyChallenge", 0);
     }
+
+    public int GetTotalCoins()
+    {
+        return PlayerPrefs.GetInt("TotalCoins", 0);
+    }
+
+    public void adjustTotalCoins(int amount)
+    {
+        PlayerPrefs.SetInt("TotalCoins", GetTotalCoins() + amount);
+    }
+
+    public int GetNumOfMysteryBoxCollected()
+    {
+        return PlayerPrefs.GetInt("NumOfMysteryBoxCollected", 0);
+    }
+
+    public void SetNumOfMysteryBoxCollected(int count)
+    {
+        PlayerPrefs.SetInt("NumOfMysteryBoxCollected", count);
+    }
 }

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class HUDPanel : MonoBehaviour
+{
+    public UILabel coinsLabel;
+
+    public void Updatelabels()
+    {
+        coinsLabel.text = DataManager.instance.GetTotalCoins().ToString();
+    }
+}
