@@ -1,7 +1,9 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Reflection;
 using Stubs.Device;
+using Stubs.Server;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -88,6 +90,28 @@ public class AdTests : GameTest
         Assert.Equal("pokkt_app_key", Pokkt.instance.AppKey);
         Assert.Equal("zapr_app_key", Zapr.instance.AppKey);
         Assert.True(AdMediationManager.IsSDKInitializedAlready(AdSdk.ZAPR));
+    }
+
+    [Fact]
+    public void ConfigDownloadedFromTheServerReplacesTheDefault()
+    {
+        using (GameServer server = GameServer.Start())
+        {
+            string copy = Path.Combine(Path.GetTempPath(), "ZalreLiaTests", "ads-server-" + Environment.ProcessId);
+            Directory.CreateDirectory(copy);
+            foreach (string file in Directory.GetFiles(server.DataFolder))
+                File.Copy(file, Path.Combine(copy, Path.GetFileName(file)), true);
+            File.WriteAllText(Path.Combine(copy, "rg_ad_mediation_config.txt"),
+                server.ReadData("rg_ad_mediation_config.txt").Replace("Countries\": false", "Countries\": true"));
+            server.DataFolder = copy;
+            IronSource.instance.HasVideo = true;
+            Engine.LoadScene("Splash");
+            RGAdMediationManager.Initialize(20);
+            Assert.True(AdMediationManager.IsVideoAdAvailable("Ladder_Ad"));
+
+            Engine.Run(2f);
+            Assert.False(AdMediationManager.IsVideoAdAvailable("Ladder_Ad"));
+        }
     }
 
     [Fact]
