@@ -17,6 +17,8 @@ namespace ZalreLia
         public string inboxSystemUrl;
         public string pushNotificationUrl;
         public string qrCodeUrlDomain;
+        public string iapVerificationUrl;
+        public string purchaseVerificationUrl;
 
         /// <summary> Game id of this build's platform </summary>
         public string GameId

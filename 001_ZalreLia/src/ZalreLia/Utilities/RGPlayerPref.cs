@@ -95,6 +95,11 @@ namespace ZalreLia.Utilities
             SetString(key, value.ToString());
         }
 
+        public static void DeleteKey(string key)
+        {
+            pref.DeleteKey(key);
+        }
+
         public static int GetInt(string key, int defaultValue)
         {
             return Util.ConvertStringTo(GetString(key, null), defaultValue);
