@@ -2,6 +2,8 @@ using UnityEngine;
 
 public enum GUIState
 {
+    BadgeUnlock,
+    LevelUp,
     EndGame
 }
 
@@ -9,6 +11,10 @@ public class GUIManager : MonoBehaviour
 {
     public static GUIManager instance;
 
+    public GameObject LevelUpPopup;
+    public GameObject BadgeUnlockPanel;
+    public GameObject LevelUpPanel;
+    public GameObject PauseMenu;
     public GameObject MainMenuPanel;
     public GameObject AdLadderPanel;
     public GameObject WelcomeBackPanel;
@@ -17,6 +23,11 @@ public class GUIManager : MonoBehaviour
     void Awake()
     {
         instance = this;
+    }
+
+    public void ShowLevelUpPopup(bool show)
+    {
+        LevelUpPopup.SetActive(show);
     }
 
     public void ActivateMainMenuPanel()
@@ -31,7 +42,13 @@ public class GUIManager : MonoBehaviour
 
     public void showGUI(GUIState state)
     {
-        if (state == GUIState.EndGame)
-            activateObject(EndGamePanel, true);
+        BadgeUnlockPanel.SetActive(state == GUIState.BadgeUnlock);
+        LevelUpPanel.SetActive(state == GUIState.LevelUp);
+        EndGamePanel.SetActive(state == GUIState.EndGame);
+    }
+
+    public void TogglePauseMenu(bool show)
+    {
+        PauseMenu.SetActive(show);
     }
 }
