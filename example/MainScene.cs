@@ -16,6 +16,7 @@ public static partial class Scenes
         LevelUp();
         Billing();
         Run();
+        Ads();
         Language();
     }
 }

@@ -56,6 +56,27 @@ public class DataManager : MonoBehaviour
     public void SetLeftSlideCount(int count) { PlayerPrefs.SetInt("LeftSlideCount", count); }
     public int GetRightSlideCount() { return PlayerPrefs.GetInt("RightSlideCount", 0); }
     public void SetRightSlideCount(int count) { PlayerPrefs.SetInt("RightSlideCount", count); }
+
+    public int GetTotalCoins()
+    {
+        return PlayerPrefs.GetInt("TotalCoins", 0);
+    }
+
+    public void adjustTotalCoins(int amount)
+    {
+        PlayerPrefs.SetInt("TotalCoins", GetTotalCoins() + amount);
+    }
+
+    public int GetNumOfMysteryBoxCollected()
+    {
+        return PlayerPrefs.GetInt("NumOfMysteryBoxCollected", 0);
+    }
+
+    public void SetNumOfMysteryBoxCollected(int count)
+    {
+        PlayerPrefs.SetInt("NumOfMysteryBoxCollected", count);
+    }
+
     public bool GetBronzebadge()
     {
         return PlayerPrefs.GetInt("BronzeBadge", 0) == 1;
@@ -94,11 +115,6 @@ public class DataManager : MonoBehaviour
     public void SetPlatinumBadge(bool unlocked)
     {
         PlayerPrefs.SetInt("PlatinumBadge", unlocked ? 1 : 0);
-    }
-
-    public int GetTotalCoins()
-    {
-        return PlayerPrefs.GetInt("TotalCoins", 0);
     }
 
     public void ReAssignTotalCoins()

@@ -2,7 +2,8 @@ using UnityEngine;
 
 public enum ClickType
 {
-    DisablePopup
+    DisablePopup,
+    OnDailyChallengeRewardClick
 }
 
 /// <summary> A popup's button: its click does what its click type names </summary>
@@ -16,6 +17,9 @@ public class GUIClickEventReceiver : MonoBehaviour
         {
             case ClickType.DisablePopup:
                 transform.parent.gameObject.SetActive(false);
+                break;
+            case ClickType.OnDailyChallengeRewardClick:
+                DailyChallengeReward.instance.OnDailyChallengeRewardClick();
                 break;
         }
     }

@@ -3,7 +3,8 @@ using UnityEngine;
 public enum GUIState
 {
     BadgeUnlock,
-    LevelUp
+    LevelUp,
+    EndGame
 }
 
 public class GUIManager : MonoBehaviour
@@ -14,6 +15,10 @@ public class GUIManager : MonoBehaviour
     public GameObject BadgeUnlockPanel;
     public GameObject LevelUpPanel;
     public GameObject PauseMenu;
+    public GameObject MainMenuPanel;
+    public GameObject AdLadderPanel;
+    public GameObject WelcomeBackPanel;
+    public GameObject EndGamePanel;
 
     void Awake()
     {
@@ -25,10 +30,21 @@ public class GUIManager : MonoBehaviour
         LevelUpPopup.SetActive(show);
     }
 
+    public void ActivateMainMenuPanel()
+    {
+        activateObject(MainMenuPanel, true);
+    }
+
+    public void activateObject(GameObject obj, bool state)
+    {
+        obj.SetActive(state);
+    }
+
     public void showGUI(GUIState state)
     {
         BadgeUnlockPanel.SetActive(state == GUIState.BadgeUnlock);
         LevelUpPanel.SetActive(state == GUIState.LevelUp);
+        EndGamePanel.SetActive(state == GUIState.EndGame);
     }
 
     public void TogglePauseMenu(bool show)

@@ -90,6 +90,11 @@ namespace ZalreLia.Utilities
             SetString(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
+        public static void SetInt(string key, int value)
+        {
+            SetString(key, value.ToString());
+        }
+
         public static void DeleteKey(string key)
         {
             pref.DeleteKey(key);

@@ -59,7 +59,7 @@ namespace ZalreLia.Utilities
             }
         }
 
-        public static object GetObjectFromJson(Dictionary<string, object> jsonData, string key, object defaultValue)
+        public static object GetObjectFromJson(Dictionary<string, object> jsonData, string key, object defaultValue = null)
         {
             object value;
             return jsonData != null && jsonData.TryGetValue(key, out value) && value != null ? value : defaultValue;
@@ -93,6 +93,11 @@ namespace ZalreLia.Utilities
         public static DateTime GetDateFromMillis(long milliSeconds)
         {
             return epoch.AddMilliseconds(milliSeconds);
+        }
+
+        public static DateTime GetDateFromMillis(string milliSeconds)
+        {
+            return GetDateFromMillis(ConvertStringTo(milliSeconds, 0L));
         }
 
         /// <summary> Milliseconds since 1970 of an HTTP Date header (RFC 1123, GMT) </summary>
