@@ -13,8 +13,11 @@ public static partial class Scenes
         managers.AddComponent<CharacterManager>();
         new GameObject("GUIManager").AddComponent<GUIManager>();
         new GameObject("InfiniteObjectGenerator").AddComponent<InfiniteObjectGenerator>();
+        LevelUp();
         Billing();
         Run();
+        Ads();
+        Language();
         Store();
     }
 }

@@ -6,6 +6,9 @@ public class DataManager : MonoBehaviour
 
     private int score;
 
+    // The main menu's coin counter, shown again each time the menu opens.
+    public UILabel totalCoinsLabel;
+
     void Awake()
     {
         instance = this;
@@ -53,4 +56,69 @@ public class DataManager : MonoBehaviour
     public void SetLeftSlideCount(int count) { PlayerPrefs.SetInt("LeftSlideCount", count); }
     public int GetRightSlideCount() { return PlayerPrefs.GetInt("RightSlideCount", 0); }
     public void SetRightSlideCount(int count) { PlayerPrefs.SetInt("RightSlideCount", count); }
+
+    public int GetTotalCoins()
+    {
+        return PlayerPrefs.GetInt("TotalCoins", 0);
+    }
+
+    public void adjustTotalCoins(int amount)
+    {
+        PlayerPrefs.SetInt("TotalCoins", GetTotalCoins() + amount);
+    }
+
+    public int GetNumOfMysteryBoxCollected()
+    {
+        return PlayerPrefs.GetInt("NumOfMysteryBoxCollected", 0);
+    }
+
+    public void SetNumOfMysteryBoxCollected(int count)
+    {
+        PlayerPrefs.SetInt("NumOfMysteryBoxCollected", count);
+    }
+
+    public bool GetBronzebadge()
+    {
+        return PlayerPrefs.GetInt("BronzeBadge", 0) == 1;
+    }
+
+    public void SetBronzeBadge(bool unlocked)
+    {
+        PlayerPrefs.SetInt("BronzeBadge", unlocked ? 1 : 0);
+    }
+
+    public bool GetSilverbadge()
+    {
+        return PlayerPrefs.GetInt("SilverBadge", 0) == 1;
+    }
+
+    public void SetSilverBadge(bool unlocked)
+    {
+        PlayerPrefs.SetInt("SilverBadge", unlocked ? 1 : 0);
+    }
+
+    public bool GetGoldbadge()
+    {
+        return PlayerPrefs.GetInt("GoldBadge", 0) == 1;
+    }
+
+    public void SetGoldBadge(bool unlocked)
+    {
+        PlayerPrefs.SetInt("GoldBadge", unlocked ? 1 : 0);
+    }
+
+    public bool GetPlatinumbadge()
+    {
+        return PlayerPrefs.GetInt("PlatinumBadge", 0) == 1;
+    }
+
+    public void SetPlatinumBadge(bool unlocked)
+    {
+        PlayerPrefs.SetInt("PlatinumBadge", unlocked ? 1 : 0);
+    }
+
+    public void ReAssignTotalCoins()
+    {
+        totalCoinsLabel.text = GetTotalCoins().ToString();
+    }
 }

@@ -29,9 +29,22 @@ public class GameManager : MonoBehaviour
 
     public event Action<bool> onPauseGame;
 
+    // The reward screens: ladder reset hour, welcome-back config, daily challenge doubles, toast.
+    public int AdLadderTimer;
+    public WelcomeBackConfig welcomeBackConfig;
+    public int Daily_Challenge_Reward_Double_count = 1;
+    public UILabel toastLabel;
+
+    // The festival config (a CDN file) and the festival it makes active.
+    public FestivalsConfigData festivalsConfig;
+    [HideInInspector]
+    public Festival activeFestival;
+
     void Awake()
     {
         instance = this;
+        festivalsConfig.ReadDataFromPlugin();
+        activeFestival = festivalsConfig.data.festival;
     }
 
     public bool isGameActive()
@@ -53,5 +66,24 @@ public class GameManager : MonoBehaviour
             FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Run_Pause();
         if (onPauseGame != null)
             onPauseGame(pause);
+    }
+
+    public void ShowToastmsg(string message)
+    {
+        toastLabel.text = message;
+        toastLabel.gameObject.SetActive(true);
+        CancelInvoke("HideToast");
+        Invoke("HideToast", 2f);
+    }
+
+    void HideToast()
+    {
+        toastLabel.gameObject.SetActive(false);
+    }
+
+    public void OnIronSourceVideoGratified(string placement, bool isRewarded)
+    {
+        if (isRewarded && placement == RGAdSupportManager.DAILY_CHALLENGE_REWARD_DOUBLE)
+            DailyChallengeReward.instance.DoubleReward();
     }
 }

@@ -19,6 +19,7 @@ namespace ZalreLia
         public string qrCodeUrlDomain;
         public string iapVerificationUrl;
         public string purchaseVerificationUrl;
+        public string gameName;
 
         /// <summary> Game id of this build's platform </summary>
         public string GameId
