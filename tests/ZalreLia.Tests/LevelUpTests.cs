@@ -94,7 +94,7 @@ public class LevelUpTests : GameTest
             server.DataFolder = copy;
             File.WriteAllText(Path.Combine(copy, "GD_Missions_Arabic.txt"), server.ReadData("GD_Missions_Arabic.txt").Replace("<Goal>25<", "<Goal>30<"));
             PlayerPrefs.SetInt("Language", (int)LanguageSelectionType.Arabic);
-            Engine.LoadScene(Scenes.First);
+            Engine.LoadScene("Splash");
             Engine.Run(2f);
             LoadMain(0);
             Assert.Equal("القافز", MissionManager.instance.missions[2].name);

@@ -1,5 +1,4 @@
 using ZalreLia.AdMediation;
-using ZalreLia.Analytics;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -52,7 +51,7 @@ namespace AgeGate
         void Awake() {
             if (webSync) {
                 if (Application.internetReachability != NetworkReachability.NotReachable) {
-                    dashAfterAge = int.Parse(ZalreLia.PluginsManager.GetVariableValue(LEGAL_AGE_KEY));
+                    dashAfterAge = int.Parse(ZalreLia.PluginsManager.GetVariableValue(LEGAL_AGE_KEY) ?? dashAfterAge.ToString());
 
                     AgeGateManager.LegalAge= dashAfterAge;
                 }

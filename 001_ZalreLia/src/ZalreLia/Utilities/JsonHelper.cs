@@ -7,7 +7,7 @@ namespace ZalreLia.Utilities
     /// <summary> Object (de)serialization of the SDK, through the helper handed to Initialize </summary>
     public static class JsonHelper
     {
-        static RGJsonHelper helper;
+        static RGJsonHelper helper = new RGJsonHelper();
 
         public static void Initialize(RGJsonHelper jsonHelper)
         {

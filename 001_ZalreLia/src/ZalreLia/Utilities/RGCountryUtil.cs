@@ -25,6 +25,8 @@ namespace ZalreLia.Utilities
 
         public static string GetCountryCode()
         {
+            if (Instance.countryCode == null)
+                Instance.Initialize();
             return Instance.countryCode;
         }
     }

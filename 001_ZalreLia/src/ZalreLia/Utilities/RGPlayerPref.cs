@@ -57,11 +57,22 @@ namespace ZalreLia.Utilities
     /// <summary> The SDK's own preferences, in its data folder </summary>
     public static class RGPlayerPref
     {
-        static RGPref pref;
+        static RGPref store;
+
+        /// <summary> Read on first use, as the age gate sets the SDK's prefs before the SDK starts </summary>
+        static RGPref pref
+        {
+            get
+            {
+                if (store == null)
+                    CreateInstance();
+                return store;
+            }
+        }
 
         public static void CreateInstance()
         {
-            pref = new RGPref(RGUnityManager.GetZalreLiaDataFolderPath() + "/RGPlayerPref.json");
+            store = new RGPref(RGUnityManager.GetZalreLiaDataFolderPath() + "/RGPlayerPref.json");
         }
 
         public static bool HasKey(string key)
