@@ -11,13 +11,13 @@ public static partial class Scenes
 {
     static void FirstScene()
     {
+        new GameObject("iPhoneXLayout").AddComponent<iPhoneXLayout>();
+        new GameObject("DataRetentionManager").AddComponent<DataRetentionManager>();
         if (PlayerPrefs.GetInt("EULA_ACCEPTED") == 1)
         {
             SceneManager.LoadSceneAsync("Splash");
             return;
         }
-        new GameObject("iPhoneXLayout").AddComponent<iPhoneXLayout>();
-        new GameObject("DataRetentionManager").AddComponent<DataRetentionManager>();
 
         LicenseAgreement licence = new GameObject("LicenseAgreement").AddComponent<LicenseAgreement>();
         GameObject panel = licence.LicenseAgreementPanel = licence.gameObject;
