@@ -1,4 +1,4 @@
-using RGSDK;
+using ZalreLia;
 using UnityEngine;
 
 public class DataRetentionManager : MonoBehaviour

@@ -15,6 +15,7 @@ namespace ZalreLia
         public string androidProjectId;
         public string gameVariableApiUrl;
         public string inboxSystemUrl;
+        public string newsFeedPluginUrl;
         public string pushNotificationUrl;
         public string qrCodeUrlDomain;
         public string iapVerificationUrl;

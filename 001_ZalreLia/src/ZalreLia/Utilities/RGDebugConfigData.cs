@@ -34,6 +34,7 @@ namespace ZalreLia.Utilities
         {
             if (!stagingserver)
                 return;
+            PluginsManager.isStagingServerOn = true;
             ProjectManager projectManager = ProjectManager.GetInstance();
             projectManager.gameVariableApiUrl = "http://staging.gamesbackend.example/rgamesapi/getGameVariable/";
             projectManager.inboxSystemUrl = "http://staging.gamesbackend.example/rgamesapi/getRewardList";

@@ -252,6 +252,11 @@ namespace ZalreLia.Utilities
             return null;
         }
 
+        public static byte[] DecompressBytes(byte[] data)
+        {
+            return Ionic.Zlib.ZlibStream.UncompressBuffer(data);
+        }
+
         static readonly JsonSerializerSettings storageSettings = new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All };
     }
 }
