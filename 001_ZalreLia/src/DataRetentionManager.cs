@@ -1,3 +1,4 @@
+using ZalreLia;
 using UnityEngine;
 
 public class DataRetentionManager : MonoBehaviour
