@@ -126,6 +126,7 @@ namespace UnityEngine.StandIn
                     Finish();
                     return;
                 }
+                if (isDone) return;
                 if (!more)
                 {
                     stack.Pop();
