@@ -16,5 +16,6 @@ public static partial class Scenes
         LevelUp();
         Billing();
         Run();
+        Menu();
     }
 }

@@ -10,18 +10,75 @@ public enum CharacterType
     NONE
 }
 
+public enum UnlockingMethod
+{
+    NONE,
+    IAP,
+    GrindCurrency,
+    PremiumCurrency
+}
+
 public class CharacterManager : MonoBehaviour
 {
     public static CharacterManager instance;
 
+    public CharacterInfoData characterInfoData;
+
     void Awake()
     {
         instance = this;
+        JsonUtility.FromJsonOverwrite(ZalreLia.PluginsManager.GetFileData("CharacterInfoData.txt"), characterInfoData);
     }
 
     public CharacterType CurrentSelChar
     {
         get { return (CharacterType)PlayerPrefs.GetInt("CurrentSelChar", 0); }
         set { PlayerPrefs.SetInt("CurrentSelChar", (int)value); }
+    }
+
+    public static string GetCharacterName(CharacterType type)
+    {
+        return Globals.GetText(type.ToString());
+    }
+
+    /// <summary> The character's data, with the tokens collected for it </summary>
+    public Character GetCharacterData(CharacterType type)
+    {
+        Character data = characterInfoData.CharacterInfoList.Find(c => c.type == type);
+        data.CollectedTokens = PlayerPrefs.GetInt("CharacterTokens_" + type, 0);
+        return data;
+    }
+
+    /// <summary> Unlocked once bought or earned, when free, or when the store owns its purchase </summary>
+    public bool IsCharacterUnlocked(CharacterType type)
+    {
+        Character data = GetCharacterData(type);
+        return PlayerPrefs.GetInt("CharacterUnlocked_" + type, 0) == 1 || data.bIsUnlocked
+            || (data.UnlockByIAP && IAPManager.IsItemAlreadyPurchased(data.ProductId, ZalreLia.Billing.RGPurchaseType.NON_CONSUMABLE) != null);
+    }
+
+    public void SetCharacterUnlocked(CharacterType type)
+    {
+        PlayerPrefs.SetInt("CharacterUnlocked_" + type, 1);
+    }
+
+    public string GetProductId(CharacterType type)
+    {
+        return GetCharacterData(type).ProductId;
+    }
+
+    public int GetCharacterUnlockAmount(CharacterType type)
+    {
+        return GetCharacterData(type).UnlockAmount;
+    }
+
+    public PowerUpTypes GetLinkedPowerup(CharacterType type)
+    {
+        return GetCharacterData(type).LinkedPowerup;
+    }
+
+    public int GetPowerupFrequency(CharacterType type)
+    {
+        return GetCharacterData(type).PowerupFrequency;
     }
 }

@@ -30,7 +30,7 @@ public class Character
 		{
 			if(!m_bIsUnlocked)
 			{
-				if (ReqCharToken == 0 || UnlockAmount == 0 || CollectedTokens >= ReqCharToken || unlockBy == UnlockingMethod.None)
+				if (ReqCharToken == 0 || UnlockAmount == 0 || CollectedTokens >= ReqCharToken || unlockBy == UnlockingMethod.NONE)
 				{
 					CharacterManager.instance.SetCharacterUnlocked(type);
 					m_bIsUnlocked = true;

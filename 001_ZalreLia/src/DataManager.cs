@@ -53,6 +53,32 @@ public class DataManager : MonoBehaviour
     public void SetLeftSlideCount(int count) { PlayerPrefs.SetInt("LeftSlideCount", count); }
     public int GetRightSlideCount() { return PlayerPrefs.GetInt("RightSlideCount", 0); }
     public void SetRightSlideCount(int count) { PlayerPrefs.SetInt("RightSlideCount", count); }
+
+    public int GetTotalCoins()
+    {
+        return PlayerPrefs.GetInt("TotalCoins", 0);
+    }
+
+    public void adjustTotalCoins(int amount)
+    {
+        PlayerPrefs.SetInt("TotalCoins", GetTotalCoins() + amount);
+    }
+
+    // The premium currency (tokens), spent on revives and premium characters; the ad rewards add to the same count.
+    public int GetReviveCount()
+    {
+        return PlayerPrefs.GetInt("RewardCount_PREMIUM_CURRENCY", 0);
+    }
+
+    public void adjustReviveCount(int amount)
+    {
+        PlayerPrefs.SetInt("RewardCount_PREMIUM_CURRENCY", GetReviveCount() + amount);
+    }
+
+    public int GetUpgradeLevel(string id) { return PlayerPrefs.GetInt("UpgradeLevel_" + id, 0); }
+    public void SetUpgradeLevel(string id, int level) { PlayerPrefs.SetInt("UpgradeLevel_" + id, level); }
+
+    public int getAdRemoval() { return PlayerPrefs.GetInt("AdRemoval", 0); }
     public bool GetBronzebadge()
     {
         return PlayerPrefs.GetInt("BronzeBadge", 0) == 1;

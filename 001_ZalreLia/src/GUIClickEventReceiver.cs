@@ -2,7 +2,16 @@ using UnityEngine;
 
 public enum ClickType
 {
-    DisablePopup
+    DisablePopup,
+    QuitGame,
+    MainmenupopupNo,
+    ReviveYes,
+    ReviveNo,
+    Settings,
+    BackFromAbout,
+    ShowLeaderboard,
+    facebook,
+    badgeShare
 }
 
 /// <summary> A popup's button: its click does what its click type names </summary>
@@ -15,7 +24,37 @@ public class GUIClickEventReceiver : MonoBehaviour
         switch (clickType)
         {
             case ClickType.DisablePopup:
+            case ClickType.MainmenupopupNo:
                 transform.parent.gameObject.SetActive(false);
+                break;
+            case ClickType.QuitGame:
+                Application.Quit();
+                break;
+            case ClickType.ReviveYes:
+                if (DataManager.instance.GetReviveCount() > 0)
+                {
+                    DataManager.instance.adjustReviveCount(-1);
+                    GameManager.instance.ReviveUsedCount++;
+                    transform.parent.gameObject.SetActive(false);
+                    GameManager.instance.pauseGame(false);
+                }
+                else
+                    GUIManager.instance.ShowBuyMoreCurrencyPopup();
+                break;
+            case ClickType.ReviveNo:
+                transform.parent.gameObject.SetActive(false);
+                GameManager.instance.gameActive = GameManager.instance.shouldPlayerRun = false;
+                break;
+            case ClickType.Settings:
+                GUIManager.instance.settingsPanel.SetActive(true);
+                break;
+            case ClickType.BackFromAbout:
+                NGUITools.FindInParents<CreditsPanel>(gameObject).gameObject.SetActive(false);
+                GUIManager.instance.settingsPanel.SetActive(true);
+                break;
+            case ClickType.ShowLeaderboard:
+                transform.parent.gameObject.SetActive(false);
+                GUIManager.instance.LeaderboardPanel.SetActive(true);
                 break;
         }
     }

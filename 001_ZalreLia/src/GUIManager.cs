@@ -15,6 +15,18 @@ public class GUIManager : MonoBehaviour
     public GameObject LevelUpPanel;
     public GameObject PauseMenu;
 
+    // The shop and its popups; the settings, leaderboard and free coins screens
+    public GameObject specialPowerUpPanel;
+    [HideInInspector]
+    public GameObject CallBack_Object;
+    public GameObject FullyupgradePopup;
+    public GameObject BuyMoreCoinsPopup;
+    public GameObject BuyMoreCurrencyPopup;
+    public GameObject BlockerPopup;
+    public GameObject settingsPanel;
+    public GameObject LeaderboardPanel;
+    public GameObject facebookLikeUsButton;
+
     void Awake()
     {
         instance = this;
@@ -34,5 +46,25 @@ public class GUIManager : MonoBehaviour
     public void TogglePauseMenu(bool show)
     {
         PauseMenu.SetActive(show);
+    }
+
+    public void ShowFullyUpgradePopup(bool show)
+    {
+        FullyupgradePopup.SetActive(show);
+    }
+
+    public void ShowBuyMoreCoinsPopup()
+    {
+        BuyMoreCoinsPopup.SetActive(true);
+    }
+
+    public void ShowBuyMoreCurrencyPopup()
+    {
+        BuyMoreCurrencyPopup.SetActive(true);
+    }
+
+    public void EnableBlockerPopup(bool enable)
+    {
+        BlockerPopup.SetActive(enable);
     }
 }

@@ -29,9 +29,25 @@ public class GameManager : MonoBehaviour
 
     public event Action<bool> onPauseGame;
 
+    // The runner's model of each character, and the banner shown over the menus
+    public PlayerDummy[] characters;
+    [HideInInspector]
+    public string BannerAdPlacement;
+
     void Awake()
     {
         instance = this;
+    }
+
+    void Start()
+    {
+        UpdateActiveCharacter();
+    }
+
+    public void UpdateActiveCharacter()
+    {
+        foreach (PlayerDummy character in characters)
+            character.gameObject.SetActive(character.characterType == CharacterManager.instance.CurrentSelChar);
     }
 
     public bool isGameActive()

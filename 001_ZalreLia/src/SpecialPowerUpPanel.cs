@@ -61,6 +61,8 @@ UNSELECTED_BG = "day-deselected";
         IAPManager.OnPurcahseComplete += OnPurchase;
 
         EnablePanel(activePanel);
+        CoinUpdate();
+        TokenUpdate();
     }
 
     private void OnDisable()
@@ -77,6 +79,9 @@ UNSELECTED_BG = "day-deselected";
         activePanel = panel;
         charactersPanel.SetActive(false);
         dragCharacters.SetActive(false);
+        hoverboardPanel.SetActive(false); dragHoverBoard.SetActive(false);
+        headStartPanel.SetActive(false); dragHeadStart.SetActive(false);
+        megaHeadStartPanel.SetActive(false); dragMegaHeadStart.SetActive(false);
         characterButton.normalSprite = UNSELECTED;
 
         switch (panel)
@@ -135,6 +140,7 @@ UNSELECTED_BG = "day-deselected";
 
         UpdateCharacterPanelInfo();
 
+        UpdateAllLevelBars();
     }
 
     private void UpdateSelectbutton()
@@ -202,7 +208,7 @@ UNSELECTED_BG = "day-deselected";
             case SelectableType.megaHeadStart:
                 if (SpecialPowerUpManager.instance.specialPowerUpData.data.megaHeadStarts[selectedMegaHeadStart].status != SpecialPowerUpSelectionStates.locked)
                 {
-                    int headstartlevel = SpecialPowerUpManager.instance.specialPowerUpData.data.headStarts[selectedMegaHeadStart].currentLevel;
+                    int headstartlevel = SpecialPowerUpManager.instance.specialPowerUpData.data.megaHeadStarts[selectedMegaHeadStart].currentLevel;
                     if (SpecialPowerUpManager.instance.activeMegaHeadStart == selectedMegaHeadStart)
                     {
                         selectButtonText.transform.parent.gameObject.SetActive(false);
@@ -356,6 +362,7 @@ UNSELECTED_BG = "day-deselected";
 
     private void OnPurchase()
     {
+        GUIManager.instance.EnableBlockerPopup(false);
         switch (activePanel)
         {
             case SelectableType.characters:
@@ -910,7 +917,7 @@ UNSELECTED_BG = "day-deselected";
 
                     if (DataManager.instance.GetReviveCount() >= premiumCost)
                     {
-                        DataManager.instance.adjustTotalCoins(-premiumCost);
+                        DataManager.instance.adjustReviveCount(-premiumCost);
                         CharacterManager.instance.SetCharacterUnlocked((CharacterType)selectedCharacter);
                         TokenUpdate();
                         UpdateCharacterPanelInfo();
