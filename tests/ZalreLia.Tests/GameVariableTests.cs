@@ -58,7 +58,7 @@ public class GameVariableTests : GameTest
         Start();
 
         Assert.True(requiredDone);
-        Assert.Equal(new[] { "AdLadderConfig.txt", "WelcomeBackConfig.txt", "GD_Missions.txt", "GD_Missions_Arabic.txt" }, downloaded);
+        Assert.Equal(new[] { "AdLadderConfig.txt", "WelcomeBackConfig.txt", "GD_Missions.txt", "GD_Missions_Arabic.txt", "CharacterInfoData.txt", "SpecialPowerUpData.txt" }, downloaded);
         Assert.Equal("16", PluginsManager.GetVariableValue("Legal_Age"));
         Assert.Equal(10, PluginsManager.GetVariableValue<int>("TIME_OUT_FOR_IAP_VERIFICATION_IN_SEC"));
         foreach (string name in downloaded)
