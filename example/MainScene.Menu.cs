@@ -55,8 +55,9 @@ public static partial class Scenes
 
         GameObject menu = GameObject.Find("MainMenu");
         menu.AddComponent<HideBuyNaansScreen>().hideBuyNaansScreen = gui.BuyMoreCoinsPopup;
-        Button(menu, "Shop", () => gui.specialPowerUpPanel.SetActive(true));
-        Receiver(menu, "Settings", ClickType.Settings);
+        ArabicMenu buttons = menu.GetComponent<ArabicMenu>();
+        EventDelegate.Set(buttons.Store_GO.AddComponent<UIButton>().onClick, () => gui.specialPowerUpPanel.SetActive(true));
+        buttons.Settings_GO.AddComponent<GUIClickEventReceiver>().clickType = ClickType.Settings;
         Button(menu, "FreeCoins", () => free.SetActive(true));
         Button(menu, "Quit", () => quit.SetActive(true));
         Shop(gui);

@@ -16,6 +16,9 @@ public static partial class Scenes
         LevelUp();
         Billing();
         Run();
+        Ads();
+        Language();
+        Store();
         Menu();
     }
 }

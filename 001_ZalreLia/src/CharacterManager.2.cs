@@ -81,4 +81,18 @@ public class CharacterManager : MonoBehaviour
     {
         return GetCharacterData(type).PowerupFrequency;
     }
+
+    public bool IsAllCharacterUnlocked()
+    {
+        return GetNextCharacterToken() == CharacterType.NONE;
+    }
+
+    /// <summary> The first locked character, whose tokens the rewards collect </summary>
+    public CharacterType GetNextCharacterToken()
+    {
+        for (CharacterType type = CharacterType.CHARACTER_2; type < CharacterType.NONE; type++)
+            if (PlayerPrefs.GetInt("CharacterUnlocked_" + type, 0) == 0)
+                return type;
+        return CharacterType.NONE;
+    }
 }

@@ -6,6 +6,9 @@ public class DataManager : MonoBehaviour
 
     private int score;
 
+    // The main menu's coin counter, shown again each time the menu opens.
+    public UILabel totalCoinsLabel;
+
     void Awake()
     {
         instance = this;
@@ -79,6 +82,17 @@ public class DataManager : MonoBehaviour
     public void SetUpgradeLevel(string id, int level) { PlayerPrefs.SetInt("UpgradeLevel_" + id, level); }
 
     public int getAdRemoval() { return PlayerPrefs.GetInt("AdRemoval", 0); }
+
+    public int GetNumOfMysteryBoxCollected()
+    {
+        return PlayerPrefs.GetInt("NumOfMysteryBoxCollected", 0);
+    }
+
+    public void SetNumOfMysteryBoxCollected(int count)
+    {
+        PlayerPrefs.SetInt("NumOfMysteryBoxCollected", count);
+    }
+
     public bool GetBronzebadge()
     {
         return PlayerPrefs.GetInt("BronzeBadge", 0) == 1;
@@ -117,5 +131,10 @@ public class DataManager : MonoBehaviour
     public void SetPlatinumBadge(bool unlocked)
     {
         PlayerPrefs.SetInt("PlatinumBadge", unlocked ? 1 : 0);
+    }
+
+    public void ReAssignTotalCoins()
+    {
+        totalCoinsLabel.text = GetTotalCoins().ToString();
     }
 }

@@ -11,7 +11,8 @@ public enum ClickType
     BackFromAbout,
     ShowLeaderboard,
     facebook,
-    badgeShare
+    badgeShare,
+    OnDailyChallengeRewardClick
 }
 
 /// <summary> A popup's button: its click does what its click type names </summary>
@@ -44,6 +45,7 @@ public class GUIClickEventReceiver : MonoBehaviour
             case ClickType.ReviveNo:
                 transform.parent.gameObject.SetActive(false);
                 GameManager.instance.gameActive = GameManager.instance.shouldPlayerRun = false;
+                GUIManager.instance.showGUI(GUIState.EndGame);
                 break;
             case ClickType.Settings:
                 GUIManager.instance.settingsPanel.SetActive(true);
@@ -55,6 +57,9 @@ public class GUIClickEventReceiver : MonoBehaviour
             case ClickType.ShowLeaderboard:
                 transform.parent.gameObject.SetActive(false);
                 GUIManager.instance.LeaderboardPanel.SetActive(true);
+                break;
+            case ClickType.OnDailyChallengeRewardClick:
+                DailyChallengeReward.instance.OnDailyChallengeRewardClick();
                 break;
         }
     }

@@ -1,7 +1,8 @@
 using System.Collections.Generic;
+using ArabicSupport;
 using UnityEngine;
 
-/// <summary> The game's texts in the player's language, from Resources/Texts (a line each: key|English|Arabic) </summary>
+/// <summary> The game's texts in the player's language (Arabic shaped), from Resources/Texts (a line each: key|English|Arabic) </summary>
 public static class Globals
 {
     static Dictionary<string, string[]> texts;
@@ -20,6 +21,7 @@ public static class Globals
         string[] text;
         if (!texts.TryGetValue(key, out text))
             return key;
-        return text[1 + DataManager.instance.getLanguage()];
+        int language = DataManager.instance.getLanguage();
+        return language == (int)LanguageSelectionType.Arabic ? ArabicFixer.Fix(text[2], false, false) : text[1];
     }
 }

@@ -127,7 +127,7 @@ public class MenuTests : GameTest
     public void CharacterBoughtWithCoinsBecomesTheRunnerWithItsPowerUpFrequency()
     {
         Start(6000);
-        Tap("Shop", "Character1");
+        Tap("Store", "Character1");
         Assert.Equal("5000", Text("charactersPanel/Select/Text"));
         Tap("charactersPanel/Select");
         Assert.Equal(1000, Coins);
@@ -146,7 +146,7 @@ public class MenuTests : GameTest
     public void PremiumCharacterCostsTokensNotCoins()
     {
         Start(100, 10);
-        Tap("Shop", "Character2", "charactersPanel/Select");
+        Tap("Store", "Character2", "charactersPanel/Select");
         Assert.Equal(0, Tokens);
         Assert.Equal(100, Coins);
         Assert.True(CharacterManager.instance.IsCharacterUnlocked(CharacterType.CHARACTER_3));
@@ -156,7 +156,7 @@ public class MenuTests : GameTest
     public void ShortOfCurrencyTheBuyMorePopupOpensAndNothingIsUnlocked()
     {
         Start(4999, 9);
-        Tap("Shop", "Character1", "charactersPanel/Select");
+        Tap("Store", "Character1", "charactersPanel/Select");
         Assert.True(Shown("BuyMoreCoinsPopup"));
         Tap("Character2", "charactersPanel/Select");
         Assert.True(Shown("BuyMoreCurrencyPopup"));
@@ -173,7 +173,7 @@ public class MenuTests : GameTest
             Engine.LoadScene("Splash");
             Engine.Run(1f);
             Start(0);
-            Tap("Shop", "Character3");
+            Tap("Store", "Character3");
             Assert.Equal("₹159.00", Text("charactersPanel/Select/Text"));
             Tap("charactersPanel/Select");
             Assert.False(Shown("BlockerPopup"));
@@ -187,10 +187,22 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void TokenNotificationCountsTheTokensLeftToUnlock()
+    {
+        PlayerPrefs.SetInt("CharacterTokens_CHARACTER_2", 20);
+        Start(0);
+        CharacterTokenNotification.CollectedCharToken = CharacterType.CHARACTER_2;
+        Open("CharacterTokenNotification");
+        Assert.Equal("Collect 30 more tokens to unlock WARRIOR KRISHNA", Text("titleDesc"));
+        Assert.Equal("20/50", Text("progressLabel"));
+        Assert.True(Shown("Image1") && !Shown("Image0"));
+    }
+
+    [Fact]
     public void PowerUpsUnlockUpgradeAndSelectAndTheChoicesPersist()
     {
         Start(20000);
-        Tap("Shop", "HoverBoardTab", "hoverBoard0/Upgrade", "hoverBoard1/Unlock", "hoverBoardPanel/Select");
+        Tap("Store", "HoverBoardTab", "hoverBoard0/Upgrade", "hoverBoard1/Unlock", "hoverBoardPanel/Select");
         Tap("MegaHeadStartTab", "megaHeadStart1/Unlock", "megaHeadStartPanel/Select");
         Assert.False(Shown("hoverBoardPanel"));
         Assert.Equal(20000 - 500 - 3000 - 10000, Coins);
@@ -199,7 +211,7 @@ public class MenuTests : GameTest
 
         NewProcess();
         Start(Coins);
-        Tap("Shop", "HoverBoardTab");
+        Tap("Store", "HoverBoardTab");
         Assert.Equal(1, PowerUps.hoverBoards[0].currentLevel);
         Assert.Equal(SpecialPowerUpSelectionStates.unLocked, PowerUps.hoverBoards[1].status);
         Assert.Equal(1, SpecialPowerUpManager.instance.activeHoverBoard);
@@ -213,7 +225,7 @@ public class MenuTests : GameTest
     public void UpgradesCostMoreEachLevelUntilFullyUpgraded()
     {
         Start(4000);
-        Tap("Shop", "MegaHeadStartTab", "megaHeadStart0/Upgrade");
+        Tap("Store", "MegaHeadStartTab", "megaHeadStart0/Upgrade");
         Assert.Equal("3000", Text("megaHeadStart0/Cost"));
         Tap("megaHeadStart0/Upgrade");
         Assert.Equal(new[] { 2500, 1 }, new[] { Coins, PowerUps.megaHeadStarts[0].currentLevel });
@@ -231,7 +243,7 @@ public class MenuTests : GameTest
     public void CountersCountToTheNewBalance()
     {
         Start(1000, 5);
-        Tap("Shop");
+        Tap("Store");
         int shown = int.Parse(Shop.CurrentCoins.text);
         Assert.InRange(shown, 1, 999);
         Engine.Run(1.5f);

@@ -15,10 +15,12 @@ namespace ZalreLia
         public string androidProjectId;
         public string gameVariableApiUrl;
         public string inboxSystemUrl;
+        public string newsFeedPluginUrl;
         public string pushNotificationUrl;
         public string qrCodeUrlDomain;
         public string iapVerificationUrl;
         public string purchaseVerificationUrl;
+        public string gameName;
 
         /// <summary> Game id of this build's platform </summary>
         public string GameId
