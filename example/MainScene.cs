@@ -19,5 +19,6 @@ public static partial class Scenes
         Ads();
         Language();
         Store();
+        Menu();
     }
 }

@@ -3,6 +3,15 @@ using UnityEngine;
 public enum ClickType
 {
     DisablePopup,
+    QuitGame,
+    MainmenupopupNo,
+    ReviveYes,
+    ReviveNo,
+    Settings,
+    BackFromAbout,
+    ShowLeaderboard,
+    facebook,
+    badgeShare,
     OnDailyChallengeRewardClick
 }
 
@@ -16,7 +25,38 @@ public class GUIClickEventReceiver : MonoBehaviour
         switch (clickType)
         {
             case ClickType.DisablePopup:
+            case ClickType.MainmenupopupNo:
                 transform.parent.gameObject.SetActive(false);
+                break;
+            case ClickType.QuitGame:
+                Application.Quit();
+                break;
+            case ClickType.ReviveYes:
+                if (DataManager.instance.GetReviveCount() > 0)
+                {
+                    DataManager.instance.adjustReviveCount(-1);
+                    GameManager.instance.ReviveUsedCount++;
+                    transform.parent.gameObject.SetActive(false);
+                    GameManager.instance.pauseGame(false);
+                }
+                else
+                    GUIManager.instance.ShowBuyMoreCurrencyPopup();
+                break;
+            case ClickType.ReviveNo:
+                transform.parent.gameObject.SetActive(false);
+                GameManager.instance.gameActive = GameManager.instance.shouldPlayerRun = false;
+                GUIManager.instance.showGUI(GUIState.EndGame);
+                break;
+            case ClickType.Settings:
+                GUIManager.instance.settingsPanel.SetActive(true);
+                break;
+            case ClickType.BackFromAbout:
+                NGUITools.FindInParents<CreditsPanel>(gameObject).gameObject.SetActive(false);
+                GUIManager.instance.settingsPanel.SetActive(true);
+                break;
+            case ClickType.ShowLeaderboard:
+                transform.parent.gameObject.SetActive(false);
+                GUIManager.instance.LeaderboardPanel.SetActive(true);
                 break;
             case ClickType.OnDailyChallengeRewardClick:
                 DailyChallengeReward.instance.OnDailyChallengeRewardClick();

@@ -29,6 +29,11 @@ public class GameManager : MonoBehaviour
 
     public event Action<bool> onPauseGame;
 
+    // The runner's model of each character, and the banner shown over the menus
+    public PlayerDummy[] characters;
+    [HideInInspector]
+    public string BannerAdPlacement;
+
     // The reward screens: ladder reset hour, welcome-back config, daily challenge doubles, toast.
     public int AdLadderTimer;
     public WelcomeBackConfig welcomeBackConfig;
@@ -45,6 +50,17 @@ public class GameManager : MonoBehaviour
         instance = this;
         festivalsConfig.ReadDataFromPlugin();
         activeFestival = festivalsConfig.data.festival;
+    }
+
+    void Start()
+    {
+        UpdateActiveCharacter();
+    }
+
+    public void UpdateActiveCharacter()
+    {
+        foreach (PlayerDummy character in characters)
+            character.gameObject.SetActive(character.characterType == CharacterManager.instance.CurrentSelChar);
     }
 
     public bool isGameActive()
