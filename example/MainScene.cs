@@ -20,5 +20,6 @@ public static partial class Scenes
         Language();
         Store();
         Menu();
+        Social();
     }
 }

@@ -81,6 +81,12 @@ public class DataManager : MonoBehaviour
     public int GetUpgradeLevel(string id) { return PlayerPrefs.GetInt("UpgradeLevel_" + id, 0); }
     public void SetUpgradeLevel(string id, int level) { PlayerPrefs.SetInt("UpgradeLevel_" + id, level); }
 
+    // The best score, the part of it not yet on the leaderboard server, and the next friend's score to beat
+    public int getHighScore() { return PlayerPrefs.GetInt("HighScore", 0); }
+    public int GetUnsubmittedHighScore() { return PlayerPrefs.GetInt("UnsubmittedHighScore", 0); }
+    public void SetUnsubmittedHighScore(int score) { PlayerPrefs.SetInt("UnsubmittedHighScore", score); }
+    public void SetNextFriendsScore(int score) { PlayerPrefs.SetInt("NextFriendsScore", score); }
+
     public int getAdRemoval() { return PlayerPrefs.GetInt("AdRemoval", 0); }
 
     public int GetNumOfMysteryBoxCollected()

@@ -129,7 +129,7 @@ public class FacebookEventListener : MonoBehaviour
             {
                 Debug.Log("DEV ------------- Requests sent to ids"+ids.Length);
 
-                RGAnalyticsManager.SendEvent_LittleVelletix("Invite_Friends", "Leaderboards", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "Source", "1", "20", DataManager.instance.GetTotalCoins().ToString());
+                RGAnalyticsManager.SendEvent_LittleSingham("Invite_Friends", "Leaderboards", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "Source", "1", "20", DataManager.instance.GetTotalCoins().ToString());
                 DataManager.instance.adjustTotalCoins(20);
                 GUIManager.instance.ShowFullyUpgradePopup(true);
                 GUIManager.instance.FullyupgradePopup.GetComponent<FullyUpgradePopUp>().m_desc.GetComponent<Fix3dTextCS>().TextFixer("CoinsAdded");

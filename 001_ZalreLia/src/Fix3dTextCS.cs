@@ -11,4 +11,10 @@ public class Fix3dTextCS : MonoBehaviour
             label.text = fixedText;
         return fixedText;
     }
+
+    // Shows the game's text of this key (Globals) on this object's label
+    public void TextFixer(string key)
+    {
+        GetComponent<UILabel>().text = Globals.GetText(key);
+    }
 }

@@ -12,7 +12,8 @@ public enum ClickType
     ShowLeaderboard,
     facebook,
     badgeShare,
-    OnDailyChallengeRewardClick
+    OnDailyChallengeRewardClick,
+    FreeFaceBookRewardClose_btn
 }
 
 /// <summary> A popup's button: its click does what its click type names </summary>
@@ -26,6 +27,7 @@ public class GUIClickEventReceiver : MonoBehaviour
         {
             case ClickType.DisablePopup:
             case ClickType.MainmenupopupNo:
+            case ClickType.FreeFaceBookRewardClose_btn:
                 transform.parent.gameObject.SetActive(false);
                 break;
             case ClickType.QuitGame:
@@ -57,6 +59,14 @@ public class GUIClickEventReceiver : MonoBehaviour
             case ClickType.ShowLeaderboard:
                 transform.parent.gameObject.SetActive(false);
                 GUIManager.instance.LeaderboardPanel.SetActive(true);
+                break;
+            case ClickType.facebook:
+                transform.parent.gameObject.SetActive(false);
+                FacebookSDKManager.Instance.Login();
+                break;
+            case ClickType.badgeShare:
+                transform.parent.gameObject.SetActive(false);
+                FacebookSDKManager.Instance.FeedShare();
                 break;
             case ClickType.OnDailyChallengeRewardClick:
                 DailyChallengeReward.instance.OnDailyChallengeRewardClick();

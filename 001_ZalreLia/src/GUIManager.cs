@@ -35,6 +35,16 @@ public class GUIManager : MonoBehaviour
     public GameObject LeaderboardPanel;
     public GameObject facebookLikeUsButton;
 
+    // The leaderboard's loading spinner, the Facebook rewards popup, the weekly challenge screen, the end screen's coins
+    public GameObject loadingPanel;
+    public GameObject faceBookRewardsPopup;
+    public GameObject weeklyChallengePanel;
+    public UILabel endGameTotalCoins;
+    [HideInInspector]
+    public bool isFromWeeklyChallenge;
+    public static GameObject PopupObject;
+    public static bool ispopupOn;
+
     void Awake()
     {
         instance = this;
@@ -85,5 +95,30 @@ public class GUIManager : MonoBehaviour
     public void EnableBlockerPopup(bool enable)
     {
         BlockerPopup.SetActive(enable);
+    }
+
+    public void ShowLeaderboardLoading(bool show, bool animate)
+    {
+        loadingPanel.SetActive(show);
+        loadingPanel.GetComponent<Animation>().enabled = show && animate;
+    }
+
+    public void ShowLoadingPanel(bool show)
+    {
+        ShowLeaderboardLoading(show, true);
+    }
+
+    // The Facebook gift, given once: its amounts added and shown
+    public void ShowFaceBookRewards()
+    {
+        StorePanel.instance.ClaimFBReward();
+        PopupObject = faceBookRewardsPopup;
+        ispopupOn = true;
+        PopupObject.SetActive(true);
+    }
+
+    public void ShowWeeklyChallengeScreen()
+    {
+        weeklyChallengePanel.SetActive(true);
     }
 }

@@ -1,5 +1,7 @@
 using System;
+using Facebook.Unity;
 using UnityEngine;
+using ZalreLia.PricingTool;
 
 public class GameManager : MonoBehaviour
 {
@@ -44,6 +46,30 @@ public class GameManager : MonoBehaviour
     public FestivalsConfigData festivalsConfig;
     [HideInInspector]
     public Festival activeFestival;
+
+    // The player on the leaderboards (the Facebook id and name; "Me" for a minor), the weekly (0) or daily board, the screens' fonts.
+    [HideInInspector]
+    public string m_userID = string.Empty;
+    [HideInInspector]
+    public string m_username = string.Empty;
+    public int DailyLeaderBoard;
+    public UIFont referenceFont_GearedSlab;
+    public UIFont referenceFont_KirvyBold;
+    public UIFont referenceFont_KirvyLight;
+    public UIFont arabicFont;
+    public UIFont font_GearedSlab;
+    public UIFont font_KirvyBold;
+    public UIFont font_KirvyLight;
+
+    // The pricing tool's items: from the server, else its saved copy, else the Resources default.
+    public ItemCollection virtualItems
+    {
+        get
+        {
+            PricingToolManager.Initialize();
+            return PricingToolManager.GetAllItems();
+        }
+    }
 
     void Awake()
     {
@@ -95,6 +121,28 @@ public class GameManager : MonoBehaviour
     void HideToast()
     {
         toastLabel.gameObject.SetActive(false);
+    }
+
+    public void SetEnglishFont()
+    {
+        referenceFont_GearedSlab.replacement = font_GearedSlab;
+        referenceFont_KirvyBold.replacement = font_KirvyBold;
+        referenceFont_KirvyLight.replacement = font_KirvyLight;
+    }
+
+    // Once signed in: the player's id and name from Facebook, then the friends board (the player's score submitted).
+    public void GetFacebookProfile()
+    {
+        FacebookSDKManager.OnGraphApiSucceded += OnFacebookProfile;
+        FacebookSDKManager.Instance.GraphAPI("/me", HttpMethod.GET, null);
+    }
+
+    void OnFacebookProfile(IResult result)
+    {
+        FacebookSDKManager.OnGraphApiSucceded -= OnFacebookProfile;
+        m_userID = result.ResultDictionary["id"].ToString();
+        m_username = result.ResultDictionary["name"].ToString();
+        LeaderBoardManager.instance.StartCoroutine(LeaderBoardManager.instance.GetFacebookFriendsData());
     }
 
     public void OnIronSourceVideoGratified(string placement, bool isRewarded)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using MiniJSON;
 using System.Linq;
-using UnityEngine.SocialPlatforms;
 using System.Collections;
 using Facebook.Unity;
 using ZalreLia.Utilities;

@@ -7,6 +7,7 @@ public class StoreData : MonoBehaviour
 
     public IAPData[] iapData = { new IAPData(), new IAPData(), new IAPData() };
     public CustomizationData[] customizationData;
+    public UILabel currentCoins;
 
     void Awake()
     {

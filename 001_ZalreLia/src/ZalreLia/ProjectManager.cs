@@ -20,6 +20,7 @@ namespace ZalreLia
         public string qrCodeUrlDomain;
         public string iapVerificationUrl;
         public string purchaseVerificationUrl;
+        public string pricingToolUrl;
         public string gameName;
 
         /// <summary> Game id of this build's platform </summary>

@@ -9,7 +9,10 @@ namespace ZalreLia.Utilities
         IOS,
         Amazon,
         TVOS_IOS,
-        TIZEN
+        TIZEN,
+        TvOS = TVOS_IOS,
+        Tizen = TIZEN,
+        NotAssigned = None
     }
 
     public static class DeviceInfoManager

@@ -81,6 +81,12 @@ namespace ZalreLia.Utilities
                 HTTPMethod.POST, tag, contentType));
         }
 
+        /// <summary> A blocking POST (timeout in milliseconds); the answer, or null on error </summary>
+        public static string HttpWebRequestMethod(string url, string data, int timeOut)
+        {
+            return WebClientMethod(url, data, HTTPMethod.POST, timeOut / 1000);
+        }
+
         /// <summary> A blocking request through RGWebClient; the answer, or null on error </summary>
         public static string WebClientMethod(string url, string data, HTTPMethod method = HTTPMethod.POST, int timeOutInSec = 10,
             string contentType = "application/json", string accept = "text/plain")

@@ -175,6 +175,12 @@ namespace ZalreLia.Utilities
             return false;
         }
 
+        /// <summary> Creates the folder that holds this path (a file's or, ending in '/', a folder's) </summary>
+        public static void CreateDirectory(string path)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+        }
+
         public static bool DeleteFile(string path)
         {
             if (!File.Exists(path))

@@ -31,6 +31,16 @@ namespace ZalreLia.Utilities
             Debug.Log(TAG + message);
         }
 
+        public static void LogWarning(string message)
+        {
+            Debug.LogWarning(TAG + message);
+        }
+
+        public static void LogError(string message)
+        {
+            Debug.LogError(TAG + message);
+        }
+
         public static void LogException(Exception e)
         {
             Debug.LogError(TAG + e);

@@ -1,0 +1,120 @@
+// Server stand-in: the game's leaderboard server (https://leaderboard.example/api/..., LeaderBoardManager). It starts
+// with the players of data/leaderboard.json and keeps each submitted score (AES, the client's key) as the player's best
+// of all time, of the week and of the day. A board ranks the players with points, best first, and answers the top
+// count; the friends board only the player and the friends named; the minors board also ranks the minor's userScore
+// as "Me", kept nowhere. A player without a picture gets the server's blank one (picture?id=).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace Stubs.Server
+{
+    public static class LeaderboardRoutes
+    {
+        const string KEY = "SERVER_CRYPTO_KEY_PLACEHOLDER_32", IV = "SERVER_IV_PH_16B";
+        const string PICTURE = "https://leaderboard.example/api/picture?id=";
+        static readonly byte[] Blank = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
+
+        /// <summary>The players the server knows, by id (a test may empty it).</summary>
+        public class Players : Dictionary<string, JObject> { public bool Seeded; }
+
+        public static Players Board(GameServer server)
+        {
+            Players players = server.State<Players>();
+            lock (players)
+                if (!players.Seeded)
+                {
+                    players.Seeded = true;
+                    foreach (JObject p in JArray.Parse(server.ReadData("leaderboard.json")))
+                    {
+                        p["week"] = Period(server, "weekly");
+                        p["day"] = Period(server, "daily");
+                        players[(string)p["id"]] = p;
+                    }
+                }
+            return players;
+        }
+
+        static string Period(GameServer server, string type)
+        {
+            DateTime day = server.Now.Date;
+            return (type == "weekly" ? day.AddDays(-(((int)day.DayOfWeek + 6) % 7)) : day).ToString("yyyy-MM-dd");
+        }
+
+        static long Value(GameServer server, JObject p, string type)
+        {
+            if (type == "global") return (long)p["point"];
+            return (string)p[type == "weekly" ? "week" : "day"] == Period(server, type) ? (long)p[type] : 0;
+        }
+
+        [Route("/api/submitScore")]
+        static Reply Submit(GameServer server, Request request)
+        {
+            JObject data = JObject.Parse(ServerCrypto.Decrypt(request.Body, KEY, IV));
+            long point = long.Parse((string)data["point"]);
+            string id = (string)data["id"];
+            Players players = Board(server);
+            lock (players)
+            {
+                JObject p;
+                if (!players.TryGetValue(id, out p)) players[id] = p = new JObject { ["id"] = id, ["point"] = 0L };
+                p["name"] = data["userDetail"]["name"];
+                p["pic"] = data["userDetail"]["pic"];
+                foreach (string type in new[] { "global", "weekly", "daily" })
+                    p[type == "global" ? "point" : type] = Math.Max(Value(server, p, type), point);
+                p["week"] = Period(server, "weekly");
+                p["day"] = Period(server, "daily");
+            }
+            return new Reply("{\"status\":\"ok\"}");
+        }
+
+        [Route("/api/getLeaderboard")]
+        static Reply Global(GameServer server, Request request) { return Answer(server, JObject.Parse(request.Body), null); }
+
+        [Route("/api/getLeaderboardFriends")]
+        static Reply Friends(GameServer server, Request request)
+        {
+            JObject body = JObject.Parse(request.Body);
+            return Answer(server, body, ((string)body["friendList"] + "," + body["id"]).Split(','));
+        }
+
+        [Route("/api/getLeaderboardMinors")]
+        static Reply Minors(GameServer server, Request request)
+        {
+            JObject body = JObject.Parse(request.Body);
+            long score = (long)(double)body["userScore"];
+            JObject me = new JObject { ["id"] = body["id"], ["name"] = "Me", ["pic"] = string.Empty, ["point"] = score, ["weekly"] = score, ["daily"] = score };
+            me["week"] = Period(server, "weekly");
+            me["day"] = Period(server, "daily");
+            return Answer(server, body, null, me);
+        }
+
+        static Reply Answer(GameServer server, JObject body, string[] only, JObject minor = null)
+        {
+            Players board = Board(server);
+            List<JObject> players;
+            lock (board) players = board.Values.Where(p => only == null || only.Contains((string)p["id"])).Select(p => (JObject)p.DeepClone()).ToList();
+            if (minor != null) players.Add(minor);
+            JObject result = new JObject();
+            foreach (string type in body["lbType"].Values<string>())
+            {
+                JArray rows = new JArray();
+                foreach (JObject p in players.Where(p => Value(server, p, type) > 0).OrderByDescending(p => Value(server, p, type)).Take((int)body["count"]))
+                {
+                    string pic = (string)p["pic"];
+                    rows.Add(new JObject
+                    {
+                        ["id"] = p["id"], ["point"] = Value(server, p, type), ["rank"] = rows.Count + 1,
+                        ["userDetail"] = new JObject { ["name"] = p["name"], ["pic"] = p == minor || !string.IsNullOrEmpty(pic) ? pic : PICTURE + p["id"] }
+                    });
+                }
+                result[type] = rows;
+            }
+            return new Reply(new JObject { ["status"] = "ok", ["result"] = result }.ToString());
+        }
+
+        [Route("/api/picture")]
+        static Reply Picture(GameServer server, Request request) { return new Reply(Blank, "image/png"); }
+    }
+}
