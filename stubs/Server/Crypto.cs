@@ -7,13 +7,21 @@ namespace Stubs.Server
 {
     public static class ServerCrypto
     {
+        /// <summary>The key and IV the backend shares with the SDK's client (a test may set another pair).</summary>
+        public class Keys
+        {
+            public string Key = "SERVER_CRYPTO_KEY_PLACEHOLDER_32";
+            public string IV = "SERVER_IV_PH_16B";
+        }
+
+        public static byte[] Encrypt(byte[] data, string key, string iv)
+        {
+            using (Aes aes = Create(key, iv)) return aes.CreateEncryptor().TransformFinalBlock(data, 0, data.Length);
+        }
+
         public static string Encrypt(string text, string key, string iv)
         {
-            using (Aes aes = Create(key, iv))
-            {
-                byte[] data = Encoding.UTF8.GetBytes(text);
-                return Convert.ToBase64String(aes.CreateEncryptor().TransformFinalBlock(data, 0, data.Length));
-            }
+            return Convert.ToBase64String(Encrypt(Encoding.UTF8.GetBytes(text), key, iv));
         }
 
         public static string Decrypt(string base64, string key, string iv)

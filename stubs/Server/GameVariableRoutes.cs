@@ -14,13 +14,6 @@ namespace Stubs.Server
 {
     public static class GameVariableRoutes
     {
-        /// <summary>The key and IV the server encrypts with (the client's pair).</summary>
-        public class Keys
-        {
-            public string Key = "SERVER_CRYPTO_KEY_PLACEHOLDER_32";
-            public string IV = "SERVER_IV_PH_16B";
-        }
-
         [Route("/rgamesapi/getGameVariable")]
         static Reply GetGameVariable(GameServer server, Request request)
         {
@@ -60,12 +53,8 @@ namespace Stubs.Server
 
         static byte[] Encrypt(GameServer server, byte[] data)
         {
-            Keys keys = server.State<Keys>();
-            using (Aes aes = Aes.Create())
-            {
-                aes.Key = Encoding.UTF8.GetBytes(keys.Key);
-                return aes.EncryptCbc(data, Encoding.UTF8.GetBytes(keys.IV), PaddingMode.PKCS7);
-            }
+            ServerCrypto.Keys keys = server.State<ServerCrypto.Keys>();
+            return ServerCrypto.Encrypt(data, keys.Key, keys.IV);
         }
     }
 }

@@ -10,9 +10,6 @@ namespace Stubs.Server
 {
     static class InboxRoutes
     {
-        const string KEY = "SERVER_CRYPTO_KEY_PLACEHOLDER_32";
-        const string IV = "SERVER_IV_PH_16B";
-
         [Route("/rgamesapi/getRewardList")]
         static Reply RewardList(GameServer server, Request request)
         {
@@ -26,7 +23,8 @@ namespace Stubs.Server
                 reward["create_ts"] = now + (long)reward["create_ts"];
                 reward["expire_ts"] = now + (long)reward["expire_ts"];
             }
-            return new Reply(ServerCrypto.Encrypt(answer.ToString(), KEY, IV));
+            ServerCrypto.Keys keys = server.State<ServerCrypto.Keys>();
+            return new Reply(ServerCrypto.Encrypt(answer.ToString(), keys.Key, keys.IV));
         }
 
         [Route("/rgamesapi/inboxImage")]

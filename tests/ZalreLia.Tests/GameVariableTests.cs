@@ -119,7 +119,7 @@ public class GameVariableTests : GameTest
     public void AnAnswerThatDoesNotDecryptLeavesTheDefaults()
     {
         Change("game_variables.json", "\"13\"", "\"16\"");
-        server.State<GameVariableRoutes.Keys>().Key = "ANOTHER_KEY_THE_CLIENT_LACKS_32B";
+        server.State<ServerCrypto.Keys>().Key = "ANOTHER_KEY_THE_CLIENT_LACKS_32B";
         Start();
 
         Assert.Equal("13", PluginsManager.GetVariableValue("Legal_Age"));
