@@ -12,7 +12,6 @@ namespace Stubs.Server
 {
     public static class LeaderboardRoutes
     {
-        const string KEY = "SERVER_CRYPTO_KEY_PLACEHOLDER_32", IV = "SERVER_IV_PH_16B";
         const string PICTURE = "https://leaderboard.example/api/picture?id=";
         static readonly byte[] Blank = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
 
@@ -51,7 +50,8 @@ namespace Stubs.Server
         [Route("/api/submitScore")]
         static Reply Submit(GameServer server, Request request)
         {
-            JObject data = JObject.Parse(ServerCrypto.Decrypt(request.Body, KEY, IV));
+            ServerCrypto.Keys keys = server.State<ServerCrypto.Keys>();
+            JObject data = JObject.Parse(ServerCrypto.Decrypt(request.Body, keys.Key, keys.IV));
             long point = long.Parse((string)data["point"]);
             string id = (string)data["id"];
             Players players = Board(server);
