@@ -76,11 +76,6 @@ public class AdTests : GameTest
         Engine.Step();
     }
 
-    static void Tap(string name)
-    {
-        Assert.True(Program.Tap(name), name);
-    }
-
     [Fact]
     public void MediationStartsTheNetworksTheConfigAllows()
     {

@@ -20,16 +20,6 @@ public class FirstScenesTests : GameTest
         base.Dispose();
     }
 
-    static void Tap(string name)
-    {
-        Assert.Equal(string.Empty, Program.Command("tap " + name));
-    }
-
-    static bool Shown(string name)
-    {
-        return GameObject.Find(name) != null;
-    }
-
     static void Licence()
     {
         PlayerPrefs.SetFloat("Age_Gate_User_Age", 30);

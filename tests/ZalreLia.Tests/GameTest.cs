@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.StandIn;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -47,6 +48,16 @@ public abstract class GameTest : IDisposable
     }
 
     protected bool Logged(string text) { lock (Log) return Log.Exists(l => l.Contains(text)); }
+
+    /// <summary>The player's taps, each on an active object of that name.</summary>
+    protected static void Tap(params string[] names)
+    {
+        foreach (string name in names) Assert.Equal(string.Empty, Program.Command("tap " + name));
+    }
+
+    protected static bool Shown(string name) { return GameObject.Find(name) != null; }
+
+    protected static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
 
     public virtual void Dispose()
     {

@@ -14,8 +14,6 @@ public class LevelUpTests : GameTest
         Engine.Step();
     }
 
-    static string Label(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
-
     static void Continue()
     {
         GUIManager.instance.ShowLevelUpPopup(true);
@@ -38,7 +36,7 @@ public class LevelUpTests : GameTest
         GUIManager gui = GUIManager.instance;
         gui.TogglePauseMenu(true);
         gui.ShowLevelUpPopup(true);
-        Assert.Equal(new[] { "5", "X5", "250" }, new[] { Label("CurrentLevel"), Label("ScoreMultiplier"), Label("RewardAmount") });
+        Assert.Equal(new[] { "5", "X5", "250" }, new[] { Text("CurrentLevel"), Text("ScoreMultiplier"), Text("RewardAmount") });
 
         Program.Tap("ContinueButton");
         Assert.False(gui.LevelUpPopup.activeSelf);
@@ -52,8 +50,8 @@ public class LevelUpTests : GameTest
     {
         LoadMain(40);
         GUIManager.instance.ShowLevelUpPopup(true);
-        Assert.Equal("42", Label("CurrentLevel"));
-        Assert.Equal("X30", Label("ScoreMultiplier"));
+        Assert.Equal("42", Text("CurrentLevel"));
+        Assert.Equal("X30", Text("ScoreMultiplier"));
     }
 
     [Fact]

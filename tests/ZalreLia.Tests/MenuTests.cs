@@ -20,15 +20,6 @@ public class MenuTests : GameTest
         Engine.Run(0.2f);
     }
 
-    static void Tap(params string[] names)
-    {
-        foreach (string name in names)
-            Assert.Equal(string.Empty, Program.Command("tap " + name));
-    }
-
-    static bool Shown(string name) { return GameObject.Find(name) != null; }
-
-    static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
 
     static void Open(string popup) { Gui.transform.Find(popup).gameObject.SetActive(true); }
 

@@ -27,15 +27,6 @@ public class SocialTests : GameTest
         Engine.Run(0.2f);
     }
 
-    static void Tap(params string[] names)
-    {
-        foreach (string name in names)
-            Assert.Equal(string.Empty, Program.Command("tap " + name));
-    }
-
-    static bool Shown(string name) { return GameObject.Find(name) != null; }
-
-    static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
 
     static string Toast { get { return GameManager.instance.toastLabel.text; } }
 

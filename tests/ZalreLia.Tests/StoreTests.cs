@@ -7,7 +7,6 @@ public class StoreTests : GameTest
 {
     static StoreViewCustomCharacter View { get { return StoreViewCustomCharacter.instance; } }
     static string PriceTag { get { return GUIManager.instance.storeClothPriceTag.text; } }
-    static bool Shown(string name) { return GameObject.Find(name) != null; }
     static bool Shows(string tile, string mark) { return GameObject.Find(tile).transform.Find(mark).gameObject.activeSelf; }
     static int Slot(int slot) { return StoreData.instance.customizationData[slot - 1].getPrice(); }
 
@@ -15,12 +14,6 @@ public class StoreTests : GameTest
     {
         Engine.LoadScene(Scenes.Main);
         Program.Command("tap ClothsStore_btn");
-    }
-
-    static void Tap(params string[] tiles)
-    {
-        foreach (string tile in tiles)
-            Program.Command("tap " + tile);
     }
 
     /// <summary>The mesh worn of a set and the texture it wears.</summary>
