@@ -26,7 +26,8 @@ public static class Program
             while (!quit && (line = Console.ReadLine()) != null)
             {
                 if (line.Trim() == "quit") break;
-                Console.WriteLine(Command(line));
+                string answer = Command(line);
+                if (answer.Length > 0) Console.WriteLine(answer);
             }
         }
         return 0;
