@@ -9,46 +9,33 @@ public static partial class Scenes
         GUIManager gui = GameObject.Find("GUIManager").GetComponent<GUIManager>();
 
         AdLadderPanel ladder = new GameObject("AdLadderPanel").AddComponent<AdLadderPanel>();
-        ladder.AdSection = AdsChild(ladder.gameObject, "AdSection");
-        ladder.TimerSection = AdsChild(ladder.gameObject, "TimerSection");
-        ladder.TimerLabel = AdsChild(ladder.TimerSection, "TimerLabel").AddComponent<UILabel>();
-        AdsButton(ladder.AdSection, "LadderWatchAd", ladder.WatchAd);
-        AdsButton(ladder.gameObject, "LadderClose", ladder.HideScreen);
+        ladder.AdSection = Child(ladder.gameObject, "AdSection");
+        ladder.TimerSection = Child(ladder.gameObject, "TimerSection");
+        ladder.TimerLabel = Child(ladder.TimerSection, "TimerLabel").AddComponent<UILabel>();
+        Button(ladder.AdSection, "LadderWatchAd", ladder.WatchAd);
+        Button(ladder.gameObject, "LadderClose", ladder.HideScreen);
         ladder.RewardsList = new RewardSprite[] { new RewardSprite(), new RewardSprite(), new RewardSprite(), new RewardSprite(), new RewardSprite() };
         ladder.SpriteNames = new[] { "coin", "shield", "speedboost", "Headstart", "magnet", "doublecoin", "scorebooster", "Megaheadstart", "shop_revive", "char_token" };
         gui.AdLadderPanel = ladder.gameObject;
 
         WelcomeBackPanel welcome = new GameObject("WelcomeBackPanel").AddComponent<WelcomeBackPanel>();
-        welcome.CoinAdButton = AdsChild(welcome.gameObject, "Reward_0");
-        welcome.OtherAdButton = AdsChild(welcome.gameObject, "Reward_1");
-        AdsButton(welcome.CoinAdButton, null, () => welcome.WatchAd(welcome.CoinAdButton));
-        AdsButton(welcome.OtherAdButton, null, () => welcome.WatchAd(welcome.OtherAdButton));
-        AdsButton(welcome.gameObject, "WelcomeBackClose", welcome.HideScreen);
+        welcome.CoinAdButton = Child(welcome.gameObject, "Reward_0");
+        welcome.OtherAdButton = Child(welcome.gameObject, "Reward_1");
+        EventDelegate.Set(welcome.CoinAdButton.AddComponent<UIButton>().onClick, () => welcome.WatchAd(welcome.CoinAdButton));
+        EventDelegate.Set(welcome.OtherAdButton.AddComponent<UIButton>().onClick, () => welcome.WatchAd(welcome.OtherAdButton));
+        Button(welcome.gameObject, "WelcomeBackClose", welcome.HideScreen);
         gui.WelcomeBackPanel = welcome.gameObject;
 
         GameObject challenge = new GameObject("DailyChallengePanel");
         challenge.AddComponent<DailyChallengePanel>();
-        AdsChild(challenge, "TodayReward").AddComponent<DailyRewardSubPanel>();
-        DailyChallengeReward reward = AdsChild(challenge, "DailyChallengeReward").AddComponent<DailyChallengeReward>();
+        Child(challenge, "TodayReward").AddComponent<DailyRewardSubPanel>();
+        DailyChallengeReward reward = Child(challenge, "DailyChallengeReward").AddComponent<DailyChallengeReward>();
         reward.panelHUD = new GameObject("HUDPanel").AddComponent<HUDPanel>();
-        reward.WatchVideo_Btn = AdsChild(reward.gameObject, "WatchVideo_Btn");
-        AdsButton(reward.WatchVideo_Btn, null, reward.WatchAd);
+        reward.WatchVideo_Btn = Child(reward.gameObject, "WatchVideo_Btn");
+        EventDelegate.Set(reward.WatchVideo_Btn.AddComponent<UIButton>().onClick, reward.WatchAd);
 
         ladder.gameObject.SetActive(false);
         welcome.gameObject.SetActive(false);
         reward.gameObject.SetActive(false);
-    }
-
-    static GameObject AdsChild(GameObject parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.SetParent(parent.transform, false);
-        return go;
-    }
-
-    /// <summary>An NGUI button whose click calls the handler, as its onClick list set in the Inspector does; a null name makes the object itself the button.</summary>
-    static void AdsButton(GameObject parent, string name, EventDelegate.Callback onClick)
-    {
-        EventDelegate.Add((name == null ? parent : AdsChild(parent, name)).AddComponent<UIButton>().onClick, onClick);
     }
 }

@@ -55,8 +55,7 @@ public static partial class Scenes
 
     static GameObject MenuPart(GameObject parent, string name, float x, float y)
     {
-        GameObject part = new GameObject(name);
-        part.transform.SetParent(parent.transform, false);
+        GameObject part = Child(parent, name);
         part.transform.localPosition = new Vector3(x, y, 0);
         return part;
     }

@@ -8,12 +8,8 @@ public static partial class Scenes
         new GameObject("LevelUpManager").AddComponent<LevelUpManager>();
         new GameObject("MissionManager").AddComponent<MissionManager>();
         GUIManager gui = Object.FindObjectOfType<GUIManager>();
-        GameObject popup = new GameObject("LevelUpPopup");
-        popup.transform.SetParent(gui.transform, false);
-        LevelUpPopup levelUp = popup.AddComponent<LevelUpPopup>();
-        GameObject button = new GameObject("ContinueButton");
-        button.transform.SetParent(popup.transform, false);
-        EventDelegate.Set(button.AddComponent<UIButton>().onClick, levelUp.OnClickContinue);
+        GameObject popup = Child(gui.gameObject, "LevelUpPopup");
+        Button(popup, "ContinueButton", popup.AddComponent<LevelUpPopup>().OnClickContinue);
         popup.SetActive(false);
         gui.LevelUpPopup = popup;
     }

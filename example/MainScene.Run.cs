@@ -22,8 +22,7 @@ public static partial class Scenes
         ai.gravity = -40;
         ai.slideDuration = 0.75f;
         gameManager.enemy = villain.AddComponent<VillainAIController>();
-        ParticleSystem trail = new GameObject("Trail").AddComponent<ParticleSystem>();
-        trail.transform.SetParent(villain.transform, false);
+        ParticleSystem trail = Child(villain, "Trail").AddComponent<ParticleSystem>();
         trail.Play();
         villain.AddComponent<EnemyVFXManager>().particleSystems = new[] { trail };
 
