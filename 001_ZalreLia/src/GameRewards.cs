@@ -22,7 +22,7 @@ public enum RewardType
     POWERUP
 }
 
-/// <summary> Hands the player the rewards of the ad screens: coins and safe boxes through DataManager, character tokens and other items in PlayerPrefs </summary>
+/// <summary> Hands the player the rewards of the ad screens: coins, premium currency and safe boxes through DataManager, character tokens and other items in PlayerPrefs </summary>
 public class GameRewards
 {
     public static readonly GameRewards Instance = new GameRewards();
@@ -51,6 +51,8 @@ public class GameRewards
     {
         if (type == SubRewardType.COINS)
             DataManager.instance.adjustTotalCoins(quantity);
+        else if (type == SubRewardType.PREMIUM_CURRENCY)
+            DataManager.instance.adjustReviveCount(quantity);
         else if (type == SubRewardType.MYSTERYBOX)
             ReleaseMysteryBoxReward(quantity);
         else if (type == SubRewardType.CHARACTER_TOKEN)
