@@ -32,12 +32,12 @@ namespace ZalreLia.Utilities
 
         public static void putFloatInPref(string key, float value)
         {
-            RGPlayerPref.SetString(key, value.ToString(CultureInfo.InvariantCulture));
+            RGPlayerPref.SetFloat(key, value);
         }
 
         public static void putIntInPref(string key, int value)
         {
-            RGPlayerPref.SetString(key, value.ToString(CultureInfo.InvariantCulture));
+            RGPlayerPref.SetInt(key, value);
         }
 
         public static T ConvertStringTo<T>(string value, T defaultValue)
