@@ -49,12 +49,10 @@ public class CharacterManager : MonoBehaviour
         return data;
     }
 
-    /// <summary> Unlocked once bought or earned, when free, or when the store owns its purchase </summary>
+    /// <summary> Unlocked once bought (a store purchase once verified), earned, or when free </summary>
     public bool IsCharacterUnlocked(CharacterType type)
     {
-        Character data = GetCharacterData(type);
-        return PlayerPrefs.GetInt("CharacterUnlocked_" + type, 0) == 1 || data.bIsUnlocked
-            || (data.UnlockByIAP && IAPManager.IsItemAlreadyPurchased(data.ProductId, ZalreLia.Billing.RGPurchaseType.NON_CONSUMABLE) != null);
+        return PlayerPrefs.GetInt("CharacterUnlocked_" + type, 0) == 1 || GetCharacterData(type).bIsUnlocked;
     }
 
     public void SetCharacterUnlocked(CharacterType type)

@@ -98,6 +98,19 @@ public class BillingTests : GameTest
     }
 
     [Fact]
+    public void PurchaseStillBeingCheckedUnlocksNothingOnTheNextStart()
+    {
+        StartGame();
+        RGBillingPlugin.Paid = true;
+        IAPManager.Instance.PurchaseIAPItem(Character, RGPurchaseType.NON_CONSUMABLE);
+
+        NewProcess();
+        StartGame();
+        Assert.NotNull(IAPController.IsItemAlreadyPurchased(Character, RGPurchaseType.NON_CONSUMABLE));
+        Assert.False(CharacterManager.instance.IsCharacterUnlocked(CharacterType.CHARACTER_4));
+    }
+
+    [Fact]
     public void OwnedItemsAndRestoreComeFromTheStore()
     {
         StartGame();
@@ -120,6 +133,7 @@ public class BillingTests : GameTest
     {
         StartGame();
         Assert.True(Buy(Character, RGPurchaseType.NON_CONSUMABLE, Valid(Character, "nonconsumable")).isPurchased);
+        Assert.True(CharacterManager.instance.IsCharacterUnlocked(CharacterType.CHARACTER_4));
         Assert.True(Buy(IAPManager.MEGA_HEAD_START, RGPurchaseType.CONSUMABLE, Valid(IAPManager.MEGA_HEAD_START, "inapp")).isPurchased);
 
         Assert.Equal((159 + 79) * 0.012, IAPController.GetIAPAmountSpent<double>(), 3);

@@ -52,6 +52,7 @@ public class InboxTests : GameTest
 
             Assert.Equal(new long[] { 302, 301 }, again.Select(r => r.RewardId));
             Assert.NotNull(again[1].GetRewardImage());
+            Assert.True(Engine.RunUntil(() => again[0].TextureRewardImage != null && again[1].TextureNPCImage != null, 1f));
             Inbox.PushLocalRewardToInbox(new Reward { RewardName = "Late", expiredTimeStamp = Util.GetMilliSeconds(System.DateTime.UtcNow) - 1000 });
             Inbox.PushLocalRewardToInbox(new Reward { RewardName = "Kept" });
             Assert.Equal(new[] { "Festival gift", "Welcome back", "Kept" }, Inbox.GetRewardList().Select(r => r.RewardName));
