@@ -1,25 +1,20 @@
 using AgeGate;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-// The first scene: the age gate (a wheel of birth years) over the licence screen, in uGUI. As the prefs these screens
-// write imply, a device that has accepted the licence goes on to Splash, and one that has given its age sees the
-// licence only.
+// The first scene: in one canvas, the licence screen and over it the age gate (a wheel of birth years on a full-screen
+// background that catches the taps), in uGUI.
 public static partial class Scenes
 {
     static void FirstScene()
     {
         new GameObject("iPhoneXLayout").AddComponent<iPhoneXLayout>();
         new GameObject("DataRetentionManager").AddComponent<DataRetentionManager>();
-        if (PlayerPrefs.GetInt("EULA_ACCEPTED") == 1)
-        {
-            SceneManager.LoadSceneAsync("Splash");
-            return;
-        }
+        GameObject canvas = new GameObject("Canvas");
+        canvas.AddComponent<Canvas>();
 
-        LicenseAgreement licence = new GameObject("LicenseAgreement").AddComponent<LicenseAgreement>();
+        LicenseAgreement licence = Child(canvas, "LicenseAgreement").AddComponent<LicenseAgreement>();
         GameObject panel = licence.LicenseAgreementPanel = licence.gameObject;
         licence.PpDescribe = TextWindow(panel, "PrivacyPolicy", licence.TogglePpWindow, out licence.PpDescribe_ScrollRect);
         licence.TermsConditions = TextWindow(panel, "TermsConditions", licence.ToggleTCWindow, out licence.TermsConditions_ScrollRect);
@@ -33,7 +28,8 @@ public static partial class Scenes
         GameObject minorNotice = Child(panel, "MinorNotice");
         minorNotice.SetActive(false);
 
-        AgeScroller ages = new GameObject("AgeGate").AddComponent<AgeScroller>();
+        AgeScroller ages = Child(canvas, "AgeGate").AddComponent<AgeScroller>();
+        ages.gameObject.AddComponent<Image>();
         ages.webSync = true;
         ages.activeColor = Color.white;
         ages.inActiveColor = Color.gray;
@@ -50,7 +46,6 @@ public static partial class Scenes
         ages.activeButton = UButton(ages.gameObject, "SelectAge", ages.SelectAge);
         ages.disabledButton = Child(ages.gameObject, "SelectAgeDisabled");
         ages.OnMinorAgeSelection.AddListener(() => minorNotice.SetActive(true));
-        ages.gameObject.SetActive(!PlayerPrefs.HasKey("Age_Gate_User_Age"));
     }
 
     /// <summary>A licence text: the link that opens it, and its window (closed) with a scrolled text and a close button.</summary>

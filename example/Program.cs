@@ -73,6 +73,7 @@ public static class Program
         PointerEventData data = new PointerEventData(EventSystem.current) { pointerPress = target, pointerEnter = target };
         if (target.GetComponents<IEventSystemHandler>().Length > 0)
         {
+            if (Covered(target)) return true;
             ExecuteEvents.Execute(target, data, ExecuteEvents.pointerEnterHandler);
             ExecuteEvents.Execute(target, data, ExecuteEvents.pointerDownHandler);
             Engine.Step();
@@ -88,6 +89,19 @@ public static class Program
             target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         }
         return true;
+    }
+
+    /// <summary>uGUI's raycast: a later child of the target's canvas with an active Image of its own is drawn over the target and takes the tap.</summary>
+    static bool Covered(GameObject target)
+    {
+        Transform panel = target.transform;
+        while (panel.parent != null && panel.parent.GetComponent<Canvas>() == null) panel = panel.parent;
+        for (int i = panel.GetSiblingIndex() + 1; panel.parent != null && i < panel.parent.childCount; i++)
+        {
+            UnityEngine.UI.Image cover = panel.parent.GetChild(i).GetComponent<UnityEngine.UI.Image>();
+            if (cover != null && cover.raycastTarget && cover.gameObject.activeInHierarchy) return true;
+        }
+        return false;
     }
 
     /// <summary>The renderer's stand-in: the active objects of the scene, with the texts their labels show.</summary>

@@ -1,19 +1,12 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 // Splash: the SDK's start, the storage-permission popup (NGUI; the manager that shows it is enabled by Default) and the
-// intro storyboard, which preloads the main scene and lets a tap activate it. As the pref the storyboard writes
-// implies, a device that has seen it goes on to the main scene.
+// intro storyboard, which preloads the main scene and lets a tap activate it.
 public static partial class Scenes
 {
     static void Splash()
     {
         new GameObject("SplashDelay").AddComponent<SplashDelay>();
-        if (PlayerPrefs.GetInt("StoryBoardShown") == 1)
-        {
-            SceneManager.LoadSceneAsync(Main);
-            return;
-        }
         MarshmallowPopUp popUp = new GameObject("MarshmallowPopUp").AddComponent<MarshmallowPopUp>();
         GameObject window = Child(popUp.gameObject, "PermissionWindow");
         popUp.Popup_Desc = Child(window, "PermissionText").AddComponent<UILabel>();

@@ -44,6 +44,11 @@ public class LicenseAgreement : MonoBehaviour {
     {
         Debug.Log("##### IN LicenseAgreement START");
         ZalreLia.UnityBGImageManager.HideAndDestroyImage();
+        if (PlayerPrefs.GetInt("EULA_ACCEPTED") == 1)
+        {
+            RGAdMediationManager.Initialize(AgeGate.AgeGateManager.Age);
+            LoadNextScene();
+        }
     }
 
     public void TogglePpWindow()

@@ -19,6 +19,8 @@ public class MoviePlayer : MonoBehaviour {
 		async.allowSceneActivation = false;
 		StartCoroutine(StartStoryboard(2.0f));
 		bStoryBoardFinished = false;
+		if(PlayerPrefs.GetInt("StoryBoardShown") == 1)
+			StartCoroutine(GotoNextLevel());
 	}
 	
     private IEnumerator StartStoryboard(float duration)
@@ -48,6 +50,7 @@ public class MoviePlayer : MonoBehaviour {
 	private IEnumerator GotoNextLevel()
 	{
 		yield return new WaitForSeconds(0.2f);
+		yield return new WaitUntil(() => SplashDelay.bGameDataLoaded);
 		PlayerPrefs.SetInt("StoryBoardShown", 1);
 		async.allowSceneActivation = true;
 	}

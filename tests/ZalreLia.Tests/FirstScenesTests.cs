@@ -1,6 +1,7 @@
 using System.Globalization;
 using AgeGate;
 using Stubs.Device;
+using Stubs.Server;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
@@ -22,9 +23,8 @@ public class FirstScenesTests : GameTest
 
     static void Licence()
     {
-        PlayerPrefs.SetFloat("Age_Gate_User_Age", 30);
         Engine.LoadScene(Scenes.First);
-        Assert.False(Shown("AgeGate"));
+        Tap("DownButton", "SelectAge");
     }
 
     [Fact]
@@ -87,19 +87,20 @@ public class FirstScenesTests : GameTest
         Tap("CheckBox");
         Tap("Accept");
         Assert.True(Logged("Firebase event: UserConsent_Accept"));
-        Assert.True(Logged("Firebase event: User_Age {Age=30, is_minor=False}"));
-        Assert.Equal(30, AdMediationManager.GetCurrentAgeFromPref());
+        Assert.True(Logged("Firebase event: User_Age {Age=13, is_minor=False}"));
+        Assert.Equal(13, AdMediationManager.GetCurrentAgeFromPref());
         Assert.Equal(1, PlayerPrefs.GetInt("EULA_ACCEPTED"));
         Assert.Equal("Splash", Engine.ActiveScene);
     }
 
     [Fact]
-    public void AcceptWorksOnlyWhileTheBoxIsTicked()
+    public void AcceptWorksOnlyOnceTheAgeIsGivenAndWhileTheBoxIsTicked()
     {
-        Licence();
+        Engine.LoadScene(Scenes.First);
         Button accept = GameObject.Find("Accept").GetComponent<Button>();
-        Tap("Accept");
         Tap("CheckBox");
+        Assert.False(accept.interactable);
+        Tap("DownButton", "SelectAge", "Accept", "CheckBox");
         Assert.True(accept.interactable);
         Tap("CheckBox");
         Assert.False(accept.interactable);
@@ -144,23 +145,29 @@ public class FirstScenesTests : GameTest
     }
 
     [Fact]
-    public void StoryboardTapAfterTwoSecondsOpensTheMainSceneAndLaterStartsGoPast()
+    public void StoryboardTapAfterTwoSecondsOpensTheMainSceneAndLaterStartsGoPastWithTheAdNetworksAndTheSavedFiles()
     {
-        Engine.LoadScene("Splash");
-        UISprite next = GameObject.Find("NextButton").GetComponent<UISprite>();
-        Program.Command("tap");
-        Assert.Equal(0, next.alpha);
-        Engine.Run(2f);
-        Assert.Equal(1, next.alpha);
-        Program.Command("tap");
-        Engine.Run(0.2f);
-        Assert.Equal(Scenes.Main, Engine.ActiveScene);
-        Assert.Equal(1, PlayerPrefs.GetInt("StoryBoardShown"));
+        using (GameServer.Start())
+        {
+            Engine.LoadScene("Splash");
+            UISprite next = GameObject.Find("NextButton").GetComponent<UISprite>();
+            Program.Command("tap");
+            Assert.Equal(0, next.alpha);
+            Engine.Run(2f);
+            Assert.Equal(1, next.alpha);
+            Program.Command("tap");
+            Engine.Run(0.2f);
+            Assert.Equal(Scenes.Main, Engine.ActiveScene);
+            Assert.Equal(1, PlayerPrefs.GetInt("StoryBoardShown"));
 
-        NewProcess();
-        PlayerPrefs.SetInt("EULA_ACCEPTED", 1);
-        Engine.LoadScene(Scenes.First);
-        Engine.Run(0.1f);
-        Assert.Equal(Scenes.Main, Engine.ActiveScene);
+            NewProcess();
+            PlayerPrefs.SetFloat("Age_Gate_User_Age", 30);
+            PlayerPrefs.SetInt("EULA_ACCEPTED", 1);
+            Engine.LoadScene(Scenes.First);
+            Assert.True(Engine.RunUntil(() => Engine.ActiveScene == Scenes.Main, 2f));
+            Assert.True(Logged("RGAdMediationManager->>UsingCurrentAge: 30"));
+            Assert.True(Shown("RGIronSourceManager"));
+            Assert.True(Shown("RepublicDayBanner"));
+        }
     }
 }

@@ -7,7 +7,7 @@ namespace ZalreLia.Utilities
     {
         const string TAG = "ZalreLia: ";
 
-        public static bool DebugLogEnabled;
+        public static bool DebugLogEnabled = Debug.isDebugBuild;
         public static bool isEditor;
 
         static string LogFolderPath
