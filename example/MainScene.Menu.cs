@@ -1,7 +1,7 @@
 using UnityEngine;
 
-// The main menu's buttons and the GUI manager's popups (closed at the start): quit, revive, the error popups, settings
-// with the credits, free coins, buy more coins or tokens, fully upgraded, the purchase blocker, the character token
+// The main menu's buttons (the main menu panel of the GUI manager) and the GUI manager's popups (closed at the start):
+// quit, revive, the error popups, settings with the credits, free coins, the ad ladder (AdLadder), buy more coins or tokens, fully upgraded, the purchase blocker, the character token
 // notification; the shop with its four tabs: a tap on a row picks it, the tab's select button selects, unlocks or buys
 // it, a row's Unlock and Upgrade buttons spend coins on it. Also the runner's model and narrative of each character.
 public static partial class Scenes
@@ -59,6 +59,8 @@ public static partial class Scenes
         EventDelegate.Set(buttons.Store_GO.AddComponent<UIButton>().onClick, () => gui.specialPowerUpPanel.SetActive(true));
         buttons.Settings_GO.AddComponent<GUIClickEventReceiver>().clickType = ClickType.Settings;
         Button(menu, "FreeCoins", () => free.SetActive(true));
+        Button(menu, "AdLadder", () => gui.activateObject(gui.AdLadderPanel, true));
+        gui.MainMenuPanel = menu;
         Button(menu, "Quit", () => quit.SetActive(true));
         Shop(gui);
     }

@@ -4,8 +4,9 @@ using UnityEngine.SceneManagement;
 using Object = UnityEngine.Object;
 
 // The clothes store in MainScene_UI_No_Turns: the preview character with its shirts, pants and shoes, a grid of tiles
-// for each (named by the item's description), the category buttons with their tags, the total and the buy button. The
-// menu's ClothsStore_btn opens it; Back_btn leaves it in the outfit it opened with. Play dresses the runner (GameCostume).
+// for each (named by the item's description), the category buttons with their tags, the total and the buy button (a
+// store button that buys the worn clothes). The menu's ClothsStore_btn opens it; Back_btn leaves it in the outfit it
+// opened with (or last bought). Play dresses the runner (GameCostume).
 public static partial class Scenes
 {
     static readonly string[] ShirtNames = { "Default_Shirt_Blue", "Default_Shirt_Yellow", "Default_Shirt_red", "Half_Shirt_Blue", "Half_Shirt_Yellow_White", "T_Shirt_Orange_White", "T_Shirt_Blue_White_Checks", "Jacket_Orange", "Jacket_Blue_Jeans", "Jacket_Blue", "Banian_Blue", "TraditionalShirt_Green", "TraditionalShirt_Blue" };
@@ -61,6 +62,7 @@ public static partial class Scenes
         view.storeClothPriceBG = Child(store, "PriceBG");
         Object.FindObjectOfType<GUIManager>().storeClothPriceTag = Child(view.storeClothPriceBG, "PriceTag").AddComponent<UILabel>();
         view.storeClothBuyButton = Child(store, "Buy_btn");
+        view.storeClothBuyButton.AddComponent<StoreEventListener>().clickType = StoreEventType.BuyCloths;
 
         GameObject menu = GameObject.Find("MainMenu");
         Button(menu, "ClothsStore_btn", () => { menu.SetActive(false); store.SetActive(true); });

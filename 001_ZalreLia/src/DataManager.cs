@@ -25,6 +25,11 @@ public class DataManager : MonoBehaviour
         return PlayerPrefs.GetInt("Language", (int)LanguageSelectionType.English);
     }
 
+    public void setLanguage(int language)
+    {
+        PlayerPrefs.SetInt("Language", language);
+    }
+
     public int GetProgressionLevel()
     {
         return PlayerPrefs.GetInt("ProgressionLevel", 0);

@@ -50,6 +50,13 @@ public class GUIManager : MonoBehaviour
         instance = this;
     }
 
+    // A returning player (a later session than the first) is welcomed back over the main menu, once a session
+    void Start()
+    {
+        if (!global::WelcomeBackPanel.bIsShown && ZalreLia.AdMediation.AdMonetizationManager.GetUserSessionCount() > 1)
+            activateObject(WelcomeBackPanel, true);
+    }
+
     public void ShowLevelUpPopup(bool show)
     {
         LevelUpPopup.SetActive(show);

@@ -70,12 +70,6 @@ public class AdTests : GameTest
         Assert.NotNull(result);
     }
 
-    static void Open(GameObject panel)
-    {
-        GUIManager.instance.activateObject(panel, true);
-        Engine.Step();
-    }
-
     [Fact]
     public void MediationStartsTheNetworksTheConfigAllows()
     {
@@ -208,7 +202,7 @@ public class AdTests : GameTest
         Start(20);
         IronSource.instance.HasVideo = true;
         AdLadderPanel ladder = GUIManager.instance.AdLadderPanel.GetComponent<AdLadderPanel>();
-        Open(ladder.gameObject);
+        Tap("AdLadder");
         Assert.Equal("mystery_box", ladder.RewardsList[1].Sprite.spriteName);
         Assert.Equal("Krishna2Token", ladder.RewardsList[3].Sprite.spriteName);
 
@@ -234,20 +228,23 @@ public class AdTests : GameTest
 
         Engine.LoadScene(Scenes.Main);
         ladder = GUIManager.instance.AdLadderPanel.GetComponent<AdLadderPanel>();
-        Open(ladder.gameObject);
+        Tap("AdLadder");
         Assert.True(ladder.TimerSection.activeSelf);
         PlayerPrefs.SetString("WBResetTicks", DateTime.Now.AddMinutes(-1).Ticks.ToString());
-        ladder.gameObject.SetActive(false);
-        Open(ladder.gameObject);
+        Tap("LadderClose", "AdLadder");
         Assert.True(ladder.AdSection.activeSelf);
     }
 
     [Fact]
-    public void WelcomeBackGrantsTheWatchedRewardAndShowsClaimed()
+    public void WelcomeBackGreetsAReturningPlayerOnceASessionAndGrantsTheWatchedReward()
     {
         Start(20);
+        Assert.False(Shown("WelcomeBackPanel"));
+        NewProcess();
+        NewLaunch();
+        Start(20);
         WelcomeBackPanel welcome = GUIManager.instance.WelcomeBackPanel.GetComponent<WelcomeBackPanel>();
-        Open(welcome.gameObject);
+        Assert.True(welcome.gameObject.activeSelf && Shown("MainMenu"));
         Tap("Reward_0");
         Assert.Equal("Video Not Available", GameManager.instance.toastLabel.text);
 
@@ -261,6 +258,11 @@ public class AdTests : GameTest
         Assert.True(welcome.OtherClaimed.activeSelf);
         Assert.True(DataManager.instance.GetNumOfMysteryBoxCollected() == 2 || PlayerPrefs.GetInt("CharacterTokens_CHARACTER_2") == 1
             || PlayerPrefs.GetInt("RewardCount_SHIELD") == 1 && PlayerPrefs.GetInt("RewardCount_COIN_MAGNET") == 1);
+
+        Tap("WelcomeBackClose");
+        Engine.LoadScene(Scenes.Main);
+        Engine.Step();
+        Assert.False(Shown("WelcomeBackPanel"));
     }
 
     [Fact]

@@ -29,13 +29,13 @@ public abstract class GameTest : IDisposable
         Scenes.Register();
     }
 
-    /// <summary>The SDK's game-variable, pref and pricing state, the age gate's, Facebook's and the splash's, as a new process has it (strings, numbers and nulls).</summary>
+    /// <summary>The SDK's game-variable, pref and pricing state, the age gate's, Facebook's, the splash's and the welcome back's, as a new process has it (strings, numbers and nulls).</summary>
     static readonly Dictionary<FieldInfo, object> fresh = new Dictionary<FieldInfo, object>();
 
     static GameTest()
     {
         foreach (Type t in new[] { typeof(ZalreLia.GameVariables.GameVariableAPI), typeof(ZalreLia.GameBalancing.GameBalancingPlugin), typeof(ZalreLia.Utilities.RGPlayerPref), typeof(AgeGate.AgeGateManager),
-            typeof(Facebook.Unity.FB), typeof(FacebookSDKManager), typeof(SplashDelay), typeof(GameManager).Assembly.GetType("ZalreLia.PricingTool.PricingToolManager") })
+            typeof(Facebook.Unity.FB), typeof(FacebookSDKManager), typeof(SplashDelay), typeof(WelcomeBackPanel), typeof(GameManager).Assembly.GetType("ZalreLia.PricingTool.PricingToolManager") })
             foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                 if (!f.IsLiteral && !f.IsInitOnly) fresh[f] = f.GetValue(null);
     }

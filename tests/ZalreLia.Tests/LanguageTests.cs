@@ -12,13 +12,17 @@ public class LanguageTests : GameTest
     static Transform Part(string name) { return GameObject.Find(name).transform; }
 
     [Fact]
-    public void ArabicShapesThePopupTextsAndMirrorsTheMenuEnglishPutsThemBack()
+    public void ArabicChosenInTheSettingsShapesTheTextsAndMirrorsTheMenuEnglishPutsThemBack()
     {
-        SetLanguage(LanguageSelectionType.Arabic);
         PlayerPrefs.SetInt("TotalCoins", 250);
         Engine.LoadScene(Scenes.Main);
-        Engine.Step();
+        Tap("Settings", "Arabic");
+        Assert.Equal("العب", Part("PlayLabel").GetComponent<UILabel>().text);
+        Assert.Same(Part("Parent_Left"), Part("Store").parent);
 
+        NewProcess();
+        Engine.LoadScene(Scenes.Main);
+        Engine.Step();
         Assert.Equal("\uFE80\uFE8D\uFEAE\uFEB8\uFEDF\uFE8D \uFEDE\uFEB8\uFED3", PopupTexts.instance.PurchaseFailed());
         Assert.Equal("\uFE94\uFEE4\uFEEC\uFEE4\uFEDF\uFE8D \uFE96\uFEE0\uFEE4\uFE98\uFEDB\uFE8D", PopupTexts.instance.MissionCompleted());
         Assert.Equal("العب", Part("PlayLabel").GetComponent<UILabel>().text);
@@ -30,14 +34,9 @@ public class LanguageTests : GameTest
         Assert.Equal(new Vector3(60, 0, 0), Part("Store").localPosition);
         Assert.Equal(UIBasicSprite.Flip.Horizontally, Part("MenuDrawer").GetComponent<UISprite>().flip);
 
-        SetLanguage(LanguageSelectionType.English);
-        Object.FindObjectOfType<ArabicMenu>().EnglishSetting();
-        GameObject play = GameObject.Find("PlayLabel");
-        play.SetActive(false);
-        play.SetActive(true);
-
+        Tap("Settings", "English");
         Assert.Equal("Purchase failed", PopupTexts.instance.PurchaseFailed());
-        Assert.Equal("PLAY", play.GetComponent<UILabel>().text);
+        Assert.Equal("PLAY", Part("PlayLabel").GetComponent<UILabel>().text);
         Assert.Same(Part("Parent_Right"), Part("Store").parent);
         Assert.Same(Part("Parent_Left"), Part("Settings").parent);
         Assert.Same(Part("Parent_TopRight"), Part("LeaderBoard").parent);

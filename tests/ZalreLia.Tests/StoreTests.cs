@@ -90,16 +90,21 @@ public class StoreTests : GameTest
     }
 
     [Fact]
-    public void TheRunWearsTheSavedOutfitWithUnboughtItemsBackToTheDefault()
+    public void BuyingSpendsTheTotalAndTheRunWearsWhatWasBoughtWithUnboughtItemsBackToTheDefault()
     {
-        PlayerPrefs.SetInt("ShirtBought_9", 1);
+        PlayerPrefs.SetInt("TotalCoins", 1000);
         OpenStore();
-        Tap("Jacket_Blue", "HalfPant_Red", "Shoes_Blue_Denim");
-        NewProcess();
-        StoreViewCustomCharacter.Mat_Shirt = StoreViewCustomCharacter.Mat_Pant = StoreViewCustomCharacter.Mat_Shoe = null;
-        Engine.LoadScene(Scenes.Main);
-        Program.Command("tap Play");
+        Tap("Jacket_Blue", "HalfPant_Red", "Buy_btn");
+        Assert.True(Shown("BuyMoreCoinsPopup"));
+        Assert.Equal(1000, DataManager.instance.GetTotalCoins());
+        Assert.False(Shows("Jacket_Blue", "Tick"));
 
+        Tap("BuyMoreCoinsPopup/Close", "Default_Pant_DarkBlue", "Buy_btn");
+        Assert.Equal(1000 - Slot(10), DataManager.instance.GetTotalCoins());
+        Assert.Equal(1, PlayerPrefs.GetInt("ShirtBought_9"));
+        Assert.False(Shown("Buy_btn") || Shown("PriceBG"));
+
+        Tap("Shoes_Blue_Denim", "Back_btn", "Play");
         GameCostume costume = PlayerController.instance.GetComponent<GameCostume>();
         Assert.Equal("Jacket:Jacket_Blue", Worn(costume.Shirt_Type));
         Assert.Equal("Default_Pant:Default_Pant_DarkBlue", Worn(costume.Pant_Type));
