@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // The main menu's buttons (the main menu panel of the GUI manager) and the GUI manager's popups (closed at the start):
-// quit, revive, the error popups, settings with the credits, free coins, the ad ladder (AdLadder), buy more coins or tokens, fully upgraded, the purchase blocker, the character token
+// quit, revive, the end screen (score, high score, coins and the way back to the menu), the error popups, settings with the credits, free coins, the ad ladder (AdLadder), buy more coins or tokens, fully upgraded, the purchase blocker, the character token
 // notification; the shop with its four tabs: a tap on a row picks it, the tab's select button selects, unlocks or buys
 // it, a row's Unlock and Upgrade buttons spend coins on it. Also the runner's model and narrative of each character.
 public static partial class Scenes
@@ -25,7 +25,12 @@ public static partial class Scenes
         new GameObject("NarrativeManager").AddComponent<NarrativeManager>().profiles = profiles;
 
         GameObject quit = Popup<QuitGamePopUp>(gui, "QuitGamePopUp").gameObject;
-        Popup<RevivePopUp>(gui, "RevivePopUp");
+        gui.RevivePopup = Popup<RevivePopUp>(gui, "RevivePopUp").gameObject;
+        gui.EndGamePanel = Popup<Transform>(gui, "EndGamePanel").gameObject;
+        gui.endGameScore = Label(gui.EndGamePanel, "EndScore");
+        gui.endGameHighScore = Label(gui.EndGamePanel, "EndHighScore");
+        gui.endGameTotalCoins = Label(gui.EndGamePanel, "EndTotalCoins");
+        Button(gui.EndGamePanel, "MainMenu_btn", game.backToMainMenu);
         Popup<ErrorPopUp>(gui, "ErrorPopUp");
         Popup<ErrorPopUpShare>(gui, "ErrorPopUpShare");
         Popup<ErrorBadgeSharePopUp>(gui, "ErrorBadgeSharePopUp");

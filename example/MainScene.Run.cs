@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // The run in MainScene_UI_No_Turns: the player, the villain it chases (the rival AI) and the enemy behind it, the
-// track laid under the generator, the run's panels, camera, sound and effects. The menu's Play button (a tap, or a
-// swipe over it) starts the run; swipes then change lane, jump and slide; Pause and Resume stop and go on.
+// track laid under the generator (its obstacles' boxes are triggers, as the runner kit's), the run's panels, camera,
+// sound and effects. The menu's Play button (a tap, or a swipe over it) starts the run; swipes then change lane, jump
+// and slide; Pause and Resume stop and go on.
 public static partial class Scenes
 {
     static void Run()
@@ -30,7 +31,7 @@ public static partial class Scenes
         chaser.transform.position = new Vector3(0, 0, -6);
         chaser.AddComponent<Animator>();
         chaser.AddComponent<AIAnimationController>();
-        chaser.AddComponent<AIMotor>();
+        gameManager.chaser = chaser.AddComponent<AIMotor>();
         Rigidbody body = chaser.GetComponent<Rigidbody>();
         body.useGravity = false;
         body.isKinematic = true;
@@ -161,7 +162,7 @@ public static partial class Scenes
     public static ObstacleObject Obstacle(ObstacleObject.ObstacleType type, SlotPosition lane, float ahead)
     {
         bool bar = type == ObstacleObject.ObstacleType.SLIDE_ONLY, wall = type == ObstacleObject.ObstacleType.MUST_AVOID;
-        GameObject piece = Lay(type.ToString(), lane, ahead, new Vector3(1.6f, bar ? 1.8f : wall ? 3 : 1, 1), 9, false);
+        GameObject piece = Lay(type.ToString(), lane, ahead, new Vector3(1.6f, bar ? 1.8f : wall ? 3 : 1, 1), 9, true);
         if (bar)
             piece.GetComponent<BoxCollider>().center = new Vector3(0, 2.1f, 0);
         ObstacleObject obstacle = piece.AddComponent<ObstacleObject>();

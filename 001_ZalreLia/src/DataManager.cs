@@ -4,8 +4,6 @@ public class DataManager : MonoBehaviour
 {
     public static DataManager instance;
 
-    private int score;
-
     // The main menu's coin counter, shown again each time the menu opens.
     public UILabel totalCoinsLabel;
 
@@ -35,9 +33,10 @@ public class DataManager : MonoBehaviour
         return PlayerPrefs.GetInt("ProgressionLevel", 0);
     }
 
+    // The score is the distance run
     public int getScore()
     {
-        return score;
+        return (int)InfiniteObjectGenerator.instance.CurrentMovingDistance;
     }
 
     public int GetDailyLettersCount()
@@ -88,6 +87,16 @@ public class DataManager : MonoBehaviour
 
     // The best score, the part of it not yet on the leaderboard server, and the next friend's score to beat
     public int getHighScore() { return PlayerPrefs.GetInt("HighScore", 0); }
+
+    // A run's score above the high score becomes it, and the score the friends board submits next
+    public void SaveScore()
+    {
+        if (getScore() <= getHighScore())
+            return;
+        PlayerPrefs.SetInt("HighScore", getScore());
+        SetUnsubmittedHighScore(getScore());
+    }
+
     public int GetUnsubmittedHighScore() { return PlayerPrefs.GetInt("UnsubmittedHighScore", 0); }
     public void SetUnsubmittedHighScore(int score) { PlayerPrefs.SetInt("UnsubmittedHighScore", score); }
     public void SetNextFriendsScore(int score) { PlayerPrefs.SetInt("NextFriendsScore", score); }

@@ -39,15 +39,14 @@ public class GUIClickEventReceiver : MonoBehaviour
                     DataManager.instance.adjustReviveCount(-1);
                     GameManager.instance.ReviveUsedCount++;
                     transform.parent.gameObject.SetActive(false);
-                    GameManager.instance.pauseGame(false);
+                    GameManager.instance.revive();
                 }
                 else
                     GUIManager.instance.ShowBuyMoreCurrencyPopup();
                 break;
             case ClickType.ReviveNo:
                 transform.parent.gameObject.SetActive(false);
-                GameManager.instance.gameActive = GameManager.instance.shouldPlayerRun = false;
-                GUIManager.instance.showGUI(GUIState.EndGame);
+                GameManager.instance.gameOver();
                 break;
             case ClickType.Settings:
                 GUIManager.instance.settingsPanel.SetActive(true);

@@ -19,6 +19,7 @@ public class GUIManager : MonoBehaviour
     public GameObject AdLadderPanel;
     public GameObject WelcomeBackPanel;
     public GameObject EndGamePanel;
+    public GameObject RevivePopup;
     public UILabel storeClothPriceTag;
     [HideInInspector]
     public bool shouldGetBackToClothsStore;
@@ -40,6 +41,8 @@ public class GUIManager : MonoBehaviour
     public GameObject faceBookRewardsPopup;
     public GameObject weeklyChallengePanel;
     public UILabel endGameTotalCoins;
+    public UILabel endGameScore;
+    public UILabel endGameHighScore;
     [HideInInspector]
     public bool isFromWeeklyChallenge;
     public static GameObject PopupObject;
@@ -77,6 +80,11 @@ public class GUIManager : MonoBehaviour
         BadgeUnlockPanel.SetActive(state == GUIState.BadgeUnlock);
         LevelUpPanel.SetActive(state == GUIState.LevelUp);
         EndGamePanel.SetActive(state == GUIState.EndGame);
+        if (state != GUIState.EndGame)
+            return;
+        endGameScore.text = DataManager.instance.getScore().ToString();
+        endGameHighScore.text = DataManager.instance.getHighScore().ToString();
+        endGameTotalCoins.text = DataManager.instance.GetTotalCoins().ToString();
     }
 
     public void TogglePauseMenu(bool show)

@@ -1,6 +1,7 @@
 using System;
 using Facebook.Unity;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using ZalreLia.PricingTool;
 
 public class GameManager : MonoBehaviour
@@ -16,8 +17,11 @@ public class GameManager : MonoBehaviour
     [HideInInspector]
     public string obstacleName;
 
-    // The run's state (runner kit).
+    // The run's state (runner kit): the villain ahead, the enemy behind, how long a revived run stays in revive.
     public VillainAIController enemy;
+    public AIMotor chaser;
+    public float reviveDuration = 2f;
+    ObstacleObject hitObstacle;
     [HideInInspector]
     public bool gameActive;
     [HideInInspector]
@@ -78,9 +82,12 @@ public class GameManager : MonoBehaviour
         activeFestival = festivalsConfig.data.festival;
     }
 
+    // A player still signed in (from an earlier run) is known again on the leaderboards, the new high score submitted
     void Start()
     {
         UpdateActiveCharacter();
+        if (FacebookSDKManager.Instance.IsSessionValid())
+            GetFacebookProfile();
     }
 
     public void UpdateActiveCharacter()
@@ -99,6 +106,48 @@ public class GameManager : MonoBehaviour
         gameActive = shouldPlayerRun = true;
         DataManager.instance.RunNumber++;
         FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Run_Start();
+    }
+
+    // The runner met an obstacle: the run stops there and the revive popup offers to go on
+    public void obstacleCollision(ObstacleObject obstacle)
+    {
+        hitObstacle = obstacle;
+        obstacleName = obstacle.name;
+        shouldPlayerRun = false;
+        PlayerController.instance.bDeathAnimatPlaying = true;
+        chaser.GameOver(GameOverType.Obstacle);
+        GUIManager.instance.activateObject(GUIManager.instance.RevivePopup, true);
+    }
+
+    // A token spent: the obstacle is cleared and the runners restart, in revive for a while, from the run's distance
+    public void revive()
+    {
+        hitObstacle.deactivate();
+        isReviveActive = shouldPlayerRun = true;
+        PlayerController.instance.bDeathAnimatPlaying = false;
+        chaser.ResetValues(true);
+        enemy.GetComponent<EnemyVFXManager>().ShowReviveEffect();
+        Invoke("endRevive", reviveDuration);
+    }
+
+    void endRevive()
+    {
+        isReviveActive = false;
+    }
+
+    // The run ends: its score is kept (the high score when above it), the run reported and the end screen shown
+    public void gameOver()
+    {
+        gameActive = shouldPlayerRun = false;
+        DataManager.instance.SaveScore();
+        FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Run_Complete();
+        GUIManager.instance.showGUI(GUIState.EndGame);
+    }
+
+    // The end screen's way back: the main scene afresh, for a new run
+    public void backToMainMenu()
+    {
+        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
 
     public void pauseGame(bool pause)

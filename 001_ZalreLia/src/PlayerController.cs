@@ -5,10 +5,11 @@ public enum SlotPosition { Left = -1, Center = 0, Right = 1 }
 
 public enum AutoJumperType { JumpPad, Trampoline }
 
-public enum GameOverType { }
+public enum GameOverType { Obstacle }
 
 // The runner (runner kit): while the game is active it runs forward at the speed its distance gives, the track coming
-// to it; a swipe changes lane, jumps or slides; a jump pad throws it up.
+// to it; a swipe changes lane, jumps or slides (its collider lowered); a jump pad throws it up; an obstacle that its
+// collider meets stops the run.
 public class PlayerController : MonoBehaviour
 {
     public static PlayerController instance;
@@ -29,6 +30,9 @@ public class PlayerController : MonoBehaviour
     public event Action<bool> FlyStrafe;
 
     PlayerAnimation playerAnimation;
+    CapsuleCollider capsuleCollider;
+    float standingHeight;
+    Vector3 standingCenter;
     SlotPosition currentSlot;
     float verticalSpeed;
     float slideEndTime;
@@ -41,6 +45,9 @@ public class PlayerController : MonoBehaviour
         instance = this;
         playerAnimation = GetComponent<PlayerAnimation>();
         playerAnimation.init();
+        capsuleCollider = GetComponent<CapsuleCollider>();
+        standingHeight = capsuleCollider.height;
+        standingCenter = capsuleCollider.center;
         forwardSpeeds.init();
         platformLayer = 1 << LayerMask.NameToLayer("Platform");
     }
@@ -96,9 +103,17 @@ public class PlayerController : MonoBehaviour
 
         if (sliding && Time.time >= slideEndTime)
         {
-            sliding = false;
+            stand();
             playerAnimation.run();
         }
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        ObstacleObject obstacle = other.GetComponent<ObstacleObject>();
+        if (obstacle != null && obstacle.m_obstacletype != ObstacleObject.ObstacleType.NONE && obstacle.m_obstacletype != ObstacleObject.ObstacleType.NO_OBSTACLE
+            && !bDeathAnimatPlaying && GameManager.instance.isGameActive())
+            GameManager.instance.obstacleCollision(obstacle);
     }
 
     void swiped(Vector2 swipe)
@@ -137,14 +152,23 @@ public class PlayerController : MonoBehaviour
     {
         sliding = true;
         slideEndTime = Time.time + slideDuration;
+        capsuleCollider.height = standingHeight / 2;
+        capsuleCollider.center = standingCenter / 2;
         playerAnimation.slide();
+    }
+
+    void stand()
+    {
+        sliding = false;
+        capsuleCollider.height = standingHeight;
+        capsuleCollider.center = standingCenter;
     }
 
     public void AutoJump(bool fromSlide, float jumpVelocity, AutoJumperType jumperType)
     {
         verticalSpeed = jumpVelocity;
         inAir = true;
-        sliding = false;
+        stand();
         if (fromSlide)
             playerAnimation.JumpFromSlide();
         else

@@ -1,7 +1,7 @@
 // Server stand-in: the game's leaderboard server (https://leaderboard.example/api/..., LeaderBoardManager). It starts
 // with the players of data/leaderboard.json and keeps each submitted score (AES, the client's key) as the player's best
 // of all time, of the week and of the day. A board ranks the players with points, best first, and answers the top
-// count; the friends board only the player and the friends named; the minors board also ranks the minor's userScore
+// count, and the asking player's own row at its rank when it is below them; the friends board only the player and the friends named; the minors board also ranks the minor's userScore
 // as "Me", kept nowhere. A player without a picture gets the server's blank one (picture?id=).
 using System;
 using System.Collections.Generic;
@@ -100,12 +100,15 @@ namespace Stubs.Server
             foreach (string type in body["lbType"].Values<string>())
             {
                 JArray rows = new JArray();
-                foreach (JObject p in players.Where(p => Value(server, p, type) > 0).OrderByDescending(p => Value(server, p, type)).Take((int)body["count"]))
+                List<JObject> ranked = players.Where(p => Value(server, p, type) > 0).OrderByDescending(p => Value(server, p, type)).ToList();
+                for (int rank = 1; rank <= ranked.Count; rank++)
                 {
+                    JObject p = ranked[rank - 1];
+                    if (rank > (int)body["count"] && (string)p["id"] != (string)body["id"]) continue;
                     string pic = (string)p["pic"];
                     rows.Add(new JObject
                     {
-                        ["id"] = p["id"], ["point"] = Value(server, p, type), ["rank"] = rows.Count + 1,
+                        ["id"] = p["id"], ["point"] = Value(server, p, type), ["rank"] = rank,
                         ["userDetail"] = new JObject { ["name"] = p["name"], ["pic"] = p == minor || !string.IsNullOrEmpty(pic) ? pic : PICTURE + p["id"] }
                     });
                 }

@@ -48,25 +48,6 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void ReviveYesSpendsATokenShortOfOneOffersMoreAndNoEndsTheRun()
-    {
-        Start(0, 1);
-        GameManager.instance.startGame();
-        GameManager.instance.pauseGame(true);
-        Open("RevivePopUp");
-        Tap("RevivePopUp/Yes_btn");
-        Assert.Equal(0, Tokens);
-        Assert.Equal(1, GameManager.instance.ReviveUsedCount);
-        Assert.False(Shown("RevivePopUp") || GameManager.instance._gamePaused);
-
-        Open("RevivePopUp");
-        Tap("RevivePopUp/Yes_btn");
-        Assert.True(Shown("BuyMoreCurrencyPopup") && Shown("RevivePopUp"));
-        Tap("RevivePopUp/No_btn");
-        Assert.False(Shown("RevivePopUp") || GameManager.instance.isGameActive());
-    }
-
-    [Fact]
     public void ErrorPopupsCloseAndTheLoginErrorLeadsToTheLeaderboard()
     {
         Start(0);

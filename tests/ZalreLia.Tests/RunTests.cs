@@ -30,6 +30,92 @@ public class RunTests : GameTest
 
     static bool Passed(Component piece, Component runner) { return piece.transform.position.z < runner.transform.position.z - 1; }
 
+    /// <summary>The rival's obstacles laid in the player's lane: the player's box keeps out of them.</summary>
+    static void PlayerOutOfTheWay() { Player.GetComponent<CapsuleCollider>().enabled = false; }
+
+    static ObstacleObject Obstacle(string name) { return Find("InfiniteObjectGenerator").transform.Find(name).GetComponent<ObstacleObject>(); }
+
+    static bool HitAndStopped() { return Engine.RunUntil(() => Shown("RevivePopUp"), 10); }
+
+    [Fact]
+    public void AnObstacleStopsTheRunAndNoEndsItWithTheScoreAsHighScore()
+    {
+        StartRun();
+        Assert.True(HitAndStopped());
+        Assert.True(Player.bDeathAnimatPlaying);
+        Assert.Equal("JUMP_ONLY", GameManager.instance.obstacleName);
+        float distance = Player.totalMoveDistance, rival = Rival.GetComponent<Animator>().GetFloat("Speed");
+        Rival.GetComponent<Animator>().SetFloat("Speed", 0);
+        Engine.Run(1f);
+        Assert.Equal(distance, Player.totalMoveDistance);
+        Assert.Equal(0, Rival.GetComponent<Animator>().GetFloat("Speed"));
+
+        Tap("RevivePopUp/No_btn");
+        int score = DataManager.instance.getScore();
+        Assert.InRange(score, 148, 150);
+        Assert.Equal(score.ToString(), Text("EndScore"));
+        Assert.Equal(score.ToString(), Text("EndHighScore"));
+        Assert.Equal(new[] { score, score }, new[] { DataManager.instance.getHighScore(), DataManager.instance.GetUnsubmittedHighScore() });
+        Assert.True(Logged("Run_Complete {LevelNum=1, RunNumber=1, CharSelection=0, RunDistance=" + score + ", RevivesUsed=0, LastObstacle=JUMP_ONLY"));
+
+        Tap("MainMenu_btn", "Play");
+        Engine.Run(1f);
+        Assert.InRange(Player.totalMoveDistance, 17, 25);
+        Assert.True(Logged("Run_Start {LevelNum=1, RunNumber=2"));
+    }
+
+    [Fact]
+    public void ALowerScoreLeavesTheHighScore()
+    {
+        PlayerPrefs.SetInt("HighScore", 500);
+        StartRun();
+        Assert.True(HitAndStopped());
+        Tap("RevivePopUp/No_btn");
+        Assert.Equal("500", Text("EndHighScore"));
+        Assert.Equal(new[] { 500, 0 }, new[] { DataManager.instance.getHighScore(), DataManager.instance.GetUnsubmittedHighScore() });
+    }
+
+    [Fact]
+    public void ReviveWithATokenClearsTheObstacleAndGoesOnWithoutOneOffersMore()
+    {
+        PlayerPrefs.SetInt("RewardCount_PREMIUM_CURRENCY", 1);
+        StartRun();
+        Assert.True(HitAndStopped());
+        ObstacleObject hit = Obstacle("JUMP_ONLY");
+        Tap("RevivePopUp/Yes_btn");
+        Assert.Equal(0, DataManager.instance.GetReviveCount());
+        Assert.False(hit.gameObject.activeSelf || Player.bDeathAnimatPlaying);
+        Assert.True(GameManager.instance.isReviveActive);
+        Assert.True(Find("reviveEffect").activeSelf);
+        Assert.True(Engine.RunUntil(() => Passed(hit, Player), 1));
+        Engine.Run(2f);
+        Assert.False(GameManager.instance.isReviveActive);
+
+        Assert.True(HitAndStopped());
+        Assert.Equal("SLIDE_ONLY", GameManager.instance.obstacleName);
+        Tap("RevivePopUp/Yes_btn");
+        Assert.True(Shown("BuyMoreCurrencyPopup") && Shown("RevivePopUp"));
+        Tap("RevivePopUp/No_btn");
+        Assert.True(Logged("RevivesUsed=1, LastObstacle=SLIDE_ONLY"));
+    }
+
+    [Fact]
+    public void AJumpClearsTheLowBlockASlideTheHighBarAndNothingTheWall()
+    {
+        StartRun();
+        Assert.True(Engine.RunUntil(() => Obstacle("JUMP_ONLY").transform.position.z < 4, 10));
+        Player.jump();
+        Assert.True(Engine.RunUntil(() => Obstacle("SLIDE_ONLY").transform.position.z < 5, 5));
+        Player.slide();
+        Assert.Equal(0.65f, Player.GetComponent<CapsuleCollider>().height);
+        Assert.True(Engine.RunUntil(() => Obstacle("MUST_AVOID").transform.position.z < 2.5f, 5));
+        Player.jump();
+
+        Assert.True(HitAndStopped());
+        Assert.Equal("MUST_AVOID", GameManager.instance.obstacleName);
+        Assert.Equal(1.3f, Player.GetComponent<CapsuleCollider>().height);
+    }
+
     [Fact]
     public void PlayRunsAndPauseStopsEverything()
     {
@@ -63,6 +149,7 @@ public class RunTests : GameTest
     public void RivalJumpsSlidesAndChangesLaneBeforeObstaclesInItsLane()
     {
         StartRun();
+        PlayerOutOfTheWay();
         ObstacleObject low = Scenes.Obstacle(ObstacleObject.ObstacleType.JUMP_ONLY, SlotPosition.Center, 30);
         ObstacleObject bar = Scenes.Obstacle(ObstacleObject.ObstacleType.SLIDE_ONLY, SlotPosition.Center, 60);
         ObstacleObject wall = Scenes.Obstacle(ObstacleObject.ObstacleType.MUST_AVOID, SlotPosition.Center, 90);
@@ -88,6 +175,7 @@ public class RunTests : GameTest
     public void RivalLeavesObstaclesOfOtherLanesAndDodgesEitherWayOverALowBar()
     {
         StartRun();
+        PlayerOutOfTheWay();
         ObstacleObject low = Scenes.Obstacle(ObstacleObject.ObstacleType.JUMP_ONLY, SlotPosition.Left, 30);
         ObstacleObject wall = Scenes.Obstacle(ObstacleObject.ObstacleType.MUST_AVOID, SlotPosition.Right, 40);
         Assert.Equal(0f, Highest(Rival.transform, () => Passed(wall, Rival)), 3);
@@ -197,6 +285,7 @@ public class RunTests : GameTest
         CurvatureController curvature = Object.FindObjectOfType<CurvatureController>();
         curvature.minWaitTime = curvature.maxWaitTime = 0.5f;
         Program.Tap("Play");
+        PlayerOutOfTheWay();
         List<CurveTypes> seen = new List<CurveTypes> { curvature.activeCurve };
         for (int i = 0; i < 600; i++)
         {
