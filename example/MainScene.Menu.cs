@@ -3,8 +3,9 @@ using UnityEngine;
 // The main menu's buttons (the main menu panel of the GUI manager) and the GUI manager's popups (closed at the start):
 // quit, revive, the end screen (score, high score, coins and the way back to the menu), the error popups, settings
 // with the credits, free coins, the ad ladder (AdLadder), buy more coins or tokens, fully upgraded, the purchase
-// blocker, the character token notification; the shop with its four tabs: a tap on a row picks it, the tab's select button selects, unlocks or buys
-// it, a row's Unlock and Upgrade buttons spend coins on it. Also the runner's model and narrative of each character.
+// blocker, the character token notification; the shop with its four tabs: a tap on a row picks it, the tab's select
+// button selects, unlocks or buys it, a row's Unlock and Upgrade buttons spend coins on it. Also the runner's model and
+// narrative of each character.
 public static partial class Scenes
 {
     static void Menu()

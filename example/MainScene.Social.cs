@@ -4,7 +4,8 @@ using UnityEngine;
 // button, with its Friends, Global and Weekly tabs, a row prefab and the loading spinner; on the Friends tab the
 // Facebook gift popup (FacebookLogin: sign in for the gift) and InviteFriends; the Facebook listener, the store's gift
 // and the rewards popup; the weekly challenge screen (the menu's WeeklyChallenge button) with its Players and Winners
-// tabs; the settings' Facebook button and language choice (English, Arabic). A row's labels and images are the placeholders named after its fields.
+// tabs; the settings' Facebook button and language choice (English, Arabic). A row's labels and images are the
+// placeholders named after its fields.
 public static partial class Scenes
 {
     static void Social()

@@ -91,10 +91,11 @@ public class DataManager : MonoBehaviour
     // A run's score above the high score becomes it, and the score the friends board submits next
     public void SaveScore()
     {
-        if (getScore() <= getHighScore())
+        int score = getScore();
+        if (score <= getHighScore())
             return;
-        PlayerPrefs.SetInt("HighScore", getScore());
-        SetUnsubmittedHighScore(getScore());
+        PlayerPrefs.SetInt("HighScore", score);
+        SetUnsubmittedHighScore(score);
     }
 
     public int GetUnsubmittedHighScore() { return PlayerPrefs.GetInt("UnsubmittedHighScore", 0); }
