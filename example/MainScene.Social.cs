@@ -70,7 +70,7 @@ public static partial class Scenes
 
         ArabicMenu menu = Object.FindObjectOfType<ArabicMenu>();
         EventDelegate.Set(menu.LeaderBoard_GO.AddComponent<UIButton>().onClick, () => gui.LeaderboardPanel.SetActive(true));
-        Button(menu.gameObject, "WeeklyChallenge", gui.ShowWeeklyChallengeScreen);
+        Button(menu.gameObject, "WeeklyChallenge", gui.OpenWeeklyChallenge);
     }
 
     static UIButton Tab(GameObject parent, string name, EventDelegate.Callback onClick, out UILabel label)

@@ -66,6 +66,7 @@ public class FacebookEventListener : MonoBehaviour
     private void LoginFailed(IResult result)
     {
         GameManager.instance.ShowToastmsg("Login Failed");
+        GUIManager.instance.isFromWeeklyChallenge = false;
         GUIManager.instance.settingsPanel.GetComponent<SettingsEventReceiver>().fb_Label.text = GUIManager.instance.settingsPanel.GetComponent<SettingsEventReceiver>().loggedOut;
     }
 

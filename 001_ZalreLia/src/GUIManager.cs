@@ -132,8 +132,22 @@ public class GUIManager : MonoBehaviour
         PopupObject.SetActive(true);
     }
 
+    // The menu's weekly challenge: a player signed in to Facebook sees it at once; one signed out is signed in for it
+    // first, and the sign-in's LoginSuccess opens it
+    public void OpenWeeklyChallenge()
+    {
+        isFromWeeklyChallenge = !FacebookSDKManager.Instance.IsSessionValid();
+        if (isFromWeeklyChallenge)
+            FacebookSDKManager.Instance.Login();
+        else
+            ShowWeeklyChallengeScreen();
+    }
+
+    // The screen, its players and winners asked of the leaderboard server; a later sign-in goes on as it did
     public void ShowWeeklyChallengeScreen()
     {
+        isFromWeeklyChallenge = false;
+        StartCoroutine(SocialManager.instance.GetWeeklyChallenge());
         weeklyChallengePanel.SetActive(true);
     }
 }

@@ -24,7 +24,7 @@ public class LeaderBoardManager : MonoBehaviour
 	public List<FBUserData> userDataList;
 
 	//API Requirements
-	private const string gameId = "YOUR_GAME_ID";
+	public const string gameId = "YOUR_GAME_ID";
 	public const string packageName = "com.ralletec.littlekrishnarunner";
 	public string m_friendlist = string.Empty;
 	private GameManager gameManager;

@@ -25,6 +25,30 @@ public class SocialManager : MonoBehaviour
         instance = this;
     }
 
+    const string GET_WEEKLY_CHALLENGE_API = "https://leaderboard.example/api/getWeeklyChallenge";
+
+    /// <summary> Asks the leaderboard server for the weekly challenge, as LeaderBoardManager asks for its boards; a failed
+    /// request ends with both lists empty </summary>
+    public IEnumerator GetWeeklyChallenge()
+    {
+        isWeeklyChallengeParsingDone = PlayerPicsLoaded_WC = WinnerPicsLoaded_WC = false;
+        Dictionary<string, object> postData = new Dictionary<string, object>();
+        postData.Add("id", GameManager.instance.m_userID);
+        postData.Add("gameId", LeaderBoardManager.gameId);
+        postData.Add("count", FacebookUserData.playerName_WC.Length);
+        Dictionary<string, string> headers = new Dictionary<string, string>();
+        headers.Add("Content-Type", "application/json");
+        WWW response = new WWW(GET_WEEKLY_CHALLENGE_API, System.Text.Encoding.UTF8.GetBytes(Json.Serialize(postData)), headers);
+        yield return response;
+        if (response.error == null)
+            ParseWeeklyChallenge(response.text);
+        else
+        {
+            FacebookUserData.playersCount_WC = FacebookUserData.WinnersCount_WC = 0;
+            isWeeklyChallengeParsingDone = true;
+        }
+    }
+
     /// <summary> A weekly challenge answer {"players": [...], "winners": [...]}, each row as the leaderboard server's
     /// (id, point, rank, userDetail: name, pic), a winner's also with its "startWeek" and "endWeek" </summary>
     public void ParseWeeklyChallenge(string response)

@@ -90,7 +90,23 @@ namespace Stubs.Server
             return Answer(server, body, null, me);
         }
 
+        // The weekly challenge: this week's board as its players; the past weeks' winners of data/weekly_winners.json
+        [Route("/api/getWeeklyChallenge")]
+        static Reply WeeklyChallenge(GameServer server, Request request)
+        {
+            JObject body = JObject.Parse(request.Body);
+            body["lbType"] = new JArray("weekly");
+            JArray winners = new JArray(JArray.Parse(server.ReadData("weekly_winners.json")).Cast<JObject>()
+                .Select(w => { JObject row = Row(w, (long)w["point"], (int)w["rank"]); row["startWeek"] = w["startWeek"]; row["endWeek"] = w["endWeek"]; return row; }));
+            return new Reply(new JObject { ["players"] = Boards(server, body, null)["weekly"], ["winners"] = winners }.ToString());
+        }
+
         static Reply Answer(GameServer server, JObject body, string[] only, JObject minor = null)
+        {
+            return new Reply(new JObject { ["status"] = "ok", ["result"] = Boards(server, body, only, minor) }.ToString());
+        }
+
+        static JObject Boards(GameServer server, JObject body, string[] only, JObject minor = null)
         {
             Players board = Board(server);
             List<JObject> players;
@@ -105,16 +121,21 @@ namespace Stubs.Server
                 {
                     JObject p = ranked[rank - 1];
                     if (rank > (int)body["count"] && (string)p["id"] != (string)body["id"]) continue;
-                    string pic = (string)p["pic"];
-                    rows.Add(new JObject
-                    {
-                        ["id"] = p["id"], ["point"] = Value(server, p, type), ["rank"] = rank,
-                        ["userDetail"] = new JObject { ["name"] = p["name"], ["pic"] = p == minor || !string.IsNullOrEmpty(pic) ? pic : PICTURE + p["id"] }
-                    });
+                    rows.Add(Row(p, Value(server, p, type), rank, p == minor));
                 }
                 result[type] = rows;
             }
-            return new Reply(new JObject { ["status"] = "ok", ["result"] = result }.ToString());
+            return result;
+        }
+
+        static JObject Row(JObject p, long point, int rank, bool minor = false)
+        {
+            string pic = (string)p["pic"];
+            return new JObject
+            {
+                ["id"] = p["id"], ["point"] = point, ["rank"] = rank,
+                ["userDetail"] = new JObject { ["name"] = p["name"], ["pic"] = minor || !string.IsNullOrEmpty(pic) ? pic : PICTURE + p["id"] }
+            };
         }
 
         [Route("/api/picture")]

@@ -166,24 +166,32 @@ public class SocialTests : GameTest
     }
 
     [Fact]
-    public void WeeklyChallengeTabsListPlayersAndWinnersWithPictures()
+    public void WeeklyChallengeSignsInFirstThenListsTheServersPlayersAndWinnersWithPictures()
     {
         Start();
         Tap("WeeklyChallenge");
+        Assert.True(FacebookSDKManager.Instance.IsSessionValid());
         Assert.True(Shown("LoadingPanel"));
-        const string pic = "\"pic\":\"https://leaderboard.example/api/picture?id=1\"";
-        SocialManager.instance.ParseWeeklyChallenge("{\"players\":[{\"id\":\"1\",\"point\":420,\"rank\":1,\"userDetail\":{\"name\":\"Kabir\"," + pic + "}},"
-            + "{\"id\":\"2\",\"point\":380,\"rank\":2,\"userDetail\":{\"name\":\"Ananya\"," + pic + "}}],"
-            + "\"winners\":[{\"id\":\"3\",\"point\":990,\"rank\":1,\"startWeek\":\"1 Jan\",\"endWeek\":\"7 Jan\",\"userDetail\":{\"name\":\"Vikram\"," + pic + "}}]}");
         Engine.Run(0.5f);
         Assert.False(Shown("LoadingPanel"));
-        Assert.Equal(new[] { "1 Kabir 420 1", "2 Ananya 380 1" }, WeeklyRows("PlayersList"));
+        Assert.Equal(new[] { "1 Ananya Rao 3500 1", "2 Arav Bose 3100 1" }, WeeklyRows("PlayersList").Take(2));
 
         Tap("WinnersTab");
         Engine.Run(0.5f);
-        Assert.Equal(new[] { "1 Vikram 990 1" }, WeeklyRows("WinnersList"));
-        Assert.Equal("1 Jan - 7 Jan", Text("WinnersList/WinnerRow(Clone)/Week"));
+        Assert.Equal(new[] { "1 Vikram Singh 4100 1", "1 Ananya Rao 3900 1", "1 Arav Bose 3600 1" }, WeeklyRows("WinnersList"));
+        Assert.Equal("30 Nov - 6 Dec", Text("WinnersList/WinnerRow(Clone)/Week"));
         Assert.False(Shown("PlayersList"));
+
+        Tap("WeeklyChallengeClose", "Settings", "SettingsPanel/Facebook");
+        Engine.Run(0.5f);
+        Assert.True(Shown("FaceBookRewardsPopup"));
+        Assert.False(Shown("WeeklyChallengePanel"));
+
+        Application.internetReachability = NetworkReachability.NotReachable;
+        Tap("FaceBookRewardsPopup/RewardsClose", "WeeklyChallenge");
+        Engine.Run(0.5f);
+        Assert.False(Shown("LoadingPanel"));
+        Assert.Empty(WeeklyRows("PlayersList"));
     }
 
     static string[] WeeklyRows(string list)
