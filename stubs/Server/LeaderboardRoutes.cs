@@ -2,7 +2,8 @@
 // with the players of data/leaderboard.json and keeps each submitted score (AES, the client's key) as the player's best
 // of all time, of the week and of the day. A board ranks the players with points, best first, and answers the top
 // count, and the asking player's own row at its rank when it is below them; the friends board only the player and the
-// friends named; the minors board also ranks the minor's userScore as "Me", kept nowhere. A player without a picture gets the server's blank one (picture?id=).
+// friends named; the minors board also ranks the minor's userScore as "Me", kept nowhere. A player without a picture
+// gets the server's blank one (picture?id=).
 using System;
 using System.Collections.Generic;
 using System.Linq;
