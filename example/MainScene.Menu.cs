@@ -159,7 +159,8 @@ public static partial class Scenes
     {
         GameObject popup = Child(gui.gameObject, name);
         popup.SetActive(false);
-        return popup.GetComponent<T>() ?? popup.AddComponent<T>();
+        T component = popup.GetComponent<T>();
+        return component != null ? component : popup.AddComponent<T>();
     }
 
     static GUIClickEventReceiver Receiver(GameObject parent, string name, ClickType type)

@@ -46,14 +46,16 @@ public static class Program
                 else if (!Tap(arg)) return "nothing active named " + arg;
                 break;
             case "key":
-                Input.QueueKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+                if (!Enum.TryParse(arg, true, out KeyCode key)) return "no key named " + arg;
+                Input.QueueKey(key);
                 break;
             case "swipe":
                 Vector2 d = arg == "left" ? Vector2.left : arg == "right" ? Vector2.right : arg == "up" ? Vector2.up : Vector2.down;
                 Input.QueueSwipe(new Vector2(Screen.width / 2f, Screen.height / 2f), d * Screen.width / 3f);
                 break;
             case "wait":
-                Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture));
+                if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) return "wait SECONDS: a number of seconds";
+                Engine.Run(seconds);
                 return string.Empty;
             case "screen":
                 return Screenshot();

@@ -83,6 +83,9 @@ public class FirstScenesTests : GameTest
         Assert.False(Logged("Toast:"));
         Program.Command("key Escape");
         Assert.True(Logged("Toast: Device Back Key will not work on this screen"));
+        Assert.Equal("no key named Back", Program.Command("key Back"));
+        Assert.Equal("no key named ", Program.Command("key"));
+        Assert.Equal("wait SECONDS: a number of seconds", Program.Command("wait soon"));
 
         Tap("CheckBox");
         Tap("Accept");
