@@ -275,7 +275,7 @@ public class AICharacterController : MonoBehaviour
                 {
                     type = hit1.collider.GetComponent<MovingObstacleObject>().m_obstacletype;
                 }
-                else if (hit1.collider.transform.parent.GetComponent<ObstacleObject>() != null)
+                else if (hit1.collider.transform.parent != null && hit1.collider.transform.parent.GetComponent<ObstacleObject>() != null)
                 {
                     obstObject = hit1.collider.transform.parent.GetComponent<ObstacleObject>();
                     type = obstObject.m_obstacletype;

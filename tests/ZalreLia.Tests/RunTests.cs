@@ -191,6 +191,19 @@ public class RunTests : GameTest
     }
 
     [Fact]
+    public void RivalRunsOnPastAColliderAtTheSceneRootThatIsNoObstacle()
+    {
+        StartRun();
+        PlayerOutOfTheWay();
+        GameObject sign = new GameObject("Sign");
+        sign.transform.position = new Vector3(0, 0, 12);
+        sign.AddComponent<BoxCollider>().size = new Vector3(1, 2, 1);
+        ObstacleObject low = Scenes.Obstacle(ObstacleObject.ObstacleType.JUMP_ONLY, SlotPosition.Center, 30);
+        Assert.True(Highest(Rival.transform, () => Passed(low, Rival)) > 1f);
+        Assert.False(Logged("NullReferenceException"));
+    }
+
+    [Fact]
     public void JumpPadsThrowRunnersUpAndTriggersClearObstaclesAndTaunt()
     {
         StartRun();
