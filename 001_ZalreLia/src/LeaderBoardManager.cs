@@ -320,14 +320,13 @@ public class LeaderBoardManager : MonoBehaviour
 		if (userIndex != -1)
 		{
 			profileList.RemoveAt(userIndex);
-			profileList.Add(profileList[profileList.Count - 1]);
 		}
 	}
 
 	public void SetUserPosition(List<FBUserData> profileList, int setRankAt = 20)
 	{
 		int userIndex = profileList.FindIndex(x => (x.id == GameManager.instance.m_userID));
-		if (userIndex != -1)
+		if (userIndex > 0)
 		{
 			for (int i = userIndex - 1; i < setRankAt; i++)
 			{

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Facebook.Unity;
@@ -88,6 +89,22 @@ public class SocialTests : GameTest
         Assert.Equal(10, global.Length);
         Assert.Equal("8|Me|5000|*", global[7]);
         Assert.False(LeaderboardRoutes.Board(server).ContainsKey("Me"));
+    }
+
+    [Fact]
+    public void RemovingThePlayerFromAListOrPlacingThePlayerFirstLeavesTheOthersAsTheyAre()
+    {
+        Start();
+        GameManager.instance.m_userID = "10001";
+        List<FBUserData> list = new[] { "10001", "a", "b" }.Select(id => new FBUserData { id = id }).ToList();
+        LeaderBoardManager.instance.SetUserPosition(list);
+        Assert.Equal(new[] { "10001", "a", "b" }, list.Select(p => p.id));
+        LeaderBoardManager.instance.RemoveUser(list);
+        Assert.Equal(new[] { "a", "b" }, list.Select(p => p.id));
+
+        list = new List<FBUserData> { new FBUserData { id = "10001" } };
+        LeaderBoardManager.instance.RemoveUser(list);
+        Assert.Empty(list);
     }
 
     [Fact]
