@@ -27,6 +27,9 @@ public class WeeklyChallengePlayersList : MonoBehaviour {
 			
 			FriendsListNum = FacebookUserData.playersCount_WC;
 			Achievements = new GameObject[FriendsListNum];
+			foreach (GameObject shown in players_Dic.Values)
+				Destroy(shown);
+			players_Dic.Clear();
 			
 			for( int i=0; i< FriendsListNum ; i++)
 			{

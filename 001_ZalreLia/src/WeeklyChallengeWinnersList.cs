@@ -24,6 +24,9 @@ public class WeeklyChallengeWinnersList : MonoBehaviour {
 			 
 			FriendsListNum = FacebookUserData.WinnersCount_WC;
 			Achievements = new GameObject[FriendsListNum];
+			foreach (GameObject shown in winners_Dic.Values)
+				Destroy(shown);
+			winners_Dic.Clear();
 			
 			for( int i=0; i< FriendsListNum ; i++)
 			{

@@ -199,6 +199,14 @@ public class SocialTests : GameTest
         Assert.Equal("30 Nov - 6 Dec", Text("WinnersList/WinnerRow(Clone)/Week"));
         Assert.False(Shown("PlayersList"));
 
+        Tap("WeeklyChallengeClose");
+        Program.Tap("WeeklyChallenge");
+        GameObject.Find("WinnersTab").SendMessage("OnClick");
+        GameObject.Find("WinnersTab").SendMessage("OnClick");
+        Engine.Run(0.5f);
+        Assert.Equal(3, WeeklyChallengeTabEventListener.instance.WinnersList.transform.childCount);
+        Assert.False(Logged("ArgumentException"));
+
         Tap("WeeklyChallengeClose", "Settings", "SettingsPanel/Facebook");
         Engine.Run(0.5f);
         Assert.True(Shown("FaceBookRewardsPopup"));
