@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.IO;
 using AgeGate;
 using Stubs.Device;
 using Stubs.Server;
@@ -63,6 +64,27 @@ public class FirstScenesTests : GameTest
         Assert.Equal(age, AgeGateManager.Age);
         Assert.Equal(minor, AgeGateManager.IsMinor);
         Assert.Equal(minor, Shown("MinorNotice"));
+    }
+
+    [Fact]
+    public void AnEmptyLegalAgeFromTheServerLeavesTheAgeGateAtItsDefault()
+    {
+        using (GameServer server = GameServer.Start())
+        {
+            string copy = Path.Combine(Path.GetTempPath(), "ZalreLiaTests", "server-" + System.Environment.ProcessId);
+            Directory.CreateDirectory(copy);
+            foreach (string file in Directory.GetFiles(server.DataFolder)) File.Copy(file, Path.Combine(copy, Path.GetFileName(file)), true);
+            File.WriteAllText(Path.Combine(copy, "game_variables.json"), File.ReadAllText(Path.Combine(copy, "game_variables.json")).Replace("\"13\"", "\"\""));
+            server.DataFolder = copy;
+            Engine.LoadScene("Splash");
+            Assert.True(Engine.RunUntil(() => ZalreLia.PluginsManager.GetVariableValue("Legal_Age") == string.Empty, 2f));
+
+            Engine.LoadScene(Scenes.First);
+            Tap("DownButton", "SelectAge");
+            Assert.False(Logged("FormatException"));
+            Assert.Equal(13, AgeGateManager.Age);
+            Assert.False(AgeGateManager.IsMinor);
+        }
     }
 
     [Fact]

@@ -51,7 +51,7 @@ namespace AgeGate
         void Awake() {
             if (webSync) {
                 if (Application.internetReachability != NetworkReachability.NotReachable) {
-                    dashAfterAge = int.Parse(ZalreLia.PluginsManager.GetVariableValue(LEGAL_AGE_KEY) ?? dashAfterAge.ToString());
+                    dashAfterAge = int.TryParse(ZalreLia.PluginsManager.GetVariableValue(LEGAL_AGE_KEY), out int legalAge) ? legalAge : dashAfterAge;
 
                     AgeGateManager.LegalAge= dashAfterAge;
                 }
