@@ -178,7 +178,7 @@ public class BakerAgent : MonoBehaviour
                     if(Physics.BoxCast(origin + 0.5f*Vector3.up, new Vector3(castWidth, 1, 0), transform.forward, out hit, Quaternion.identity, castDistance + indentDistance + infiniteObjectGenerator.delta.z, mask, QueryTriggerInteraction.Collide))
                     {
                         rightObstacle = hit.transform.GetComponent<ObstacleObject>();
-                        if (rightObstacle.m_obstacletype != ObstacleObject.ObstacleType.NO_OBSTACLE && rightObstacle.m_obstacletype != ObstacleObject.ObstacleType.MUST_AVOID)
+                        if (rightObstacle != null && rightObstacle.m_obstacletype != ObstacleObject.ObstacleType.NO_OBSTACLE && rightObstacle.m_obstacletype != ObstacleObject.ObstacleType.MUST_AVOID)
                         {
                             switch ((AIMotor.SlotPosition)i)
                             {
@@ -233,6 +233,10 @@ public class BakerAgent : MonoBehaviour
                 else if (possibleActions.y * possibleActions.z>0)
                 {
                     motor.ChangeSlots(false);
+                }
+                else
+                {
+                    motor.ChangeSlots(UnityEngine.Random.value > 0.5f);
                 }
             }
             else
