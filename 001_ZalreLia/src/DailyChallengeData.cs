@@ -23,6 +23,7 @@ public class DailyChallengeData : ScriptableObject
         string filename = Path.Combine(Application.dataPath, projectFilePath);
         StreamReader sr = new StreamReader(filename);
         string dataToJson = sr.ReadToEnd();
+        sr.Close();
         data = JsonUtility.FromJson<DailyChallengeWordData>(dataToJson);
         Debug.LogError(dataToJson);
     }

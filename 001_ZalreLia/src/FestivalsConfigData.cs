@@ -27,6 +27,7 @@ public class FestivalsConfigData : ScriptableObject
         string filename = Path.Combine(Application.dataPath, projectFilePath);
         StreamReader sr = new StreamReader(filename);
         string dataToJson = sr.ReadToEnd();
+        sr.Close();
         data = JsonUtility.FromJson<FestivalSaveData>(dataToJson);
         Debug.LogError(dataToJson);
     }

@@ -21,6 +21,7 @@ public class SyncManager {
 
         StreamReader reader = new StreamReader(path);
         string fileText = reader.ReadToEnd();
+        reader.Close();
 
         T t = JsonUtility.FromJson<T>(fileText);
 
