@@ -67,6 +67,8 @@ public class AdLadderPanel : MonoBehaviour
                     ResetAdLadderData();
                 }
             }
+            else
+                ResetAdLadderData();
         }
     }
 

@@ -29,6 +29,7 @@ public class EnemyVFXManager : MonoBehaviour {
 
         if (reviveEffectTimer > 0)
         {
+            StopCoroutine("ReviveEffect");
             StartCoroutine("ReviveEffect");
         }
     }

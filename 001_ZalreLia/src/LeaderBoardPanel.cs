@@ -157,7 +157,7 @@ public class LeaderBoardPanel : MonoBehaviour
 			d.name = "Me";
 			l.InitializeProfile();
 			l.SetStyle(0);
-			if(GameManager.instance.m_userID == string.Empty)
+			if(GameManager.instance.m_userID == "Me")
 				l.EnableHighlightedImage();			
 		}
 		else

@@ -40,6 +40,7 @@ public class MoviePlayer : MonoBehaviour {
 		if(Input.GetMouseButtonDown(0) && bStoryBoardFinished)
 		{
 			loadingPanelNaan.alpha = 1;
+			bStoryBoardFinished = false;
 			
 			StartCoroutine(RotateCoin());
 			

@@ -126,7 +126,7 @@ public class PopupTexts: MonoBehaviour {
 		if (m_Language != "Arabic")
 			tRetString = NoVideo_Eng;
 		else
-			tRetString = (NoVideo_Arb);
+			tRetString = ArabicFixer.Fix (NoVideo_Arb, false, false);
 		
 		return tRetString;
 	}

@@ -2,11 +2,12 @@ using UnityEngine;
 
 public class ScrollViewDelegate : MonoBehaviour {
 	private UIScrollView scrollView;
+	private UIScrollView.OnDragNotification dragFinished;
 	public UILabel price;
 	
 	void OnEnable(){
 		scrollView = NGUITools.FindInParents<UIScrollView>(this.gameObject);
-		scrollView.onDragFinished += delegate()
+		scrollView.onDragFinished += dragFinished = delegate()
 		{
 			string centerObject=this.GetComponent<UICenterOnChild>().centeredObject.gameObject.name;
 			int selected=DataManager.instance.getSelectedCharacter();
@@ -42,5 +43,9 @@ public class ScrollViewDelegate : MonoBehaviour {
 			}
 
 		};
+	}
+
+	void OnDisable(){
+		scrollView.onDragFinished -= dragFinished;
 	}
 }

@@ -248,6 +248,7 @@ UNSELECTED_BG = "day-deselected";
                         selectButtonText.text = DISPLAY_SELECT;
                         selectButtonText.transform.parent.gameObject.SetActive(true);
                         coinsOnButtons.SetActive(false);
+                        tokenOnbuttons.SetActive(false);
                         lockedButtons.SetActive(false);
                     }
                 }

@@ -82,7 +82,7 @@ public class SocialTests : GameTest
     {
         Start(10, 5000);
         Tap("LeaderBoard");
-        Assert.Equal(new[] { "1|ME|5000" }, Rows("FriendsBoard"));
+        Assert.Equal(new[] { "1|ME|5000|*" }, Rows("FriendsBoard"));
 
         Tap("GlobalTab");
         string[] global = Rows("GlobalBoard");
