@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Facebook.Unity;
@@ -81,13 +82,29 @@ public class SocialTests : GameTest
     {
         Start(10, 5000);
         Tap("LeaderBoard");
-        Assert.Equal(new[] { "1|ME|5000" }, Rows("FriendsBoard"));
+        Assert.Equal(new[] { "1|ME|5000|*" }, Rows("FriendsBoard"));
 
         Tap("GlobalTab");
         string[] global = Rows("GlobalBoard");
         Assert.Equal(10, global.Length);
         Assert.Equal("8|Me|5000|*", global[7]);
         Assert.False(LeaderboardRoutes.Board(server).ContainsKey("Me"));
+    }
+
+    [Fact]
+    public void RemovingThePlayerFromAListOrPlacingThePlayerFirstLeavesTheOthersAsTheyAre()
+    {
+        Start();
+        GameManager.instance.m_userID = "10001";
+        List<FBUserData> list = new[] { "10001", "a", "b" }.Select(id => new FBUserData { id = id }).ToList();
+        LeaderBoardManager.instance.SetUserPosition(list);
+        Assert.Equal(new[] { "10001", "a", "b" }, list.Select(p => p.id));
+        LeaderBoardManager.instance.RemoveUser(list);
+        Assert.Equal(new[] { "a", "b" }, list.Select(p => p.id));
+
+        list = new List<FBUserData> { new FBUserData { id = "10001" } };
+        LeaderBoardManager.instance.RemoveUser(list);
+        Assert.Empty(list);
     }
 
     [Fact]
@@ -181,6 +198,14 @@ public class SocialTests : GameTest
         Assert.Equal(new[] { "1 Vikram Singh 4100 1", "1 Ananya Rao 3900 1", "1 Arav Bose 3600 1" }, WeeklyRows("WinnersList"));
         Assert.Equal("30 Nov - 6 Dec", Text("WinnersList/WinnerRow(Clone)/Week"));
         Assert.False(Shown("PlayersList"));
+
+        Tap("WeeklyChallengeClose");
+        Program.Tap("WeeklyChallenge");
+        GameObject.Find("WinnersTab").SendMessage("OnClick");
+        GameObject.Find("WinnersTab").SendMessage("OnClick");
+        Engine.Run(0.5f);
+        Assert.Equal(3, WeeklyChallengeTabEventListener.instance.WinnersList.transform.childCount);
+        Assert.False(Logged("ArgumentException"));
 
         Tap("WeeklyChallengeClose", "Settings", "SettingsPanel/Facebook");
         Engine.Run(0.5f);
