@@ -103,6 +103,7 @@ namespace ZalreLia.AssetBundleAPI
             {
                 ZalreLiaLogs.LogError("Dont found local data, now trying Northwind Server for asset bundle info");
                 ABManager.Initialize();
+                abMetaDataList = ABDownloadManager.GetInfoFromLocalStorage(priority);
             }
 
             if (abMetaDataList == null || abMetaDataList.Count <= 0)
@@ -220,6 +221,7 @@ namespace ZalreLia.AssetBundleAPI
                 {
                     ZalreLiaLogs.Log("Called Initialize during Start Download");
                     ABManager.Initialize(false);
+                    abMetaDataList = ABDownloadManager.GetInfoFromLocalStorage(priority);
                 }
                 if (ABDownloadManager.instance != null && abMetaDataList != null && abMetaDataList.Count > 0)
                 {
@@ -279,6 +281,7 @@ namespace ZalreLia.AssetBundleAPI
             {
                 item.Value.Unload(false);
             }
+            ABCachingManager.abChachedFilesDict.Clear();
         }
 
         public static bool IsAssetBundlesUnpacked(int priority)
@@ -326,6 +329,10 @@ namespace ZalreLia.AssetBundleAPI
                     {
                         isPrioritiesCached = true;
                     }
+                }
+                else
+                {
+                    return false;
                 }
             }
             return isPrioritiesCached;
@@ -674,14 +681,14 @@ namespace ZalreLia.AssetBundleAPI
                         if (ABCachingManager.abChachedFilesDict.ContainsKey(elem.destPath))
                         {
                             obj = ABCachingManager.abChachedFilesDict[elem.destPath];
-                            if (obj != null)
+                            if (obj != null && obj.Contains(name))
                             {
                                 return obj;
                             }
                             else
                             {
                                 ZalreLiaLogs.Log("No Asset found of name in file, " + elem.fileName);
-                                break;
+                                continue;
                             }
                         }
                     }
@@ -716,9 +723,9 @@ namespace ZalreLia.AssetBundleAPI
             {
                 fileObject = (Resources.Load(path) as GameObject);
             }
-            if (fileObject != null)
+            if (fileObject != null && fileObject.GetComponent<Animation>() != null)
             {
-                result = fileObject.GetComponent<Animation>().clip;
+                result = fileObject.GetComponent<Animation>().GetClip(clipname);
             }
             if (result == null)
             {
@@ -765,7 +772,7 @@ namespace ZalreLia.AssetBundleAPI
                             else
                             {
                                 ZalreLiaLogs.Log("No Asset found of name in file, " + elem.fileName);
-                                break;
+                                continue;
                             }
                         }
                     }
