@@ -131,7 +131,6 @@ namespace ZalreLia.GameUpdate
             {
                 current_date = DateTime.ParseExact(currentTimeString, "MM/dd/yyyy HH:mm:ss",
                     CultureInfo.InvariantCulture);
-                Util.putStringInPref(SAVE_TIME_KEY, currentTimeString);
             }
             else
             {
@@ -150,10 +149,12 @@ namespace ZalreLia.GameUpdate
             ZalreLiaLogs.Log(" Update Time Interval : " + updateInterval + " Hours");
 
             ZalreLiaLogs.Log(" Time Difference : " + ts.Seconds);
-            if (ts.Seconds == 0 || ts.Seconds >= (updateInterval * 3600f) || flag == true)
+            if (ts.TotalSeconds == 0 || ts.TotalSeconds >= (updateInterval * 3600f) || flag == true)
             {
                 frequencyCount = 0;
                 isNewRequest = true;
+                Util.putIntInPref("FrequnceCount", frequencyCount);
+                Util.putIntInPref("FrequencyCountEnable", 1);
             }
 
             frequencyCount = RGPlayerPref.GetInt("FrequnceCount", 0);
@@ -171,6 +172,7 @@ namespace ZalreLia.GameUpdate
             if (isNewRequest)
             {
                 ZalreLiaLogs.Log("New Request !!");
+                Util.putStringInPref(SAVE_TIME_KEY, currentTimeString);
                 flag = true;
                 DownloadAppStoreData();
             }
@@ -410,6 +412,7 @@ namespace ZalreLia.GameUpdate
             else
             {
                 ZalreLiaLogs.Log("Network Not Available !!");
+                flag = false;
                 SendLastSavedAppStoreDataCallback();
             }
         }
@@ -454,8 +457,11 @@ namespace ZalreLia.GameUpdate
                 Util.putIntInPref("FrequnceCount", frequencyCount);
                 Util.putIntInPref("FrequencyCountEnable", 1);
 
-                if (pluginSettingDictionary.ContainsKey("isForceUpdate"))
+                if (gameSettingDictionary.ContainsKey("isForceUpdate"))
+                {
+                    flag = false;
                     SendLastSavedAppStoreDataCallback();
+                }
             }
         }
 
@@ -507,7 +513,7 @@ namespace ZalreLia.GameUpdate
             else if (DeviceInfoManager.GetPlatform() == Plateform.Amazon)
                 PrepareAmazonAppStoreVersion(data);
             else if (DeviceInfoManager.GetPlatform() == Plateform.TVOS)
-                PrepareAmazonAppStoreVersion(data);
+                PrepareIOSAppStoreVersion(data);
             else if (DeviceInfoManager.GetPlatform() == Plateform.Tizen)
                 PrepareAmazonAppStoreVersion(data);
         }
