@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Stubs.Server;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -16,6 +17,9 @@ public class InboxTests : GameTest
         Engine.RunUntil(() => rewards != null, 1f);
         return rewards;
     }
+
+    /// <summary>The inbox as the next launch has it: nothing read yet.</summary>
+    static void NextLaunch() { typeof(Inbox).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null); }
 
     [Fact]
     public void InboxFetchesActiveRewardsSortedWithImages()
@@ -57,5 +61,16 @@ public class InboxTests : GameTest
             Inbox.PushLocalRewardToInbox(new Reward { RewardName = "Kept" });
             Assert.Equal(new[] { "Festival gift", "Welcome back", "Kept" }, Inbox.GetRewardList().Select(r => r.RewardName));
         }
+    }
+
+    [Fact]
+    public void LocalRewardsPushedOnALaterLaunchJoinTheSavedOnes()
+    {
+        NextLaunch();
+        Engine.LoadScene("Splash");
+        Inbox.PushLocalRewardToInbox(new Reward { RewardName = "First" });
+        NextLaunch();
+        Inbox.PushLocalRewardToInbox(new Reward { RewardName = "Second" });
+        Assert.Equal(new[] { "First", "Second" }, Inbox.RefreshLocalInboxData(0).Select(r => r.RewardName));
     }
 }
