@@ -1,6 +1,7 @@
 // Server stand-in: the reward inbox (ProjectManager.inboxSystemUrl) and its images. The rewards are those of
 // data/inbox_rewards.json, in the fields the client parses; their create_ts and expire_ts there are millis from the
 // server's now. A client that already holds the current rewardVersion gets the list empty and keeps its saved copy.
+// A status in the data file stands (a failing server); else the answer says ok.
 using System;
 using System.IO;
 using System.Security.Cryptography;
@@ -15,7 +16,7 @@ namespace Stubs.Server
         {
             JObject answer = JObject.Parse(server.ReadData("inbox_rewards.json"));
             long now = (long)(server.Now - DateTime.UnixEpoch).TotalMilliseconds;
-            answer["status"] = "ok";
+            answer["status"] = answer["status"] ?? "ok";
             answer["serverTime"] = now;
             if ((string)JObject.Parse(request.Body)["rewardVersion"] == (string)answer["rewardVersion"]) answer["rewardResponseList"] = new JArray();
             foreach (JToken reward in answer["rewardResponseList"])

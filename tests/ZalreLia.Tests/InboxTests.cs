@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Stubs.Server;
@@ -60,6 +61,27 @@ public class InboxTests : GameTest
             Inbox.PushLocalRewardToInbox(new Reward { RewardName = "Late", expiredTimeStamp = Util.GetMilliSeconds(System.DateTime.UtcNow) - 1000 });
             Inbox.PushLocalRewardToInbox(new Reward { RewardName = "Kept" });
             Assert.Equal(new[] { "Festival gift", "Welcome back", "Kept" }, Inbox.GetRewardList().Select(r => r.RewardName));
+        }
+    }
+
+    [Fact]
+    public void AFailedRefreshKeepsTheSavedCopy()
+    {
+        using (GameServer server = GameServer.Start())
+        {
+            NextLaunch();
+            Engine.LoadScene("Splash");
+            Refresh();
+            string failing = Path.Combine(Path.GetTempPath(), "ZalreLiaTests", "inbox-failing-" + System.Environment.ProcessId);
+            Directory.CreateDirectory(failing);
+            File.WriteAllText(Path.Combine(failing, "inbox_rewards.json"), "{ \"status\": \"error\", \"rewardResponseList\": [] }");
+            server.DataFolder = failing;
+            Refresh();
+
+            NextLaunch();
+            List<Reward> rewards = Refresh();
+            Assert.NotNull(rewards);
+            Assert.Equal(new long[] { 302, 301 }, rewards.Select(r => r.RewardId));
         }
     }
 
