@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Newtonsoft.Json;
 using Stubs.Server;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -94,5 +95,14 @@ public class InboxTests : GameTest
         NextLaunch();
         Inbox.PushLocalRewardToInbox(new Reward { RewardName = "Second" });
         Assert.Equal(new[] { "First", "Second" }, Inbox.RefreshLocalInboxData(0).Select(r => r.RewardName));
+    }
+
+    [Fact]
+    public void RemovingARewardsServerDataLeavesOtherRewardsData()
+    {
+        Engine.LoadScene("Splash");
+        PluginsCloudPref.SetStringInCloud("301_isDeleted", "yes");
+        JsonConvert.DeserializeObject<Reward>("{ \"rwd_id\": 30 }").RemoveRewardDataFromServerPref();
+        Assert.Equal("yes", PluginsCloudPref.GetStringFromCloud("301_isDeleted"));
     }
 }

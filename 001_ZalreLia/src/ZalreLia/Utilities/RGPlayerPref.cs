@@ -158,6 +158,12 @@ namespace ZalreLia.Utilities
             pref.DeleteKeys(x => x.Contains(text));
         }
 
+        /// <summary> Deletes the keys ("rewardId_suffix") of one reward </summary>
+        public static void DeleteRewardKeys(string rewardId)
+        {
+            pref.DeleteKeys(x => x.Split('_')[0] == rewardId);
+        }
+
         public static void DeleteAll()
         {
             pref.DeleteKeys(x => true);
