@@ -226,4 +226,15 @@ public class MenuTests : GameTest
         Engine.Run(1.5f);
         Assert.Equal("500", Shop.CurrentCoins.text);
     }
+
+    [Fact]
+    public void ADestroyedDuplicateLeavesTheSharedUIManager()
+    {
+        Start(0);
+        UIManager ui = UIManager.Instance;
+        Assert.NotNull(ui);
+        Object.Destroy(Object.Instantiate(ui.gameObject));
+        Engine.Step();
+        Assert.Same(ui, UIManager.Instance);
+    }
 }

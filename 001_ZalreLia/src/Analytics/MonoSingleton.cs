@@ -32,6 +32,9 @@ namespace Analytics
 
         protected virtual void OnDestroy()
         {
+            if (s_Instance != this)
+                return;
+
             if (s_Instance)
                 Destroy(s_Instance);
 
