@@ -155,6 +155,16 @@ public class AdTests : GameTest
     }
 
     [Fact]
+    public void AdShownWithoutACallbackCountsTowardsTheCap()
+    {
+        Start(20);
+        Pokkt.instance.HasVideo = true;
+        AdMediationManager.ShowVideoAd("Welcome_Back");
+        AdMediationManager.ShowVideoAd("Welcome_Back");
+        Assert.False(AdMediationManager.IsVideoAdAvailable("Welcome_Back"));
+    }
+
+    [Fact]
     public void InterstitialWaitsForTheSecondLaunchAndItsDelays()
     {
         Start(20);
