@@ -104,6 +104,20 @@ public class AdTests : GameTest
     }
 
     [Fact]
+    public void ConfigDownloadedBeforeTheMediationStartsWaitsForIt()
+    {
+        typeof(AdMediationManager).TypeInitializer.Invoke(null, null);
+        using (GameServer.Start())
+        {
+            Engine.LoadScene("Splash");
+            Engine.Run(2f);
+            Assert.False(Logged("NullReferenceException"));
+            RGAdMediationManager.Initialize(20);
+            Assert.True(AdMediationManager.IsSDKInitializedAlready(AdSdk.IRONSOURCE));
+        }
+    }
+
+    [Fact]
     public void CountryAndAgeKeepNetworksOff()
     {
         Start(20, "en-US");
