@@ -179,6 +179,18 @@ public class AdTests : GameTest
     }
 
     [Fact]
+    public void AliasPlacementKeyInTheConfigsSpellingReachesTheNetwork()
+    {
+        Start(20);
+        IronSource.instance.HasVideo = true;
+        AdMediationConfig.Initialize(ZalreLia.PluginsManager.GetFileData("rg_ad_mediation_config.txt").Replace("{ \"name\": \"Ladder_Ad\",",
+            "{ \"name\": \"Ladder_Ad\", \"sdkOrder\": [\"IronSource\"], \"sdkPlacementKeys\": { \"IronSource\": \"ladder_is\" },"));
+        Show("Ladder_Ad");
+        Assert.True(result.IsRequestSuccessfull);
+        Assert.True(Logged("IronSource shows a rewarded video for ladder_is"));
+    }
+
+    [Fact]
     public void InterstitialWaitsForTheSecondLaunchAndItsDelays()
     {
         Start(20);
