@@ -1,4 +1,5 @@
 using System;
+using Newtonsoft.Json;
 using Stubs.Server;
 using UnityEngine.StandIn;
 using Xunit;
@@ -30,5 +31,12 @@ public class InternetTests : GameTest
             server.Dispose();
             Engine.RealTime = false;
         }
+    }
+
+    [Fact]
+    public void ConfigReadFromItsFileCountsServerFailures()
+    {
+        RGInternetConfigData config = JsonConvert.DeserializeObject<RGInternetConfigData>(Util.ReadFileFromResourceFolder("rg_internet_check_config"));
+        config.BlackListServer(config.GetFirstServer);
     }
 }
