@@ -39,4 +39,12 @@ public class InternetTests : GameTest
         RGInternetConfigData config = JsonConvert.DeserializeObject<RGInternetConfigData>(Util.ReadFileFromResourceFolder("rg_internet_check_config"));
         config.BlackListServer(config.GetFirstServer);
     }
+
+    [Fact]
+    public void TimerKeepsTheDeviceClockUntilAServerTimeComes()
+    {
+        Timer timer = new Timer();
+        timer.SetServerTimeInMillis(0);
+        Assert.InRange(timer.CurrentMilliSeconds - Util.GetMilliSeconds(DateTime.UtcNow), -3000, 3000);
+    }
 }
