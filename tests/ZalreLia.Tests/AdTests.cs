@@ -104,6 +104,20 @@ public class AdTests : GameTest
     }
 
     [Fact]
+    public void ConfigDownloadedBeforeTheMediationStartsWaitsForIt()
+    {
+        typeof(AdMediationManager).TypeInitializer.Invoke(null, null);
+        using (GameServer.Start())
+        {
+            Engine.LoadScene("Splash");
+            Engine.Run(2f);
+            Assert.False(Logged("NullReferenceException"));
+            RGAdMediationManager.Initialize(20);
+            Assert.True(AdMediationManager.IsSDKInitializedAlready(AdSdk.IRONSOURCE));
+        }
+    }
+
+    [Fact]
     public void CountryAndAgeKeepNetworksOff()
     {
         Start(20, "en-US");
@@ -152,6 +166,28 @@ public class AdTests : GameTest
         Show("Welcome_Back");
         Assert.True(result.ShouldReleaseReward);
         Assert.Equal(1, RGPlayerPref.GetInt("RG_AD_FREQUENCY_COUNT_FOR_DAYS_Welcome_Back", 0));
+    }
+
+    [Fact]
+    public void AdShownWithoutACallbackCountsTowardsTheCap()
+    {
+        Start(20);
+        Pokkt.instance.HasVideo = true;
+        AdMediationManager.ShowVideoAd("Welcome_Back");
+        AdMediationManager.ShowVideoAd("Welcome_Back");
+        Assert.False(AdMediationManager.IsVideoAdAvailable("Welcome_Back"));
+    }
+
+    [Fact]
+    public void AliasPlacementKeyInTheConfigsSpellingReachesTheNetwork()
+    {
+        Start(20);
+        IronSource.instance.HasVideo = true;
+        AdMediationConfig.Initialize(ZalreLia.PluginsManager.GetFileData("rg_ad_mediation_config.txt").Replace("{ \"name\": \"Ladder_Ad\",",
+            "{ \"name\": \"Ladder_Ad\", \"sdkOrder\": [\"IronSource\"], \"sdkPlacementKeys\": { \"IronSource\": \"ladder_is\" },"));
+        Show("Ladder_Ad");
+        Assert.True(result.IsRequestSuccessfull);
+        Assert.True(Logged("IronSource shows a rewarded video for ladder_is"));
     }
 
     [Fact]

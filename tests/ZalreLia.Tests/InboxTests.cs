@@ -1,5 +1,8 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using Newtonsoft.Json;
 using Stubs.Server;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -16,6 +19,9 @@ public class InboxTests : GameTest
         Engine.RunUntil(() => rewards != null, 1f);
         return rewards;
     }
+
+    /// <summary>The inbox as the next launch has it: nothing read yet.</summary>
+    static void NextLaunch() { typeof(Inbox).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null); }
 
     [Fact]
     public void InboxFetchesActiveRewardsSortedWithImages()
@@ -57,5 +63,46 @@ public class InboxTests : GameTest
             Inbox.PushLocalRewardToInbox(new Reward { RewardName = "Kept" });
             Assert.Equal(new[] { "Festival gift", "Welcome back", "Kept" }, Inbox.GetRewardList().Select(r => r.RewardName));
         }
+    }
+
+    [Fact]
+    public void AFailedRefreshKeepsTheSavedCopy()
+    {
+        using (GameServer server = GameServer.Start())
+        {
+            NextLaunch();
+            Engine.LoadScene("Splash");
+            Refresh();
+            string failing = Path.Combine(Path.GetTempPath(), "ZalreLiaTests", "inbox-failing-" + System.Environment.ProcessId);
+            Directory.CreateDirectory(failing);
+            File.WriteAllText(Path.Combine(failing, "inbox_rewards.json"), "{ \"status\": \"error\", \"rewardResponseList\": [] }");
+            server.DataFolder = failing;
+            Refresh();
+
+            NextLaunch();
+            List<Reward> rewards = Refresh();
+            Assert.NotNull(rewards);
+            Assert.Equal(new long[] { 302, 301 }, rewards.Select(r => r.RewardId));
+        }
+    }
+
+    [Fact]
+    public void LocalRewardsPushedOnALaterLaunchJoinTheSavedOnes()
+    {
+        NextLaunch();
+        Engine.LoadScene("Splash");
+        Inbox.PushLocalRewardToInbox(new Reward { RewardName = "First" });
+        NextLaunch();
+        Inbox.PushLocalRewardToInbox(new Reward { RewardName = "Second" });
+        Assert.Equal(new[] { "First", "Second" }, Inbox.RefreshLocalInboxData(0).Select(r => r.RewardName));
+    }
+
+    [Fact]
+    public void RemovingARewardsServerDataLeavesOtherRewardsData()
+    {
+        Engine.LoadScene("Splash");
+        PluginsCloudPref.SetStringInCloud("301_isDeleted", "yes");
+        JsonConvert.DeserializeObject<Reward>("{ \"rwd_id\": 30 }").RemoveRewardDataFromServerPref();
+        Assert.Equal("yes", PluginsCloudPref.GetStringFromCloud("301_isDeleted"));
     }
 }
