@@ -1,4 +1,9 @@
+using System;
 using System.IO;
+using System.Net;
+using System.Net.Security;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -36,5 +41,18 @@ public class StartTests : GameTest
         Engine.LoadScene("Splash");
         Assert.False(File.Exists(cdnFile));
         Assert.Equal("2.0", ZalreLia.Utilities.RGPlayerPref.GetString("rg_plugin_build_version", null));
+    }
+
+    [Fact]
+    public void SdkRefusesAnUntrustedCertificate()
+    {
+        Engine.LoadScene("Splash");
+        using RSA key = RSA.Create(2048);
+        X509Certificate2 cert = new CertificateRequest("CN=gamesbackend.example", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1)
+            .CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddDays(1));
+        X509Chain chain = new X509Chain();
+        chain.Build(cert);
+
+        Assert.False(ServicePointManager.ServerCertificateValidationCallback(null, cert, chain, SslPolicyErrors.RemoteCertificateChainErrors));
     }
 }
