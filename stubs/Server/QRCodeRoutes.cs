@@ -30,11 +30,11 @@ namespace Stubs.Server
             return new Reply(ServerCrypto.Encrypt(answer.ToString(), KEY, IV));
         }
 
-        /// <summary>The client sends the confirmation's cipher text as a JSON string inside "data".</summary>
+        /// <summary>The client sends the confirmation's cipher text in "data", as the check sends its own.</summary>
         [Route("/rgamesapi/qrConfirmation")]
         static Reply Confirm(GameServer server, Request request)
         {
-            string cipher = JsonConvert.DeserializeObject<string>((string)JObject.Parse(request.Body)["data"]);
+            string cipher = (string)JObject.Parse(request.Body)["data"];
             JObject ack = JObject.Parse(ServerCrypto.Decrypt(cipher, KEY, IV));
             string code = (string)ack["qrCodeId"];
             if (JObject.Parse(server.ReadData("qr_codes.json"))[code] == null) return new Reply("unknown code") { Status = 400, ContentType = "text/plain" };
