@@ -44,6 +44,17 @@ public class StartTests : GameTest
     }
 
     [Fact]
+    public void TruncatedPrefsFileStartsAfresh()
+    {
+        string prefs = ZalreLia.Utilities.RGUnityManager.GetZalreLiaDataFolderPath() + "/RGPlayerPref.json";
+        Directory.CreateDirectory(Path.GetDirectoryName(prefs));
+        File.WriteAllText(prefs, "{\"rg_plugin_build_version\":\"1.");
+
+        Engine.LoadScene("Splash");
+        Assert.Equal("1.0", ZalreLia.Utilities.RGPlayerPref.GetString("rg_plugin_build_version", null));
+    }
+
+    [Fact]
     public void SdkRefusesAnUntrustedCertificate()
     {
         Engine.LoadScene("Splash");

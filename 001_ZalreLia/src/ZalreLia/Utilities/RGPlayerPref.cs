@@ -15,7 +15,14 @@ namespace ZalreLia.Utilities
         {
             this.path = path;
             string json = Util.ReadFile(path);
-            data = (json == null ? null : JsonConvert.DeserializeObject<Dictionary<string, object>>(json)) ?? new Dictionary<string, object>();
+            try
+            {
+                data = (json == null ? null : JsonConvert.DeserializeObject<Dictionary<string, object>>(json)) ?? new Dictionary<string, object>();
+            }
+            catch (JsonException)
+            {
+                data = new Dictionary<string, object>();
+            }
         }
 
         public Dictionary<string, object> GetDictionary
