@@ -25,12 +25,14 @@ namespace ZalreLia.Utilities
 
         public static void CallStatic(string className, string methodName, params object[] args)
         {
-            new AndroidJavaClass(className).CallStatic(methodName, args);
+            using (AndroidJavaClass javaClass = new AndroidJavaClass(className))
+                javaClass.CallStatic(methodName, args);
         }
 
         public static T CallStatic<T>(string className, string methodName, params object[] args)
         {
-            return new AndroidJavaClass(className).CallStatic<T>(methodName, args);
+            using (AndroidJavaClass javaClass = new AndroidJavaClass(className))
+                return javaClass.CallStatic<T>(methodName, args);
         }
 
         /// <summary> The app's internal files folder </summary>

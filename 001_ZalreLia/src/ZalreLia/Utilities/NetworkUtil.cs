@@ -72,6 +72,7 @@ namespace ZalreLia.Utilities
             else
                 response = request.downloadHandler.data;
             callback(response, new ResponseHeader(request.GetResponseHeaders()));
+            request.Dispose();
         }
 
         public static void WebRequest_Post(string url, string data, int timeOutInSec, Action<string, ResponseHeader> callback, string tag, string contentType)
