@@ -4,7 +4,7 @@ using System.Security.Cryptography;
 using System.Text;
 
 /// <summary>
-/// Provides encryption and decryption using the AES algorithm
+/// Provides encryption and decryption using the DES algorithm
 /// </summary>
 public class DESEncryption : IEncryption
 {
@@ -36,15 +36,15 @@ public class DESEncryption : IEncryption
             throw new ArgumentNullException("password");
         }
 
-        // Create the AES encryption object
-        var des = Aes.Create();
+        // Create the DES encryption object
+        var des = new DESCryptoServiceProvider();
 
         // Generate a random initialisation vector for this next encryption
         des.GenerateIV();
 
         // Generate the key from the password and initialisation vector
         var rfc2898 = new Rfc2898DeriveBytes(password, des.IV, Iterations);
-        var key = rfc2898.GetBytes(32);
+        var key = rfc2898.GetBytes(8);
 
         // Create a memory stream to store the encrypted data
         using (var memoryStream = new MemoryStream())
@@ -92,16 +92,16 @@ public class DESEncryption : IEncryption
             // Create a stream to read in the byte array
             using (MemoryStream memoryStream = new MemoryStream(cipherTextBytes))
             {
-                // Create the AES encryption object
-                Aes des = Aes.Create();
+                // Create the DES encryption object
+                DESCryptoServiceProvider des = new DESCryptoServiceProvider();
 
                 // Extract the initialisation vector from the encrypted data
-                byte[] iv = new byte[16];
+                byte[] iv = new byte[8];
                 memoryStream.Read(iv, 0, iv.Length);
 
                 // Generate the key from the password and initialisation vector
                 Rfc2898DeriveBytes rfc2898 = new Rfc2898DeriveBytes(password, iv, Iterations);
-                byte[] key = rfc2898.GetBytes(32);
+                byte[] key = rfc2898.GetBytes(8);
 
                 // Wrap the memory stream in a crypto stream
                 using (CryptoStream cryptoStream = new CryptoStream(memoryStream, des.CreateDecryptor(key, iv), CryptoStreamMode.Read))
