@@ -1,6 +1,7 @@
 using Stubs.Server;
 using UnityEngine.StandIn;
 using Xunit;
+using ZalreLia.ReedemRewardAPI;
 using ZalreLia.Utilities;
 
 public class QRCodeTests : GameTest
@@ -29,5 +30,16 @@ public class QRCodeTests : GameTest
             Assert.True(confirmed);
             Assert.Equal("QR_USED", Check("ZALRE-GIFT-500").errorCode);
         }
+    }
+
+    [Fact]
+    public void RedeemCodesKeepTheirOwnState()
+    {
+        ReedemRewardData first = new ReedemRewardData("GIFT-1"), second = new ReedemRewardData("GIFT-2");
+        first.IsCollected = true;
+
+        Assert.True(new ReedemRewardData("GIFT-1").IsCollected);
+        Assert.False(new ReedemRewardData("GIFT-2").IsCollected);
+        Assert.False(second.IsError);
     }
 }
