@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Stubs.Server;
 using UnityEngine;
@@ -56,6 +58,35 @@ public class InboxTests : GameTest
             Inbox.PushLocalRewardToInbox(new Reward { RewardName = "Late", expiredTimeStamp = Util.GetMilliSeconds(System.DateTime.UtcNow) - 1000 });
             Inbox.PushLocalRewardToInbox(new Reward { RewardName = "Kept" });
             Assert.Equal(new[] { "Festival gift", "Welcome back", "Kept" }, Inbox.GetRewardList().Select(r => r.RewardName));
+        }
+    }
+
+    [Fact]
+    public void AnImageIsFetchedAgainOnlyOnceChangedOnTheServer()
+    {
+        using (GameServer server = GameServer.Start())
+        {
+            string copy = Path.Combine(Path.GetTempPath(), "ZalreLiaTests", "inbox-server-" + Environment.ProcessId);
+            Directory.CreateDirectory(Path.Combine(copy, "inbox"));
+            foreach (string file in Directory.GetFiles(server.DataFolder)) File.Copy(file, Path.Combine(copy, Path.GetFileName(file)), true);
+            string images = Path.Combine(server.DataFolder, "inbox"), banner = Path.Combine(copy, "inbox", "banner.png");
+            File.Copy(Path.Combine(images, "coins.png"), banner, true);
+            server.DataFolder = copy;
+            Engine.LoadScene("Splash");
+            string url = "http://gamesbackend.example/rgamesapi/inboxImage?name=banner.png";
+            Func<int> download = () =>
+            {
+                int? count = null;
+                RGImageUtil.DownloadImagesFromUrl(url, n => count = n);
+                Engine.RunUntil(() => count != null, 1f);
+                return count.Value;
+            };
+
+            Assert.Equal(1, download());
+            Assert.Equal(0, download());
+            File.Copy(Path.Combine(images, "gems.png"), banner, true);
+            Assert.Equal(1, download());
+            Assert.Equal(File.ReadAllBytes(banner), File.ReadAllBytes(RGImageUtil.GetImagePath(url)));
         }
     }
 }
