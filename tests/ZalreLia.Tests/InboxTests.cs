@@ -89,4 +89,20 @@ public class InboxTests : GameTest
             Assert.Equal(File.ReadAllBytes(banner), File.ReadAllBytes(RGImageUtil.GetImagePath(url)));
         }
     }
+
+    [Fact]
+    public void ANewsFeedKeepsNoErrorPageAsItsImage()
+    {
+        using (GameServer.Start())
+        {
+            Engine.LoadScene("Splash");
+            string images = "http://gamesbackend.example/rgamesapi/inboxImage?name=";
+            ZalreLia.NewsFeedPlugin.NewsFeed feed = new ZalreLia.NewsFeedPlugin.NewsFeed { urlThumbnail = images + "coins.png", urlBanner = images + "missing.png" };
+            feed.DownloadImages();
+            Engine.Run(0.5f);
+
+            Assert.True(feed.IsThumbnailImageDownloaded());
+            Assert.False(feed.IsBannerImageDownloaded());
+        }
+    }
 }
