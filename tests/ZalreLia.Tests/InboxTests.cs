@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -87,6 +88,35 @@ public class InboxTests : GameTest
     }
 
     [Fact]
+    public void AnImageIsFetchedAgainOnlyOnceChangedOnTheServer()
+    {
+        using (GameServer server = GameServer.Start())
+        {
+            string copy = Path.Combine(Path.GetTempPath(), "ZalreLiaTests", "inbox-server-" + Environment.ProcessId);
+            Directory.CreateDirectory(Path.Combine(copy, "inbox"));
+            foreach (string file in Directory.GetFiles(server.DataFolder)) File.Copy(file, Path.Combine(copy, Path.GetFileName(file)), true);
+            string images = Path.Combine(server.DataFolder, "inbox"), banner = Path.Combine(copy, "inbox", "banner.png");
+            File.Copy(Path.Combine(images, "coins.png"), banner, true);
+            server.DataFolder = copy;
+            Engine.LoadScene("Splash");
+            string url = "http://gamesbackend.example/rgamesapi/inboxImage?name=banner.png";
+            Func<int> download = () =>
+            {
+                int? count = null;
+                RGImageUtil.DownloadImagesFromUrl(url, n => count = n);
+                Engine.RunUntil(() => count != null, 1f);
+                return count.Value;
+            };
+
+            Assert.Equal(1, download());
+            Assert.Equal(0, download());
+            File.Copy(Path.Combine(images, "gems.png"), banner, true);
+            Assert.Equal(1, download());
+            Assert.Equal(File.ReadAllBytes(banner), File.ReadAllBytes(RGImageUtil.GetImagePath(url)));
+        }
+    }
+
+    [Fact]
     public void LocalRewardsPushedOnALaterLaunchJoinTheSavedOnes()
     {
         NextLaunch();
@@ -104,5 +134,21 @@ public class InboxTests : GameTest
         PluginsCloudPref.SetStringInCloud("301_isDeleted", "yes");
         JsonConvert.DeserializeObject<Reward>("{ \"rwd_id\": 30 }").RemoveRewardDataFromServerPref();
         Assert.Equal("yes", PluginsCloudPref.GetStringFromCloud("301_isDeleted"));
+    }
+
+    [Fact]
+    public void ANewsFeedKeepsNoErrorPageAsItsImage()
+    {
+        using (GameServer.Start())
+        {
+            Engine.LoadScene("Splash");
+            string images = "http://gamesbackend.example/rgamesapi/inboxImage?name=";
+            ZalreLia.NewsFeedPlugin.NewsFeed feed = new ZalreLia.NewsFeedPlugin.NewsFeed { urlThumbnail = images + "coins.png", urlBanner = images + "missing.png" };
+            feed.DownloadImages();
+            Engine.Run(0.5f);
+
+            Assert.True(feed.IsThumbnailImageDownloaded());
+            Assert.False(feed.IsBannerImageDownloaded());
+        }
     }
 }
