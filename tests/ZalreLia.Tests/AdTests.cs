@@ -131,6 +131,13 @@ public class AdTests : GameTest
         Assert.False(AdMediationManager.IsSDKInitializedAlready(AdSdk.ZAPR));
         Zapr.instance.HasVideo = true;
         Assert.False(AdMediationManager.IsVideoAdAvailable("Ladder_Ad"));
+
+        string config = ZalreLia.PluginsManager.GetFileData("rg_ad_mediation_config.txt");
+        IronSource.instance.HasVideo = true;
+        AdMediationConfig.Initialize(config.Replace("\"enabledAdSdk\": [\"IRONSOURCE\", ", "\"enabledAdSdk\": [").Replace("\"enabledCountryList\": []", "\"enabledCountryList\": [\"IN\"]"));
+        Assert.False(AdMediationManager.IsVideoAdAvailable("Ladder_Ad"));
+        AdMediationConfig.Initialize(config.Replace("\"enabledAdSdk\": [\"IRONSOURCE\", \"POKKT\", \"ZAPR\"],", "").Replace("{ \"name\": \"Ladder_Ad\",", "{ \"name\": \"Ladder_Ad\", \"sdkOrder\": [\"UNITYADS\", \"IRONSOURCE\"],"));
+        Assert.True(AdMediationManager.IsVideoAdAvailable("Ladder_Ad"));
     }
 
     [Fact]
