@@ -160,11 +160,6 @@ namespace ZalreLia.Utilities
             pref.SetString(key, value);
         }
 
-        public static void DeleteKeysContains(string text)
-        {
-            pref.DeleteKeys(x => x.Contains(text));
-        }
-
         /// <summary> Deletes the keys ("rewardId_suffix") of one reward </summary>
         public static void DeleteRewardKeys(string rewardId)
         {
