@@ -86,13 +86,9 @@ public class AdTests : GameTest
     {
         using (GameServer server = GameServer.Start())
         {
-            string copy = Path.Combine(Path.GetTempPath(), "ZalreLiaTests", "ads-server-" + Environment.ProcessId);
-            Directory.CreateDirectory(copy);
-            foreach (string file in Directory.GetFiles(server.DataFolder))
-                File.Copy(file, Path.Combine(copy, Path.GetFileName(file)), true);
+            string copy = CopyServerData(server);
             File.WriteAllText(Path.Combine(copy, "rg_ad_mediation_config.txt"),
                 server.ReadData("rg_ad_mediation_config.txt").Replace("Countries\": false", "Countries\": true"));
-            server.DataFolder = copy;
             IronSource.instance.HasVideo = true;
             Engine.LoadScene("Splash");
             RGAdMediationManager.Initialize(20);

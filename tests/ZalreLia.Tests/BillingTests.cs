@@ -170,10 +170,7 @@ public class BillingTests : GameTest
     [Fact]
     public void ServerAnswerAfterTheTimeOutFails()
     {
-        string copy = Path.Combine(Application.DataRoot, "server");
-        Directory.CreateDirectory(copy);
-        foreach (string file in Directory.GetFiles(server.DataFolder)) File.Copy(file, Path.Combine(copy, Path.GetFileName(file)));
-        server.DataFolder = copy;
+        string copy = CopyServerData(server);
         JObject data = JObject.Parse(File.ReadAllText(Path.Combine(copy, "game_variables.json")));
         data["gameVariables"]["TIME_OUT_FOR_IAP_VERIFICATION_IN_SEC"] = 5;
         File.WriteAllText(Path.Combine(copy, "game_variables.json"), data.ToString());

@@ -71,11 +71,8 @@ public class FirstScenesTests : GameTest
     {
         using (GameServer server = GameServer.Start())
         {
-            string copy = Path.Combine(Path.GetTempPath(), "ZalreLiaTests", "server-" + System.Environment.ProcessId);
-            Directory.CreateDirectory(copy);
-            foreach (string file in Directory.GetFiles(server.DataFolder)) File.Copy(file, Path.Combine(copy, Path.GetFileName(file)), true);
+            string copy = CopyServerData(server);
             File.WriteAllText(Path.Combine(copy, "game_variables.json"), File.ReadAllText(Path.Combine(copy, "game_variables.json")).Replace("\"13\"", "\"\""));
-            server.DataFolder = copy;
             Engine.LoadScene("Splash");
             Assert.True(Engine.RunUntil(() => ZalreLia.PluginsManager.GetVariableValue("Legal_Age") == string.Empty, 2f));
 

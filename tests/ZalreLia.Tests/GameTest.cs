@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using Stubs.Server;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -53,6 +54,17 @@ public abstract class GameTest : IDisposable
     protected static void Tap(params string[] names)
     {
         foreach (string name in names) Assert.Equal(string.Empty, Program.Command("tap " + name));
+    }
+
+    /// <summary>Points the server at a fresh copy of its data files, for the test to change; answers the copy's folder.</summary>
+    protected static string CopyServerData(GameServer server)
+    {
+        string copy = Path.Combine(Application.DataRoot, "server");
+        if (Directory.Exists(copy)) Directory.Delete(copy, true);
+        Directory.CreateDirectory(copy);
+        foreach (string file in Directory.GetFiles(server.DataFolder)) File.Copy(file, Path.Combine(copy, Path.GetFileName(file)));
+        server.DataFolder = copy;
+        return copy;
     }
 
     protected static bool Shown(string name) { return GameObject.Find(name) != null; }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using Stubs.Server;
@@ -16,11 +15,7 @@ public class GameVariableTests : GameTest
 
     public GameVariableTests()
     {
-        string copy = Path.Combine(Path.GetTempPath(), "ZalreLiaTests", "server-" + Environment.ProcessId);
-        if (Directory.Exists(copy)) Directory.Delete(copy, true);
-        Directory.CreateDirectory(copy);
-        foreach (string file in Directory.GetFiles(server.DataFolder)) File.Copy(file, Path.Combine(copy, Path.GetFileName(file)));
-        server.DataFolder = copy;
+        CopyServerData(server);
     }
 
     void Change(string file, string from, string to)

@@ -92,12 +92,9 @@ public class InboxTests : GameTest
     {
         using (GameServer server = GameServer.Start())
         {
-            string copy = Path.Combine(Path.GetTempPath(), "ZalreLiaTests", "inbox-server-" + Environment.ProcessId);
+            string images = Path.Combine(server.DataFolder, "inbox"), copy = CopyServerData(server), banner = Path.Combine(copy, "inbox", "banner.png");
             Directory.CreateDirectory(Path.Combine(copy, "inbox"));
-            foreach (string file in Directory.GetFiles(server.DataFolder)) File.Copy(file, Path.Combine(copy, Path.GetFileName(file)), true);
-            string images = Path.Combine(server.DataFolder, "inbox"), banner = Path.Combine(copy, "inbox", "banner.png");
             File.Copy(Path.Combine(images, "coins.png"), banner, true);
-            server.DataFolder = copy;
             Engine.LoadScene("Splash");
             string url = "http://gamesbackend.example/rgamesapi/inboxImage?name=banner.png";
             Func<int> download = () =>

@@ -85,11 +85,7 @@ public class LevelUpTests : GameTest
     {
         using (GameServer server = GameServer.Start())
         {
-            string copy = Path.Combine(Path.GetTempPath(), "ZalreLiaTests", "server-" + Environment.ProcessId);
-            if (Directory.Exists(copy)) Directory.Delete(copy, true);
-            Directory.CreateDirectory(copy);
-            foreach (string file in Directory.GetFiles(server.DataFolder)) File.Copy(file, Path.Combine(copy, Path.GetFileName(file)));
-            server.DataFolder = copy;
+            string copy = CopyServerData(server);
             File.WriteAllText(Path.Combine(copy, "GD_Missions_Arabic.txt"), server.ReadData("GD_Missions_Arabic.txt").Replace("<Goal>25<", "<Goal>30<"));
             PlayerPrefs.SetInt("Language", (int)LanguageSelectionType.Arabic);
             Engine.LoadScene("Splash");
