@@ -74,10 +74,7 @@ public class InboxTests : GameTest
             NextLaunch();
             Engine.LoadScene("Splash");
             Refresh();
-            string failing = Path.Combine(Path.GetTempPath(), "ZalreLiaTests", "inbox-failing-" + System.Environment.ProcessId);
-            Directory.CreateDirectory(failing);
-            File.WriteAllText(Path.Combine(failing, "inbox_rewards.json"), "{ \"status\": \"error\", \"rewardResponseList\": [] }");
-            server.DataFolder = failing;
+            File.WriteAllText(Path.Combine(CopyServerData(server), "inbox_rewards.json"), "{ \"status\": \"error\", \"rewardResponseList\": [] }");
             Refresh();
 
             NextLaunch();
