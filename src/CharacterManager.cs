@@ -1,86 +1,96 @@
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
 
-[System.Serializable]
-public class Character
+public enum CharacterType
 {
-	public CharacterType type;
-	public int ReqCharToken;
-	public UnlockingMethod unlockBy;
-	public int UnlockAmount;
-	public int Weightage;
-	public bool comingSoon;
-    public string ProductId;
-	public PowerUpTypes LinkedPowerup;
-	public int PowerupFrequency;
-
-	private bool m_bIsUnlocked = false;
-    public bool UnlockByIAP
-    {
-        get
-        {
-            return unlockBy == UnlockingMethod.IAP;
-        }
-    }
-
-    public bool bIsUnlocked
-	{
-		get
-		{
-			if(!m_bIsUnlocked)
-			{
-				if (ReqCharToken == 0 || UnlockAmount == 0 || CollectedTokens >= ReqCharToken || unlockBy == UnlockingMethod.NONE)
-				{
-					CharacterManager.instance.SetCharacterUnlocked(type);
-					m_bIsUnlocked = true;
-					return m_bIsUnlocked;
-				}
-				return m_bIsUnlocked;
-			}
-			return m_bIsUnlocked;
-		}
-		set
-		{
-			m_bIsUnlocked = value;
-		}
-	}
-
-	public int CollectedTokens { get; set; }
+    CHARACTER_1,
+    CHARACTER_2,
+    CHARACTER_3,
+    CHARACTER_4,
+    CHARACTER_5,
+    NONE
 }
 
-[CreateAssetMenu(fileName = "CharacterInfoData", menuName = "Little Singham/CharacterInfoData", order = 2)]
-public class CharacterInfoData : ScriptableObject
+public enum UnlockingMethod
 {
-	#region Public Variables
+    NONE,
+    IAP,
+    GrindCurrency,
+    PremiumCurrency
+}
 
-	public List<Character> CharacterInfoList = new List<Character>();
-	public int CharTokenValueInGold = 10;
+public class CharacterManager : MonoBehaviour
+{
+    public static CharacterManager instance;
 
-	#endregion
+    public CharacterInfoData characterInfoData;
 
-	#region Editor Functions
+    void Awake()
+    {
+        instance = this;
+        JsonUtility.FromJsonOverwrite(ZalreLia.PluginsManager.GetFileData("CharacterInfoData.txt"), characterInfoData);
+    }
 
-	[ContextMenu("Save to Json",false,0)]
-	private void SaveJson()
-	{
-		string url;
-		url = AssetPath + "/CharacterInfoData.txt";
+    public CharacterType CurrentSelChar
+    {
+        get { return (CharacterType)PlayerPrefs.GetInt("CurrentSelChar", 0); }
+        set { PlayerPrefs.SetInt("CurrentSelChar", (int)value); }
+    }
 
-		string json = JsonUtility.ToJson(this);
+    public static string GetCharacterName(CharacterType type)
+    {
+        return Globals.GetText(type.ToString());
+    }
 
-		using (System.IO.FileStream fs = new System.IO.FileStream(url, System.IO.FileMode.Create))
-		{
-			using (System.IO.StreamWriter writer = new System.IO.StreamWriter(fs))
-			{
-				writer.Write(json);
-			}
-		}
-	}
+    /// <summary> The character's data, with the tokens collected for it </summary>
+    public Character GetCharacterData(CharacterType type)
+    {
+        Character data = characterInfoData.CharacterInfoList.Find(c => c.type == type);
+        data.CollectedTokens = PlayerPrefs.GetInt("CharacterTokens_" + type, 0);
+        return data;
+    }
 
-	string AssetPath = "Assets/Resources/WelvinorGamesData/game_variable_api_files/cdn_files/";
+    /// <summary> Unlocked once bought (a store purchase once verified), earned, or when free </summary>
+    public bool IsCharacterUnlocked(CharacterType type)
+    {
+        return PlayerPrefs.GetInt("CharacterUnlocked_" + type, 0) == 1 || GetCharacterData(type).bIsUnlocked;
+    }
 
+    public void SetCharacterUnlocked(CharacterType type)
+    {
+        PlayerPrefs.SetInt("CharacterUnlocked_" + type, 1);
+    }
 
+    public string GetProductId(CharacterType type)
+    {
+        return GetCharacterData(type).ProductId;
+    }
 
-	#endregion
+    public int GetCharacterUnlockAmount(CharacterType type)
+    {
+        return GetCharacterData(type).UnlockAmount;
+    }
+
+    public PowerUpTypes GetLinkedPowerup(CharacterType type)
+    {
+        return GetCharacterData(type).LinkedPowerup;
+    }
+
+    public int GetPowerupFrequency(CharacterType type)
+    {
+        return GetCharacterData(type).PowerupFrequency;
+    }
+
+    public bool IsAllCharacterUnlocked()
+    {
+        return GetNextCharacterToken() == CharacterType.NONE;
+    }
+
+    /// <summary> The first locked character, whose tokens the rewards collect </summary>
+    public CharacterType GetNextCharacterToken()
+    {
+        for (CharacterType type = CharacterType.CHARACTER_2; type < CharacterType.NONE; type++)
+            if (PlayerPrefs.GetInt("CharacterUnlocked_" + type, 0) == 0)
+                return type;
+        return CharacterType.NONE;
+    }
 }
