@@ -55,7 +55,7 @@ public class AICharacterController : MonoBehaviour
     CoroutineData slideData;
     int obstacleLayer;
     public float radius = 0.65f;
-    RaycastHit hit1;
+    RaycastHit obstacleHit;
 
 
     public Vector3 placement;
@@ -248,15 +248,15 @@ public class AICharacterController : MonoBehaviour
 
     void DodgeObstacle()
     {
-        RaycastHit old = hit1;
+        RaycastHit old = obstacleHit;
         Debug.DrawRay(thisTransform.position + capsuleCollider.center + placement, thisTransform.forward, Color.red, 0.1f);
 
-        if (Physics.SphereCast(thisTransform.position + capsuleCollider.center + placement, radius, thisTransform.forward, out hit1, radius + 10))
+        if (Physics.SphereCast(thisTransform.position + capsuleCollider.center + placement, radius, thisTransform.forward, out obstacleHit, radius + 10))
         {
-            if (old.collider != hit1.collider)
+            if (old.collider != obstacleHit.collider)
             {
                 ObstacleObject.ObstacleType type = ObstacleObject.ObstacleType.NONE;
-                ObstacleObject obstObject = hit1.collider.GetComponent<ObstacleObject>();
+                ObstacleObject obstObject = obstacleHit.collider.GetComponent<ObstacleObject>();
                 SlotPosition pos = SlotPosition.Center;
                 if (obstObject != null)
                 {
@@ -266,18 +266,18 @@ public class AICharacterController : MonoBehaviour
                 if (obstObject != null)
                 {
                     type = obstObject.m_obstacletype;
-                    if (hit1.collider.name.Contains("bridgepillar"))
+                    if (obstacleHit.collider.name.Contains("bridgepillar"))
                     {
                         changeSlots((UnityEngine.Random.value > 0.5f));
                     }
                 }
-                else if (hit1.collider.GetComponent<MovingObstacleObject>() != null)
+                else if (obstacleHit.collider.GetComponent<MovingObstacleObject>() != null)
                 {
-                    type = hit1.collider.GetComponent<MovingObstacleObject>().m_obstacletype;
+                    type = obstacleHit.collider.GetComponent<MovingObstacleObject>().m_obstacletype;
                 }
-                else if (hit1.collider.transform.parent != null && hit1.collider.transform.parent.GetComponent<ObstacleObject>() != null)
+                else if (obstacleHit.collider.transform.parent != null && obstacleHit.collider.transform.parent.GetComponent<ObstacleObject>() != null)
                 {
-                    obstObject = hit1.collider.transform.parent.GetComponent<ObstacleObject>();
+                    obstObject = obstacleHit.collider.transform.parent.GetComponent<ObstacleObject>();
                     type = obstObject.m_obstacletype;
                     pos = this.currentSlotPosition;
                 }
@@ -442,9 +442,9 @@ public class AICharacterController : MonoBehaviour
         {
             return;
         }
-        var defsetSlot = targetSlot;
-        var Distance = Mathf.Abs((int)targetSlot - (int)currentSlotPosition) == 2;
-        if (Distance)
+        var finalSlot = targetSlot;
+        var isTwoLanesAway = Mathf.Abs((int)targetSlot - (int)currentSlotPosition) == 2;
+        if (isTwoLanesAway)
         {
             targetSlot = SlotPosition.Center;
         }
@@ -462,9 +462,9 @@ public class AICharacterController : MonoBehaviour
         targetSlotValue = (int)currentSlotPosition * infiniteObjectGenerator.slotDistance;
         updateTargetPosition(targetRotation.eulerAngles.y);
 
-        if (Distance)
+        if (isTwoLanesAway)
         {
-            StartCoroutine(waitforsecondstochangelane(defsetSlot));
+            StartCoroutine(waitforsecondstochangelane(finalSlot));
         }
     }
     IEnumerator waitforsecondstochangelane(SlotPosition pos)
