@@ -119,7 +119,7 @@ public class AIMotor : MonoBehaviour {
     public void Init()
     {
         forwardVelocity = new Vector3(0, 0, gearUpSpeed);
-        // Check for deprecMonoated variable assignments.
+        // Check for deprecated variable assignments.
         if (jumpForce != 0 && jumpHeight == 0)
         {
             Debug.LogError("PlayerController.jumpForce is deprecated. Use jumpHeight instead.");
@@ -322,12 +322,10 @@ public class AIMotor : MonoBehaviour {
         }
 
             
-        Vector3 position1 = thisTransform.position;
-        if (position1.y + moveDisplacement.y * Time.deltaTime < hit.point.y)
+        if (thisTransform.position.y + moveDisplacement.y * Time.deltaTime < hit.point.y)
         {
             isJumpPending = false;
-            Vector3 point = hit.point;
-            moveDisplacement.y = (point.y - thisTransform.position.y) / Time.deltaTime;
+            moveDisplacement.y = (hit.point.y - thisTransform.position.y) / Time.deltaTime;
         }
 
         // horizontal movement
@@ -518,8 +516,7 @@ public class AIMotor : MonoBehaviour {
         {
             transform.position -= InfiniteObjectGenerator.instance.delta * slowDownSpeed;
 
-            Vector3 vector3 = transform.position;
-            if (vector3.z < nearPoint)
+            if (transform.position.z < nearPoint)
             {
                 transform.position = new Vector3(transform.position.x, transform.position.y, nearPoint);
 
@@ -543,8 +540,7 @@ public class AIMotor : MonoBehaviour {
         {
             transform.position += forwardVelocity;
 
-            Vector3 vector3 = transform.position;
-            if (vector3.z > farPoint)
+            if (transform.position.z > farPoint)
             {
                 transform.position = new Vector3(transform.position.x, transform.position.y, farPoint);
 
@@ -568,8 +564,7 @@ public class AIMotor : MonoBehaviour {
         {
             transform.position += InfiniteObjectGenerator.instance.delta * flyAwaySpeed;
 
-            Vector3 vector3 = transform.position;
-            if (vector3.z > deadPoint)
+            if (transform.position.z > deadPoint)
             {
                 transform.position = new Vector3(transform.position.x, transform.position.y, deadPoint);
                 
@@ -593,8 +588,7 @@ public class AIMotor : MonoBehaviour {
         {
             transform.position -= InfiniteObjectGenerator.instance.delta;
 
-            Vector3 vector3 = transform.position;
-            if (vector3.z < nearPoint)
+            if (transform.position.z < nearPoint)
             {
                 transform.position = new Vector3(transform.position.x, transform.position.y, nearPoint);
 
@@ -618,8 +612,7 @@ public class AIMotor : MonoBehaviour {
         {
             transform.position -= InfiniteObjectGenerator.instance.delta;
 
-            Vector3 vector3 = transform.position;
-            if (vector3.z <= visiblePoint)
+            if (transform.position.z <= visiblePoint)
             {
                 transform.position = new Vector3(transform.position.x, transform.position.y, visiblePoint);
 
@@ -643,8 +636,7 @@ public class AIMotor : MonoBehaviour {
         {
             transform.position -= InfiniteObjectGenerator.instance.delta * slowDownSpeed;
 
-            Vector3 vector3 = transform.position;
-            if (vector3.z < battlePoint)
+            if (transform.position.z < battlePoint)
             {
                 transform.position = new Vector3(transform.position.x, transform.position.y, battlePoint);
 
@@ -668,8 +660,7 @@ public class AIMotor : MonoBehaviour {
         {
             transform.position += forwardVelocity;
 
-            Vector3 vector3 = transform.position;
-            if (vector3.z >= tutorialEndPoint)
+            if (transform.position.z >= tutorialEndPoint)
             {
                 transform.position = new Vector3(transform.position.x, transform.position.y, tutorialEndPoint);
 
@@ -695,8 +686,7 @@ public class AIMotor : MonoBehaviour {
         {
             transform.position -= InfiniteObjectGenerator.instance.delta;
 
-            Vector3 vector3 = transform.position;
-            if (vector3.z < panjaPoint)
+            if (transform.position.z < panjaPoint)
             {
                 transform.position = new Vector3(transform.position.x, transform.position.y, panjaPoint);
 
