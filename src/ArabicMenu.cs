@@ -13,8 +13,8 @@ public class ArabicMenu : MonoBehaviour
     public GameObject Parent_TopLeft;
     public GameObject Parent_TopRight;
 
-    Vector3 Local_Pos;
-    Vector3 Global_Pos;
+    Vector3 Store_LocalPos;
+    Vector3 LeaderBoard_LocalPos;
     string Prev_LanguageSelected = string.Empty;
 
     void Start()
@@ -39,23 +39,23 @@ public class ArabicMenu : MonoBehaviour
     {
         if (Prev_LanguageSelected != "Arabic")
         {
-            Local_Pos = Store_GO.transform.localPosition;
+            Store_LocalPos = Store_GO.transform.localPosition;
             Store_GO.transform.parent = Parent_Left.transform;
             Store_GO.transform.localPosition = Settings_GO.transform.localPosition;
 
             Settings_GO.transform.parent = Parent_Right.transform;
-            Settings_GO.transform.localPosition = Local_Pos;
+            Settings_GO.transform.localPosition = Store_LocalPos;
 
             if (LeaderBoard_GO != null)
             {
-                Global_Pos = LeaderBoard_GO.transform.localPosition;
+                LeaderBoard_LocalPos = LeaderBoard_GO.transform.localPosition;
                 LeaderBoard_GO.transform.parent = Parent_TopLeft.transform;
                 LeaderBoard_GO.transform.localPosition = MenuDrawer_GO.transform.localPosition;
                 LeaderBoard_GO.GetComponent<UISprite>().flip = UIBasicSprite.Flip.Horizontally;
             }
 
             MenuDrawer_GO.transform.parent = Parent_TopRight.transform;
-            MenuDrawer_GO.transform.localPosition = Global_Pos;
+            MenuDrawer_GO.transform.localPosition = LeaderBoard_LocalPos;
             MenuDrawer_GO.GetComponent<UISprite>().flip = UIBasicSprite.Flip.Horizontally;
 
             Prev_LanguageSelected = "Arabic";
@@ -66,23 +66,23 @@ public class ArabicMenu : MonoBehaviour
     {
         if (Prev_LanguageSelected != "English" && Prev_LanguageSelected != string.Empty)
         {
-            Local_Pos = Store_GO.transform.localPosition;
+            Store_LocalPos = Store_GO.transform.localPosition;
             Store_GO.transform.parent = Parent_Right.transform;
             Store_GO.transform.localPosition = Settings_GO.transform.localPosition;
 
             Settings_GO.transform.parent = Parent_Left.transform;
-            Settings_GO.transform.localPosition = Local_Pos;
+            Settings_GO.transform.localPosition = Store_LocalPos;
 
             if (LeaderBoard_GO != null)
             {
-                Global_Pos = LeaderBoard_GO.transform.localPosition;
+                LeaderBoard_LocalPos = LeaderBoard_GO.transform.localPosition;
                 LeaderBoard_GO.transform.parent = Parent_TopRight.transform;
                 LeaderBoard_GO.transform.localPosition = MenuDrawer_GO.transform.localPosition;
                 LeaderBoard_GO.GetComponent<UISprite>().flip = UIBasicSprite.Flip.Nothing;
             }
 
             MenuDrawer_GO.transform.parent = Parent_TopLeft.transform;
-            MenuDrawer_GO.transform.localPosition = Global_Pos;
+            MenuDrawer_GO.transform.localPosition = LeaderBoard_LocalPos;
             MenuDrawer_GO.GetComponent<UISprite>().flip = UIBasicSprite.Flip.Nothing;
 
             Prev_LanguageSelected = "English";
