@@ -33,8 +33,7 @@ public class AdLadderPanel : MonoBehaviour
     {
         get
         {
-            string Value = PlayerPrefs.GetString("WBCurrTicks", "0");
-            return long.Parse(Value);
+            return long.Parse(PlayerPrefs.GetString("WBCurrTicks", "0"));
         }
         set { PlayerPrefs.SetString("WBCurrTicks", value.ToString()); }
     }
@@ -43,8 +42,7 @@ public class AdLadderPanel : MonoBehaviour
     {
         get
         {
-            string Value = PlayerPrefs.GetString("WBResetTicks", "0");
-            return long.Parse(Value);
+            return long.Parse(PlayerPrefs.GetString("WBResetTicks", "0"));
         }
         set { PlayerPrefs.SetString("WBResetTicks", value.ToString()); }
     }
