@@ -35,9 +35,9 @@ public class DailyChallengeReward : MonoBehaviour
 
 	private void OnEnable()
 	{
-		bool flag = RGAdSupportManager.IsVideoAvailable(RGAdSupportManager.DAILY_CHALLENGE_REWARD_DOUBLE);
-		Debug.LogError(GameManager.instance.Daily_Challenge_Reward_Double_count + " IsVideoAdAvailable>>" + flag);
-		if (Application.internetReachability == NetworkReachability.NotReachable || !flag || GameManager.instance.Daily_Challenge_Reward_Double_count < 1)
+		bool isVideoAvailable = RGAdSupportManager.IsVideoAvailable(RGAdSupportManager.DAILY_CHALLENGE_REWARD_DOUBLE);
+		Debug.LogError(GameManager.instance.Daily_Challenge_Reward_Double_count + " IsVideoAdAvailable>>" + isVideoAvailable);
+		if (Application.internetReachability == NetworkReachability.NotReachable || !isVideoAvailable || GameManager.instance.Daily_Challenge_Reward_Double_count < 1)
 		{
 			WatchVideo_Btn.SetActive(value: false);
 		}
@@ -56,8 +56,8 @@ public class DailyChallengeReward : MonoBehaviour
 		DailyChallengePanel.m_TodayRewardPanel.m_PanelStatus = DailyRewardSubPanel.PanelStatus.CLAIMED;
 		PlayerPrefs.SetInt("DailyChallenge_Claimed", 1);
 		int totalDaysForDailyChallenge = DataManager.instance.GetTotalDaysForDailyChallenge();
-		int num = ((totalDaysForDailyChallenge <= 4) ? totalDaysForDailyChallenge : 4);
-		switch (num)
+		int rewardDay = ((totalDaysForDailyChallenge <= 4) ? totalDaysForDailyChallenge : 4);
+		switch (rewardDay)
 		{
 		case 0:
 			RGAnalyticsManager.SendEvent_LittleSingham("Daily_Challenges", "SafeBox", (totalDaysForDailyChallenge + 1).ToString(), string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
@@ -71,10 +71,10 @@ public class DailyChallengeReward : MonoBehaviour
 		case 3:
 		{
 			EnableReward(IngameCurrency);
-			int num2 = 500 * DataManager.instance.GetTotalDaysForDailyChallenge();
-			GameManager.instance.ShowToastmsg("Congratulations !! You got " + num2 + " Coins");
-			DataManager.instance.adjustTotalCoins(num2);
-			RGAnalyticsManager.SendEvent_LittleSingham("Daily_Challenges", "Coins", (totalDaysForDailyChallenge + 1).ToString(), string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "Source", "1", num2.ToString(), DataManager.instance.GetTotalCoins().ToString());
+			int coins = 500 * DataManager.instance.GetTotalDaysForDailyChallenge();
+			GameManager.instance.ShowToastmsg("Congratulations !! You got " + coins + " Coins");
+			DataManager.instance.adjustTotalCoins(coins);
+			RGAnalyticsManager.SendEvent_LittleSingham("Daily_Challenges", "Coins", (totalDaysForDailyChallenge + 1).ToString(), string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "Source", "1", coins.ToString(), DataManager.instance.GetTotalCoins().ToString());
 			break;
 		}
 		case 4:
@@ -99,8 +99,8 @@ public class DailyChallengeReward : MonoBehaviour
 		panelHUD.Updatelabels();
 		GameManager.instance.ShowToastmsg("Reward Doubled");
 		int totalDaysForDailyChallenge = DataManager.instance.GetTotalDaysForDailyChallenge();
-		int num = ((totalDaysForDailyChallenge <= 4) ? totalDaysForDailyChallenge : 4);
-		switch (num)
+		int rewardDay = ((totalDaysForDailyChallenge <= 4) ? totalDaysForDailyChallenge : 4);
+		switch (rewardDay)
 		{
 		case 0:
 			EnableReward(SafeBox);
@@ -125,7 +125,6 @@ public class DailyChallengeReward : MonoBehaviour
 	public void WatchAd()
 	{
 		FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Watch_Ad("Rewarded", RGAdSupportManager.DAILY_CHALLENGE_REWARD_DOUBLE);
-		string dAILY_CHALLENGE_REWARD_DOUBLE = RGAdSupportManager.DAILY_CHALLENGE_REWARD_DOUBLE;
 		if (onAdRequestResult == null)
 		{
 			onAdRequestResult = delegate (ZalreLia.AdMediation.AdRequestInfo info)
@@ -133,7 +132,7 @@ public class DailyChallengeReward : MonoBehaviour
 				GameManager.instance.OnIronSourceVideoGratified(RGAdSupportManager.DAILY_CHALLENGE_REWARD_DOUBLE, info.ShouldReleaseReward && info.IsRequestSuccessfull);
 			};
 		}
-		RGAdSupportManager.ShowVideoRewardAd(dAILY_CHALLENGE_REWARD_DOUBLE, onAdRequestResult);
+		RGAdSupportManager.ShowVideoRewardAd(RGAdSupportManager.DAILY_CHALLENGE_REWARD_DOUBLE, onAdRequestResult);
 	}
 
 	private void EnableReward(GameObject _activeReward)
