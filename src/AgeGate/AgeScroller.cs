@@ -40,7 +40,7 @@ namespace AgeGate
         private int scroller;
         private int dashValue;
         private int totalSize = -1;
-        private int centerCellIndex = 2;
+        private int centerCellIndex = center;
         private const string DASH_STRING = "----";
         private const int center = 2;
         private const string LEGAL_AGE_KEY = "Legal_Age";
