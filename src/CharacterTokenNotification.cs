@@ -21,22 +21,22 @@ public class CharacterTokenNotification : MonoBehaviour
 	void UpdateNotification()
 	{
 		SetCharImage();
-		Character Ci = CharacterManager.instance.GetCharacterData(CollectedCharToken);
+		Character character = CharacterManager.instance.GetCharacterData(CollectedCharToken);
 
 		if(CharacterManager.instance.IsCharacterUnlocked(CollectedCharToken)) // unlocked
 		{
 			title.text = CharacterManager.GetCharacterName(CollectedCharToken);
 			titleDesc.text = "CHARACTER UNLOCKED";
 			progress.value = 1f;
-			progressLabel.text = Ci.ReqCharToken+"/"+Ci.ReqCharToken;
+			progressLabel.text = character.ReqCharToken+"/"+character.ReqCharToken;
 		}
 		else
 		{
-			int LeftToCollect = (Ci.ReqCharToken - Ci.CollectedTokens);
+			int LeftToCollect = (character.ReqCharToken - character.CollectedTokens);
 			title.text = CharacterManager.GetCharacterName(CollectedCharToken);
 			titleDesc.text = string.Format(Globals.GetText("Characters_To_Unlock"),LeftToCollect,CharacterManager.GetCharacterName(CollectedCharToken));
-			progress.value = (float)Ci.CollectedTokens/(float)Ci.ReqCharToken;
-			progressLabel.text = Ci.CollectedTokens+"/"+Ci.ReqCharToken;
+			progress.value = (float)character.CollectedTokens/(float)character.ReqCharToken;
+			progressLabel.text = character.CollectedTokens+"/"+character.ReqCharToken;
 		}
 	}
 
