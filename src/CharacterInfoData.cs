@@ -64,12 +64,11 @@ public class CharacterInfoData : ScriptableObject
 	[ContextMenu("Save to Json",false,0)]
 	private void SaveJson()
 	{
-		string url;
-		url = AssetPath + "/CharacterInfoData.txt";
+		string path = AssetPath + "/CharacterInfoData.txt";
 
 		string json = JsonUtility.ToJson(this);
 
-		using (System.IO.FileStream fs = new System.IO.FileStream(url, System.IO.FileMode.Create))
+		using (System.IO.FileStream fs = new System.IO.FileStream(path, System.IO.FileMode.Create))
 		{
 			using (System.IO.StreamWriter writer = new System.IO.StreamWriter(fs))
 			{
