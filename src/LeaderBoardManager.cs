@@ -48,98 +48,97 @@ public class LeaderBoardManager : MonoBehaviour
 
 	public void ParseResponse_JSON(string response, LeaderBoardType leaderBoardType)
 	{
-		Dictionary<string, object> dictionary = Json.Deserialize(response) as Dictionary<string, object>;
-		Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary["result"];
+		Dictionary<string, object> answer = Json.Deserialize(response) as Dictionary<string, object>;
+		Dictionary<string, object> result = (Dictionary<string, object>)answer["result"];
 		FBUserData fBUserData = new FBUserData();
-		List<FBUserData> UserDataList = new List<FBUserData>();
-		string text = string.Empty;
+		List<FBUserData> users = new List<FBUserData>();
+		string boardKey = string.Empty;
 		switch (leaderBoardType)
 		{
 			case LeaderBoardType.Daily:
 				this.weeklyUserDataList.Clear();
-				text = "daily";
+				boardKey = "daily";
 				break;
 
 			case LeaderBoardType.Weekly:
 				this.weeklyUserDataList.Clear();
-				text = "weekly";
+				boardKey = "weekly";
 				break;
 
 			case LeaderBoardType.Global:
 				this.globalUserDataList.Clear();
-				text = "global";
+				boardKey = "global";
 				break;
 
 			case LeaderBoardType.Friends:
 				FacebookFriendDataList.Clear();
-				text = "global";
+				boardKey = "global";
 				break;
 		}
 
-		List<object> list = (List<object>)dictionary2[text];
-		if (list.Count == 0)
+		List<object> rows = (List<object>)result[boardKey];
+		if (rows.Count == 0)
 		{
 			this.leaderBoardPanel.UpdateLeaderBoard(leaderBoardType);
 		}
 
 		if (leaderBoardType != LeaderBoardType.Friends)
 		{
-			for (int i = 0; i < list.Count; i++)
+			for (int i = 0; i < rows.Count; i++)
 			{
-				Dictionary<string, object> dictionary3 = (Dictionary<string, object>)list[i];
-				Dictionary<string, object> dictionary4 = (Dictionary<string, object>)dictionary3["userDetail"];
-				if (dictionary4 == null)
+				Dictionary<string, object> row = (Dictionary<string, object>)rows[i];
+				Dictionary<string, object> userDetail = (Dictionary<string, object>)row["userDetail"];
+				if (userDetail == null)
 				{
 					continue;
 				}
 
 				fBUserData = new FBUserData();
-				fBUserData.id = dictionary3["id"].ToString();
-				fBUserData.name = (string)dictionary4["name"];
+				fBUserData.id = row["id"].ToString();
+				fBUserData.name = (string)userDetail["name"];
 				if (fBUserData.name.Contains(" "))
 				{
 					fBUserData.name = fBUserData.name.Substring(0, fBUserData.name.IndexOf(" "));
 				}
 
-				fBUserData.score = int.Parse(dictionary3["point"].ToString());
-				fBUserData.rank = int.Parse(dictionary3["rank"].ToString());
-				string text2 = (string)dictionary4["pic"];
-				fBUserData.picUrl = text2;
-				UserDataList.Add(fBUserData);
+				fBUserData.score = int.Parse(row["point"].ToString());
+				fBUserData.rank = int.Parse(row["rank"].ToString());
+				fBUserData.picUrl = (string)userDetail["pic"];
+				users.Add(fBUserData);
 			}
 
-			int num = 1;
+			int userIndex = 1;
 			if (AgeGate.AgeGateManager.IsMinor)
 			{
-				num = UserDataList.FindIndex((FBUserData x) => x.name == GameManager.instance.m_userID);
+				userIndex = users.FindIndex((FBUserData x) => x.name == GameManager.instance.m_userID);
 			}
 			else
 			{
-				num = UserDataList.FindIndex((FBUserData x) => x.id == GameManager.instance.m_userID);
+				userIndex = users.FindIndex((FBUserData x) => x.id == GameManager.instance.m_userID);
 			}
 
-			if (num == -1)
+			if (userIndex == -1)
 			{
-				UserDataList = (from x in UserDataList
+				users = (from x in users
 								orderby x.rank
 								select x).ToList();
-				if (UserDataList.Count > 0)
+				if (users.Count > 0)
 				{
-					UserDataList.RemoveAt(UserDataList.Count - 1);
+					users.RemoveAt(users.Count - 1);
 				}
 
-				this.InsertUser(UserDataList);
+				this.InsertUser(users);
 			}
 
-			for (int i = 0; i < UserDataList.Count; i++)
+			for (int i = 0; i < users.Count; i++)
 			{
-				base.StartCoroutine(ProfilePic_Download(UserDataList[i], UserDataList[i].picUrl, leaderBoardType, UserDataList.Count));
+				base.StartCoroutine(ProfilePic_Download(users[i], users[i].picUrl, leaderBoardType, users.Count));
 			}
 		}
 		else
 		{
 
-			ProcessFriendsData(list);
+			ProcessFriendsData(rows);
 		}
 
 	}
@@ -151,24 +150,24 @@ public class LeaderBoardManager : MonoBehaviour
 		for (int i = 0; i < leaderBoardObject.Count; i++)
 		{
 
-			Dictionary<string, object> dictionary3 = (Dictionary<string, object>)leaderBoardObject[i];
-			Dictionary<string, object> dictionary4 = (Dictionary<string, object>)dictionary3["userDetail"];
-			if (dictionary4 == null)
+			Dictionary<string, object> row = (Dictionary<string, object>)leaderBoardObject[i];
+			Dictionary<string, object> userDetail = (Dictionary<string, object>)row["userDetail"];
+			if (userDetail == null)
 			{
 				continue;
 			}
 
 			singleFbUserData = new FBUserData();
-			singleFbUserData.id = dictionary3["id"].ToString();
-			singleFbUserData.name = (string)dictionary4["name"];
+			singleFbUserData.id = row["id"].ToString();
+			singleFbUserData.name = (string)userDetail["name"];
 			if (singleFbUserData.name.Contains(" "))
 			{
 				singleFbUserData.name = singleFbUserData.name.Substring(0, singleFbUserData.name.IndexOf(" "));
 			}
 
-			singleFbUserData.score = int.Parse(dictionary3["point"].ToString());
-			singleFbUserData.rank = int.Parse(dictionary3["rank"].ToString());
-			singleFbUserData.picUrl = (string)dictionary4["pic"];
+			singleFbUserData.score = int.Parse(row["point"].ToString());
+			singleFbUserData.rank = int.Parse(row["rank"].ToString());
+			singleFbUserData.picUrl = (string)userDetail["pic"];
 
 			userDataList.Add(singleFbUserData);
 		}
@@ -187,54 +186,54 @@ public class LeaderBoardManager : MonoBehaviour
 		}
 		int objCount = Mathf.Min(fetchCount, userDataList.Count);
 
-		List<int> ProfilePic_Download_Indexes = new List<int>();
+		List<int> picIndexes = new List<int>();
 		if (userDataList.Count > objCount)
 		{
 			for (int i = 0; i < objCount - 5; i++)
 			{
-				ProfilePic_Download_Indexes.Add(i);
+				picIndexes.Add(i);
 			}
 		}
 		else
 		{
 			for (int i = 0; i < objCount; i++)
 			{
-				ProfilePic_Download_Indexes.Add(i);
+				picIndexes.Add(i);
 			}
 		}
 		if (userIndex > objCount - 1)
 		{
-			int clamp = Mathf.Clamp(userDataList.Count - userIndex - 1, -2, 2);
-			for (int i = userIndex - 4 + clamp; i <= userIndex + clamp; i++)
+			int rowsBelowPlayer = Mathf.Clamp(userDataList.Count - userIndex - 1, -2, 2);
+			for (int i = userIndex - 4 + rowsBelowPlayer; i <= userIndex + rowsBelowPlayer; i++)
 			{
-				ProfilePic_Download_Indexes.Add(i);
+				picIndexes.Add(i);
 			}
 		}
 		else
 		{
 			for (int i = objCount - 5; i < objCount; i++)
 			{
-				ProfilePic_Download_Indexes.Add(i);
+				picIndexes.Add(i);
 			}
 		}
 		for (int i = 0; i < objCount; i++)
 		{
-			base.StartCoroutine(ProfilePic_Download(userDataList[ProfilePic_Download_Indexes[i]], userDataList[ProfilePic_Download_Indexes[i]].picUrl, LeaderBoardType.Friends, objCount));
+			base.StartCoroutine(ProfilePic_Download(userDataList[picIndexes[i]], userDataList[picIndexes[i]].picUrl, LeaderBoardType.Friends, objCount));
 
 		}
 	}
 
-	private IEnumerator ProfilePic_Download(FBUserData _obj, string url, LeaderBoardType leaderBoardType, int leaderBoardObjectCount)
+	private IEnumerator ProfilePic_Download(FBUserData userData, string url, LeaderBoardType leaderBoardType, int leaderBoardObjectCount)
 	{
 		WWW www = new WWW(url);
 		yield return www;
-		_obj.profile_pic = www.texture;
+		userData.profile_pic = www.texture;
 
 		switch (leaderBoardType)
 		{
 			case LeaderBoardType.Daily:
 			case LeaderBoardType.Weekly:
-				weeklyUserDataList.Add(_obj);
+				weeklyUserDataList.Add(userData);
 
 				if (weeklyUserDataList.Count == leaderBoardObjectCount)
 				{
@@ -246,7 +245,7 @@ public class LeaderBoardManager : MonoBehaviour
 
 				break;
 			case LeaderBoardType.Global:
-				globalUserDataList.Add(_obj);
+				globalUserDataList.Add(userData);
 
 				if (globalUserDataList.Count == leaderBoardObjectCount)
 				{
@@ -259,11 +258,11 @@ public class LeaderBoardManager : MonoBehaviour
 				break;
 
 			case LeaderBoardType.Friends:
-				FacebookFriendDataList.Add(_obj);
+				FacebookFriendDataList.Add(userData);
 
-				if (_obj.score >= DataManager.instance.getHighScore() && _obj.id != GameManager.instance.m_userID)
+				if (userData.score >= DataManager.instance.getHighScore() && userData.id != GameManager.instance.m_userID)
 				{
-					DataManager.instance.SetNextFriendsScore(_obj.score);
+					DataManager.instance.SetNextFriendsScore(userData.score);
 				}
 
 				if (FacebookFriendDataList.Count == leaderBoardObjectCount)
@@ -488,8 +487,8 @@ public class LeaderBoardManager : MonoBehaviour
 				Debug.LogError("Null Dictionary recieved");
 				yield break;
 			}
-			string isValid = dict["status"] as string;
-			if (isValid == "ok")
+			string status = dict["status"] as string;
+			if (status == "ok")
 			{
 				Debug.LogError("Facebook --------- isValid");
 				Dictionary<string, object> leaderboardData = (Dictionary<string, object>)dict["result"];
@@ -503,11 +502,11 @@ public class LeaderBoardManager : MonoBehaviour
 				List<object> leaderBoardObject = (List<object>)leaderboardData["global"];
 				for (int i = 0; i < leaderBoardObject.Count; i++)
 				{
-					Dictionary<string, object> dictionary3 = leaderBoardObject[i] as Dictionary<string, object>;
-					if (gameManager.m_userID.Equals(dictionary3["id"].ToString()))
+					Dictionary<string, object> row = leaderBoardObject[i] as Dictionary<string, object>;
+					if (gameManager.m_userID.Equals(row["id"].ToString()))
 					{
-						Dictionary<string, object> dictionary4 = (Dictionary<string, object>)dictionary3["userDetail"];
-						if (dictionary4 == null || string.IsNullOrEmpty(dictionary4["name"].ToString()))
+						Dictionary<string, object> userDetail = (Dictionary<string, object>)row["userDetail"];
+						if (userDetail == null || string.IsNullOrEmpty(userDetail["name"].ToString()))
 						{
 							_profileDataCached = false;
 							if (FacebookSDKManager.Instance.IsSessionValid())
@@ -558,17 +557,17 @@ public class LeaderBoardManager : MonoBehaviour
 		m_friendlist = string.Empty;
 		FacebookSDKManager.OnGraphApiSucceded -= HandleGraphrequest;
 		var dict = Facebook.MiniJSON.Json.Deserialize(result.RawResult) as Dictionary<string, object>;
-		var arrayList = (List<object>)dict["data"];
-		for (int i = 0; i < arrayList.Count; i++)
+		var friends = (List<object>)dict["data"];
+		for (int i = 0; i < friends.Count; i++)
 		{
-			var val = ((Dictionary<string, object>)arrayList[i])["id"].ToString();
-			if (i != (arrayList.Count - 1))
+			var friendId = ((Dictionary<string, object>)friends[i])["id"].ToString();
+			if (i != (friends.Count - 1))
 			{
-				m_friendlist = m_friendlist + val + ",";
+				m_friendlist = m_friendlist + friendId + ",";
 			}
 			else
 			{
-				m_friendlist += val;
+				m_friendlist += friendId;
 			}
 		}
 		StartCoroutine(SetFacebookData(() => { StartCoroutine(GetFBFriendsScoreData()); }));
