@@ -152,13 +152,11 @@ public class LeaderBoardPanel : MonoBehaviour
 		{
 			curObject = NGUITools.AddChild(friendList_Grid, profileObject ) ;
 			curObject.transform.localPosition = Vector3.zero ;
-			LeaderBoardProfile l = curObject.GetComponent<LeaderBoardProfile>();
-			FBUserData d = new FBUserData();
-			d.name = "Me";
-			l.InitializeProfile();
-			l.SetStyle(0);
+			LeaderBoardProfile profile = curObject.GetComponent<LeaderBoardProfile>();
+			profile.InitializeProfile();
+			profile.SetStyle(0);
 			if(GameManager.instance.m_userID == "Me")
-				l.EnableHighlightedImage();			
+				profile.EnableHighlightedImage();			
 		}
 		else
 		{
@@ -185,11 +183,11 @@ public class LeaderBoardPanel : MonoBehaviour
 					break;
 				}
 				curObject.transform.localPosition = new Vector3 (0, -i * offset, 0);
-				LeaderBoardProfile l = curObject.GetComponent<LeaderBoardProfile> ();
-				l.InitializeProfile (currentFbUserList [i]);
-				l.SetStyle (i);
+				LeaderBoardProfile profile = curObject.GetComponent<LeaderBoardProfile> ();
+				profile.InitializeProfile (currentFbUserList [i]);
+				profile.SetStyle (i);
 				if (GameManager.instance.m_userID == currentFbUserList [i].id)
-					l.EnableHighlightedImage ();
+					profile.EnableHighlightedImage ();
 				}
 		}	
 	}
