@@ -12,7 +12,7 @@ public class FixGUITextCS : MonoBehaviour
     {
         LanguageSelectionType currentLang = (LanguageSelectionType)DataManager.instance.getLanguage();
 
-        if (currentLang == 0)
+        if (currentLang == LanguageSelectionType.English)
             this.gameObject.GetComponent<UILabel>().text = English_Text;
         
         else if(currentLang == LanguageSelectionType.Arabic)
