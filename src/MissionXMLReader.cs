@@ -23,7 +23,7 @@ public class MissionXMLReader  {
 				
 				case "Arabic":
 				kPath= "GD_Missions_Arabic";
-				kTASave = (TextAsset) Resources.Load(kPath, typeof(TextAsset)) as TextAsset;
+				kTASave = Resources.Load(kPath, typeof(TextAsset)) as TextAsset;
 				break;
 				
 				default:
@@ -56,7 +56,6 @@ public class MissionXMLReader  {
 		}
 
 		kXmlDoc.LoadXml(xmlString);
-		XmlNode xmlNodeRoot = kXmlDoc.FirstChild;
 		XmlNodeList _XmlNodeGameMissionList = kXmlDoc.GetElementsByTagName("Mission");
 		
 		for (int i=0; i<_XmlNodeGameMissionList.Count; i++)
@@ -95,7 +94,6 @@ public class MissionXMLReader  {
 			XmlNode kNodeSkipCost = missionNode.SelectSingleNode ("SkipCost");
 			MissionManager.instance.missions[i].SetMissionSkipCost (int.Parse(kNodeSkipCost.InnerText));
 			
-			XmlNode kBaseImage = missionNode.SelectSingleNode ("BaseImage");
 			MissionManager.instance.missions[i].SetIconBaseImage ("Indian-patch");
 			
 			XmlNode kIconImage = missionNode.SelectSingleNode ("Icon");
@@ -113,13 +111,12 @@ public class MissionXMLReader  {
 			TextAsset kTASave = Resources.Load(kPath, typeof(TextAsset)) as TextAsset;
 		XmlDocument kXmlDoc = new XmlDocument ();
 		kXmlDoc.LoadXml(kTASave.text);
-		XmlNode xmlNodeRoot = kXmlDoc.FirstChild;
-		XmlNodeList _XmlNodeGameMissionList = kXmlDoc.GetElementsByTagName("LevelUp");
+		XmlNodeList levelUpNodes = kXmlDoc.GetElementsByTagName("LevelUp");
 		
-		for (int i=0; i<_XmlNodeGameMissionList.Count; i++)
+		for (int i=0; i<levelUpNodes.Count; i++)
 		{
 			LevelUpManager.instance.gameLevels[i]= new LevelUp ();
-			XmlNode levelNode = _XmlNodeGameMissionList[i];
+			XmlNode levelNode = levelUpNodes[i];
 			
 			XmlNode kNodeStarsRequired = levelNode.SelectSingleNode ("StarsRequired");
 			LevelUpManager.instance.gameLevels[i].SetNumberOfStars (int.Parse(kNodeStarsRequired.InnerText));
