@@ -62,8 +62,8 @@ public class PantSelect : MonoBehaviour {
 
     private void SetPantPriceOnPriceTag ()
     {
-        GameObject shirtPrice = gameObject.transform.Find ("PriceLabel").gameObject;
-        ((shirtPrice.transform.Find ("Label")).gameObject.GetComponent<UILabel> ()).text = GetPantPrice ((int)Pant_ID).ToString (); 
+        GameObject priceLabel = gameObject.transform.Find ("PriceLabel").gameObject;
+        ((priceLabel.transform.Find ("Label")).gameObject.GetComponent<UILabel> ()).text = GetPantPrice ((int)Pant_ID).ToString (); 
     }
 
 	void OnClick(){
@@ -148,7 +148,7 @@ public class PantSelect : MonoBehaviour {
 
 		int newPrice = -1;
         if (PlayerPrefs.GetInt ("PantBought_" + (int)Pant_ID, 0) == 0) {
-            switch ((_PantID)Pant_ID) {
+            switch (Pant_ID) {
             case _PantID.ID1:    
 				newPrice = StoreViewCustomCharacter.instance.SetPantPrice (-1);
 				break;
