@@ -120,12 +120,10 @@ public class FacebookEventListener : MonoBehaviour
 
     private void InviteSuccess(IResult result)
     {
-        object objValue = null;
-        if (result.ResultDictionary.TryGetValue("to", out objValue))
+        object recipients = null;
+        if (result.ResultDictionary.TryGetValue("to", out recipients))
         {
-            char[] charSeparators = new char[] { ',' };
-            string str = (string)objValue;
-            string[] ids = str.Split(charSeparators);
+            string[] ids = ((string)recipients).Split(',');
             if (ids.Length > 0)
             {
                 Debug.Log("DEV ------------- Requests sent to ids"+ids.Length);
