@@ -8,7 +8,7 @@ public class PortalObject : ObstacleObject
 
     public GameObject sideObstacles;
     public StartNodeType portalType;
-    bool playerEntered = false, shambalaEntered = false;
+    bool playerEntered = false, enemyEntered = false;
 
     public PortalObject()
     {
@@ -48,9 +48,9 @@ public class PortalObject : ObstacleObject
                         TopLeftPanel.instance.EnableBossfightExclusions(false);
                         FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Boss_Fight_Start();
                     }
-                    if (GameManager.instance.enemy.transform.position.z - transform.position.z > 0 && !shambalaEntered)
+                    if (GameManager.instance.enemy.transform.position.z - transform.position.z > 0 && !enemyEntered)
                     {
-                        shambalaEntered = true;
+                        enemyEntered = true;
                         InGameRightPanel.instance.ForceDisableHoverBoard();
                         PowerUpManager.instance.StopPowerUps();
                         PowerUpManager.instance.StopSpecialPowerUps();
@@ -76,9 +76,9 @@ public class PortalObject : ObstacleObject
                         FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_Boss_Fight_End(A_BossFightStatus.Success);
                     }
 
-                    if (GameManager.instance.enemy.transform.position.z - transform.position.z > 0 && !shambalaEntered)
+                    if (GameManager.instance.enemy.transform.position.z - transform.position.z > 0 && !enemyEntered)
                     {
-                        shambalaEntered = true;
+                        enemyEntered = true;
                         TopLeftPanel.instance.panjaFillBar.gameObject.SetActive(false);
                         sideObstacles.SetActive(false);
                     }
@@ -92,7 +92,7 @@ public class PortalObject : ObstacleObject
         //All obstacles in side can be re-enabled upon activation
         InfiniteRunnerStarterPackUtility.ActiveRecursively(sideObstacles.transform, true);
         playerEntered = false;
-        shambalaEntered = false;
+        enemyEntered = false;
     }
 
     /// <summary>
