@@ -23,9 +23,9 @@ public class PowerUpData  {
 		
 	}
 	
-	public void setGoal(int ptitle)
+	public void setGoal(int pgoal)
 	{
-		goal=ptitle;
+		goal=pgoal;
 	}
 	
 	public void setProductID (string productId)
