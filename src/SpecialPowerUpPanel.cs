@@ -171,7 +171,7 @@ UNSELECTED_BG = "day-deselected";
                 }
                 else
                 {
-                    selectButtonText.text = string.Empty + (string)DISPLAY_UNLOCK + SpecialPowerUpManager.instance.specialPowerUpData.data.hoverBoards[selectedHoverBoard].unlockCost.ToString();
+                    selectButtonText.text = string.Empty + DISPLAY_UNLOCK + SpecialPowerUpManager.instance.specialPowerUpData.data.hoverBoards[selectedHoverBoard].unlockCost.ToString();
                     selectButtonText.transform.parent.gameObject.SetActive(true);
                     coinsOnButtons.SetActive(true);
                     lockedButtons.SetActive(false);
@@ -181,7 +181,6 @@ UNSELECTED_BG = "day-deselected";
             case SelectableType.headStart:
                 if (SpecialPowerUpManager.instance.specialPowerUpData.data.headStarts[selectedHeadStart].status != SpecialPowerUpSelectionStates.locked)
                 {
-                    int headstartlevel = SpecialPowerUpManager.instance.specialPowerUpData.data.headStarts[selectedHeadStart].currentLevel;
                     if (SpecialPowerUpManager.instance.activeHeadStart == selectedHeadStart)
                     {
                         selectButtonText.transform.parent.gameObject.SetActive(false);
@@ -198,7 +197,7 @@ UNSELECTED_BG = "day-deselected";
                 }
                 else
                 {
-                    selectButtonText.text = string.Empty + (string)DISPLAY_UNLOCK + SpecialPowerUpManager.instance.specialPowerUpData.data.headStarts[selectedHeadStart].unlockCost.ToString();
+                    selectButtonText.text = string.Empty + DISPLAY_UNLOCK + SpecialPowerUpManager.instance.specialPowerUpData.data.headStarts[selectedHeadStart].unlockCost.ToString();
                     selectButtonText.transform.parent.gameObject.SetActive(true);
                     coinsOnButtons.SetActive(true);
                     lockedButtons.SetActive(false);
@@ -208,7 +207,6 @@ UNSELECTED_BG = "day-deselected";
             case SelectableType.megaHeadStart:
                 if (SpecialPowerUpManager.instance.specialPowerUpData.data.megaHeadStarts[selectedMegaHeadStart].status != SpecialPowerUpSelectionStates.locked)
                 {
-                    int headstartlevel = SpecialPowerUpManager.instance.specialPowerUpData.data.megaHeadStarts[selectedMegaHeadStart].currentLevel;
                     if (SpecialPowerUpManager.instance.activeMegaHeadStart == selectedMegaHeadStart)
                     {
                         selectButtonText.transform.parent.gameObject.SetActive(false);
@@ -226,7 +224,7 @@ UNSELECTED_BG = "day-deselected";
                 }
                 else
                 {
-                    selectButtonText.text = string.Empty + (string)DISPLAY_UNLOCK + SpecialPowerUpManager.instance.specialPowerUpData.data.megaHeadStarts[selectedMegaHeadStart].unlockCost.ToString();
+                    selectButtonText.text = string.Empty + DISPLAY_UNLOCK + SpecialPowerUpManager.instance.specialPowerUpData.data.megaHeadStarts[selectedMegaHeadStart].unlockCost.ToString();
                     selectButtonText.transform.parent.gameObject.SetActive(true);
                     coinsOnButtons.SetActive(true);
                     lockedButtons.SetActive(false);
@@ -485,24 +483,24 @@ UNSELECTED_BG = "day-deselected";
     {
         SpecialPowerUpsUI[] powerUpsUI = new SpecialPowerUpsUI[0];
         SpecialPowerUps[] powerUps = new SpecialPowerUps[0];
-        int activePowerUps = 0;
+        int selected = 0;
 
         switch (activePanel)
         {
-            case SelectableType.hoverBoard: powerUpsUI = hoverBoardsUI; powerUps = SpecialPowerUpManager.instance.specialPowerUpData.data.hoverBoards; activePowerUps = selectedHoverBoard; break;
-            case SelectableType.headStart: powerUpsUI = headStartsUI; powerUps = SpecialPowerUpManager.instance.specialPowerUpData.data.headStarts; activePowerUps = selectedHeadStart; break;
-            case SelectableType.megaHeadStart: powerUpsUI = megaHeadStartsUI; powerUps = SpecialPowerUpManager.instance.specialPowerUpData.data.megaHeadStarts; activePowerUps = selectedMegaHeadStart; break;
+            case SelectableType.hoverBoard: powerUpsUI = hoverBoardsUI; powerUps = SpecialPowerUpManager.instance.specialPowerUpData.data.hoverBoards; selected = selectedHoverBoard; break;
+            case SelectableType.headStart: powerUpsUI = headStartsUI; powerUps = SpecialPowerUpManager.instance.specialPowerUpData.data.headStarts; selected = selectedHeadStart; break;
+            case SelectableType.megaHeadStart: powerUpsUI = megaHeadStartsUI; powerUps = SpecialPowerUpManager.instance.specialPowerUpData.data.megaHeadStarts; selected = selectedMegaHeadStart; break;
         }
 
-        for (int i = 0; i < powerUpsUI[activePowerUps].upgradeGrid.transform.childCount; i++)
+        for (int i = 0; i < powerUpsUI[selected].upgradeGrid.transform.childCount; i++)
         {
-            if (i < powerUps[activePowerUps].currentLevel)
+            if (i < powerUps[selected].currentLevel)
             {
-                powerUpsUI[activePowerUps].upgradeGrid.transform.GetChild(i).GetComponent<UISprite>().enabled = true;
+                powerUpsUI[selected].upgradeGrid.transform.GetChild(i).GetComponent<UISprite>().enabled = true;
             }
             else
             {
-                powerUpsUI[activePowerUps].upgradeGrid.transform.GetChild(i).GetComponent<UISprite>().enabled = false;
+                powerUpsUI[selected].upgradeGrid.transform.GetChild(i).GetComponent<UISprite>().enabled = false;
             }
         }
     }
@@ -511,15 +509,15 @@ UNSELECTED_BG = "day-deselected";
     {
         SpecialPowerUpsUI[] powerUpsUI = new SpecialPowerUpsUI[0];
         SpecialPowerUps[] powerUps = new SpecialPowerUps[0];
-        int activePowerUps = 0;
+        int count = 0;
         switch (panel)
         {
-            case SelectableType.hoverBoard: powerUpsUI = hoverBoardsUI; powerUps = SpecialPowerUpManager.instance.specialPowerUpData.data.hoverBoards; activePowerUps = hoverBoardsUI.Length; break;
-            case SelectableType.headStart: powerUpsUI = headStartsUI; powerUps = SpecialPowerUpManager.instance.specialPowerUpData.data.headStarts; activePowerUps = headStartsUI.Length; break;
-            case SelectableType.megaHeadStart: powerUpsUI = megaHeadStartsUI; powerUps = SpecialPowerUpManager.instance.specialPowerUpData.data.megaHeadStarts; activePowerUps = megaHeadStartsUI.Length; break;
+            case SelectableType.hoverBoard: powerUpsUI = hoverBoardsUI; powerUps = SpecialPowerUpManager.instance.specialPowerUpData.data.hoverBoards; count = hoverBoardsUI.Length; break;
+            case SelectableType.headStart: powerUpsUI = headStartsUI; powerUps = SpecialPowerUpManager.instance.specialPowerUpData.data.headStarts; count = headStartsUI.Length; break;
+            case SelectableType.megaHeadStart: powerUpsUI = megaHeadStartsUI; powerUps = SpecialPowerUpManager.instance.specialPowerUpData.data.megaHeadStarts; count = megaHeadStartsUI.Length; break;
         }
 
-        for (int j = 0; j < activePowerUps; j++)
+        for (int j = 0; j < count; j++)
         {
             for (int i = 0; i < powerUpsUI[j].upgradeGrid.transform.childCount; i++)
             {
@@ -547,23 +545,23 @@ UNSELECTED_BG = "day-deselected";
     {
         SpecialPowerUpsUI[] powerUpsUI = new SpecialPowerUpsUI[0];
         SpecialPowerUps[] powerUps = new SpecialPowerUps[0];
-        int activePowerup = 0;
+        int selected = 0;
 
         switch (activePanel)
         {
-            case SelectableType.hoverBoard: powerUpsUI = hoverBoardsUI; powerUps = SpecialPowerUpManager.instance.specialPowerUpData.data.hoverBoards; activePowerup = selectedHoverBoard; break;
-            case SelectableType.headStart: powerUpsUI = headStartsUI; powerUps = SpecialPowerUpManager.instance.specialPowerUpData.data.headStarts; activePowerup = selectedHeadStart; break;
-            case SelectableType.megaHeadStart: powerUpsUI = megaHeadStartsUI; powerUps = SpecialPowerUpManager.instance.specialPowerUpData.data.megaHeadStarts; activePowerup = selectedMegaHeadStart; break;
+            case SelectableType.hoverBoard: powerUpsUI = hoverBoardsUI; powerUps = SpecialPowerUpManager.instance.specialPowerUpData.data.hoverBoards; selected = selectedHoverBoard; break;
+            case SelectableType.headStart: powerUpsUI = headStartsUI; powerUps = SpecialPowerUpManager.instance.specialPowerUpData.data.headStarts; selected = selectedHeadStart; break;
+            case SelectableType.megaHeadStart: powerUpsUI = megaHeadStartsUI; powerUps = SpecialPowerUpManager.instance.specialPowerUpData.data.megaHeadStarts; selected = selectedMegaHeadStart; break;
         }
 
-        if (powerUps[activePowerup].status != SpecialPowerUpSelectionStates.locked)
+        if (powerUps[selected].status != SpecialPowerUpSelectionStates.locked)
         {
-            int cost = (int)powerUps[activePowerup].upgradeCost[powerUps[activePowerup].currentLevel + 1];
+            int cost = (int)powerUps[selected].upgradeCost[powerUps[selected].currentLevel + 1];
             if (DataManager.instance.GetTotalCoins() >= cost)
             {
-                powerUps[activePowerup].currentLevel++;
+                powerUps[selected].currentLevel++;
                 DataManager.instance.adjustTotalCoins(-cost);
-                SpecialPowerUpManager.instance.specialPowerUpData.SaveLevel(powerUps[activePowerup]);
+                SpecialPowerUpManager.instance.specialPowerUpData.SaveLevel(powerUps[selected]);
             }
             else
             {
@@ -573,11 +571,11 @@ UNSELECTED_BG = "day-deselected";
         }
         else
         {
-            int unlockingCost = powerUps[activePowerup].unlockCost;
+            int unlockingCost = powerUps[selected].unlockCost;
             if (DataManager.instance.GetTotalCoins() >= unlockingCost)
             {
-                powerUps[activePowerup].status = SpecialPowerUpSelectionStates.unLocked;
-                SpecialPowerUpManager.instance.specialPowerUpData.SaveStatus(powerUps[activePowerup]);
+                powerUps[selected].status = SpecialPowerUpSelectionStates.unLocked;
+                SpecialPowerUpManager.instance.specialPowerUpData.SaveStatus(powerUps[selected]);
                 DataManager.instance.adjustTotalCoins(-unlockingCost);
             }
             else
@@ -849,10 +847,10 @@ UNSELECTED_BG = "day-deselected";
         {
             charactersUI[i].notification.SetActive(true);
 
-            string powerupText = GetPowerupLabelId(chardata.LinkedPowerup);
-            string powerupLabelID = Globals.GetText(powerupText);
+            string labelId = GetPowerupLabelId(chardata.LinkedPowerup);
+            string labelText = Globals.GetText(labelId);
 
-            charactersUI[i].powerupDesc.text = "[424F7BFF]" +"INCREASE FREQUENCY OF" + "[-]" + " " + "[FE7400FF]" + powerupLabelID + "[-]" + " " + "[424F7BFF]"+ "POWERUP IN THE RUN" + "[-]";
+            charactersUI[i].powerupDesc.text = "[424F7BFF]" +"INCREASE FREQUENCY OF" + "[-]" + " " + "[FE7400FF]" + labelText + "[-]" + " " + "[424F7BFF]"+ "POWERUP IN THE RUN" + "[-]";
 
             charactersUI[i].powerupImage.spriteName = GetSpriteNameForPowerup(chardata.LinkedPowerup);
         }
@@ -934,7 +932,7 @@ UNSELECTED_BG = "day-deselected";
         else
         {
             CharacterManager.instance.CurrentSelChar = (CharacterType)selectedCharacter;
-            FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_select_content(activePanel.ToString(), CharacterManager.GetCharacterName((CharacterType)selectedCharacter).ToString());
+            FirebaseAnalyticsManager.SharedInstance.SendAnalyticsEvent_select_content(activePanel.ToString(), CharacterManager.GetCharacterName((CharacterType)selectedCharacter));
             UpdateCharacterPanelInfo();
             NarrativeManager.instance.InitializeNarrative();
             GameManager.instance.UpdateActiveCharacter();
