@@ -121,7 +121,7 @@ public class StoreViewCustomCharacter : MonoBehaviour
 
 		ResetConstimeCosts ();
 
-		StartCoroutine (Set12());
+		StartCoroutine (ApplySavedOutfit());
 
 
 
@@ -138,9 +138,9 @@ public class StoreViewCustomCharacter : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Set12 this instance.
+	/// Puts the saved outfit back on the character a frame later.
 	/// </summary>
-	IEnumerator Set12()
+	IEnumerator ApplySavedOutfit()
 	{
 
 		yield return null;
