@@ -198,51 +198,50 @@ public class ShirtSelect : MonoBehaviour {
 			int cost = GetShirtPrice(previousAppliedShirt) ;
 			StoreViewCustomCharacter.instance.DeductPrice(cost) ;
 		}
-		int value = -1 ;
 		if(PlayerPrefs.GetInt("ShirtBought_" + (int)Shirt_ID,0) == 0){
 			switch (Shirt_ID) {
 			case _ShirtID.ID1:
-				value = StoreViewCustomCharacter.instance.SetShirtPrice(-1) ;
+				StoreViewCustomCharacter.instance.SetShirtPrice(-1) ;
 				break;
 			case _ShirtID.ID2:
-				value = StoreViewCustomCharacter.instance.SetShirtPrice(4) ;
+				StoreViewCustomCharacter.instance.SetShirtPrice(4) ;
 				break;
 			case _ShirtID.ID3:
-				value = StoreViewCustomCharacter.instance.SetShirtPrice(4) ;
+				StoreViewCustomCharacter.instance.SetShirtPrice(4) ;
 				break;
 			case _ShirtID.ID4:
-				value = StoreViewCustomCharacter.instance.SetShirtPrice(4) ;
+				StoreViewCustomCharacter.instance.SetShirtPrice(4) ;
 				break;
 			case _ShirtID.ID5:
-				value = StoreViewCustomCharacter.instance.SetShirtPrice(5) ;
+				StoreViewCustomCharacter.instance.SetShirtPrice(5) ;
 				break;
 			case _ShirtID.ID6:
-				value = StoreViewCustomCharacter.instance.SetShirtPrice(6) ;
+				StoreViewCustomCharacter.instance.SetShirtPrice(6) ;
 				break;
 			case _ShirtID.ID7:
-				value = StoreViewCustomCharacter.instance.SetShirtPrice(7) ;
+				StoreViewCustomCharacter.instance.SetShirtPrice(7) ;
 				break;
 			case _ShirtID.ID8:
-				value = StoreViewCustomCharacter.instance.SetShirtPrice(8) ;
+				StoreViewCustomCharacter.instance.SetShirtPrice(8) ;
 				break;
 			case _ShirtID.ID9:
-				value = StoreViewCustomCharacter.instance.SetShirtPrice(9) ;
+				StoreViewCustomCharacter.instance.SetShirtPrice(9) ;
 				break;
 			case _ShirtID.ID10:
-				value = StoreViewCustomCharacter.instance.SetShirtPrice(10) ;
+				StoreViewCustomCharacter.instance.SetShirtPrice(10) ;
 				break;
 			case _ShirtID.ID11:
-				value = StoreViewCustomCharacter.instance.SetShirtPrice(11) ;
+				StoreViewCustomCharacter.instance.SetShirtPrice(11) ;
 				break;
 			case _ShirtID.ID12:
-				value = StoreViewCustomCharacter.instance.SetShirtPrice(12) ;
+				StoreViewCustomCharacter.instance.SetShirtPrice(12) ;
 				break;
 			case _ShirtID.ID13:
-				value = StoreViewCustomCharacter.instance.SetShirtPrice(13) ;
+				StoreViewCustomCharacter.instance.SetShirtPrice(13) ;
 				break;
 			}
 		}else{
-			value = StoreViewCustomCharacter.instance.SetShirtPrice(-1) ;
+			StoreViewCustomCharacter.instance.SetShirtPrice(-1) ;
 		}
 		StoreViewCustomCharacter.instance.SetCurrentShirtDes(shirtDes)  ;
 		StoreViewCustomCharacter.instance.SetCurrentAppliedShirt((int)Shirt_ID) ;

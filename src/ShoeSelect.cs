@@ -92,24 +92,23 @@ public class ShoeSelect : MonoBehaviour {
 			int cost = GetShoePrice(previousAppliedShoe) ;
 			StoreViewCustomCharacter.instance.DeductPrice(cost) ;
 		}
-		int value = -1 ;
 		if(PlayerPrefs.GetInt("ShoesBought_" + ((int)shoe_ID),0) == 0){
 			switch (shoe_ID) {
 			case _ShoeID.ID1:
-				value = StoreViewCustomCharacter.instance.SetSoePrice(-1) ;
+				StoreViewCustomCharacter.instance.SetSoePrice(-1) ;
 				break;
 			case _ShoeID.ID2:
-				value = StoreViewCustomCharacter.instance.SetSoePrice(22) ;
+				StoreViewCustomCharacter.instance.SetSoePrice(22) ;
 				break;
 			case _ShoeID.ID3:
-				value = StoreViewCustomCharacter.instance.SetSoePrice(23) ;
+				StoreViewCustomCharacter.instance.SetSoePrice(23) ;
 				break;
 			case _ShoeID.ID4:
-				value = StoreViewCustomCharacter.instance.SetSoePrice(24) ;
+				StoreViewCustomCharacter.instance.SetSoePrice(24) ;
 				break;
 			}
 		}else{
-			value = StoreViewCustomCharacter.instance.SetSoePrice(-1) ;
+			StoreViewCustomCharacter.instance.SetSoePrice(-1) ;
 		}
 		
 		GetShoePrice((int)shoe_ID) ;
