@@ -8,12 +8,12 @@ public class ShowSelectedShirt : MonoBehaviour {
 	public void GlowSelectedShirt(){
 		if (StoreViewCustomCharacter.instance == null)
 			return ;
-		int AppliedPant = StoreViewCustomCharacter.instance.GetCurrentAppliedShirt() ;
+		int appliedShirt = StoreViewCustomCharacter.instance.GetCurrentAppliedShirt() ;
 		for(int i = 0  ; i < transform.childCount ; i ++){
 			Transform child = transform.GetChild(i) ;
 			ShirtSelect SelectedShirt = child.GetComponent<ShirtSelect>() ;
 			if(SelectedShirt != null){
-				if(AppliedPant == (int)SelectedShirt.Shirt_ID){
+				if(appliedShirt == (int)SelectedShirt.Shirt_ID){
 					child.Find("Glow").gameObject.SetActive(true) ;
 				}else{
 					child.Find("Glow").gameObject.SetActive(false) ;

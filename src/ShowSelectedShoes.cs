@@ -6,18 +6,18 @@ public class ShowSelectedShoes : MonoBehaviour {
 	}
 	
 	public void GlowSelectedShoes(){
-		int AppliedPant = StoreViewCustomCharacter.instance.GetCurrentAppliedShoes() ;
+		int appliedShoes = StoreViewCustomCharacter.instance.GetCurrentAppliedShoes() ;
 		for(int i = 0  ; i < transform.childCount ; i ++){
 			Transform child = transform.GetChild(i) ;
-			ShoeSelect SelectedPant = child.GetComponent<ShoeSelect>() ;
-			if(SelectedPant != null){
-				if(AppliedPant == (int)SelectedPant.shoe_ID){
+			ShoeSelect selectedShoe = child.GetComponent<ShoeSelect>() ;
+			if(selectedShoe != null){
+				if(appliedShoes == (int)selectedShoe.shoe_ID){
 					child.Find("Glow").gameObject.SetActive(true) ;
 				}else{
 					child.Find("Glow").gameObject.SetActive(false) ;
 				}
 				
-				if(PlayerPrefs.GetInt("ShoesBought_" + (int)SelectedPant.shoe_ID,0) == 0) {
+				if(PlayerPrefs.GetInt("ShoesBought_" + (int)selectedShoe.shoe_ID,0) == 0) {
 					child.Find("Tick").gameObject.SetActive( false ) ;
 				}else{
 					child.Find("Tick").gameObject.SetActive( true ) ;
