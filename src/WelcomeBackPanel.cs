@@ -121,12 +121,12 @@ public class WelcomeBackPanel : MonoBehaviour
             RewardType rewardType = welcomeBackConfig.data.LadderList[RewardIndex].RewardType;
             if (rewardType == RewardType.POWERUP)
             {
-                int index = welcomeBackConfig.data.LadderList[RewardIndex].RewardsList.Count;
-                for (int i = 0; i < index; i++)
+                int count = welcomeBackConfig.data.LadderList[RewardIndex].RewardsList.Count;
+                for (int i = 0; i < count; i++)
                 {
                     SubRewardType itemID = welcomeBackConfig.data.LadderList[RewardIndex].RewardsList[i].SubRewardType;
-                    int coins = welcomeBackConfig.data.LadderList[RewardIndex].RewardsList[i].RewardQty;
-                    GameRewards.Instance.ReleaseReward(itemID, coins);
+                    int quantity = welcomeBackConfig.data.LadderList[RewardIndex].RewardsList[i].RewardQty;
+                    GameRewards.Instance.ReleaseReward(itemID, quantity);
                 }
                 GameManager.instance.ShowToastmsg("Power-Up Bunch have been added to your inventory.");
             }
