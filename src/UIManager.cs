@@ -15,16 +15,16 @@ public class UIManager : MBSingleton<UIManager>
         Blacktilt.gameObject.SetActive(active);
     }
 
-    public void SetBlackTiltDepth(int a)
+    public void SetBlackTiltDepth(int depth)
     {
-        if (a == 0)
+        if (depth == 0)
         {
-            Blacktilt.depth = a;
-            Blacktilt.GetComponent<UIPanel>().depth = a;
+            Blacktilt.depth = depth;
+            Blacktilt.GetComponent<UIPanel>().depth = depth;
 
         }else
         {
-            Blacktilt.depth = a;
+            Blacktilt.depth = depth;
             Blacktilt.GetComponent<UIPanel>().depth = 20;
         }
 
