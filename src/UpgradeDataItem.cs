@@ -39,8 +39,8 @@ public class UpgradeDataItem{
 		cost[index] = pprice;
 	}
 	
-	public void setDuration(int index , int pcoins){
-		duration[index] = pcoins;
+	public void setDuration(int index , int pduration){
+		duration[index] = pduration;
 	}
 
 	public string getCost(){
