@@ -6,7 +6,7 @@ public class WeeklyChallengePlayersList : MonoBehaviour {
 
 	public static WeeklyChallengePlayersList instance = null;
 		
-		public static int FriendsListNum;
+		public static int PlayersCount;
 		public GameObject[] Achievements;
 		public GameObject Achievement;
 
@@ -25,13 +25,13 @@ public class WeeklyChallengePlayersList : MonoBehaviour {
 		public void ShowPlayersList()
 		 {
 			
-			FriendsListNum = FacebookUserData.playersCount_WC;
-			Achievements = new GameObject[FriendsListNum];
+			PlayersCount = FacebookUserData.playersCount_WC;
+			Achievements = new GameObject[PlayersCount];
 			foreach (GameObject shown in players_Dic.Values)
 				Destroy(shown);
 			players_Dic.Clear();
 			
-			for( int i=0; i< FriendsListNum ; i++)
+			for( int i=0; i< PlayersCount ; i++)
 			{
 				Achievements[i] = GameObject.Instantiate(Achievement) as GameObject;
 				Achievements[i].transform.parent = gameObject.transform;

@@ -7,7 +7,7 @@ public class WeeklyChallengeWinnersList : MonoBehaviour {
 
 	public static WeeklyChallengeWinnersList instance = null;
 		
-		public static int FriendsListNum;
+		public static int WinnersCount;
 		public GameObject[] Achievements;
 		public GameObject Achievement;
 		
@@ -22,13 +22,13 @@ public class WeeklyChallengeWinnersList : MonoBehaviour {
 		public void ShowWinnersList()
 		 {
 			 
-			FriendsListNum = FacebookUserData.WinnersCount_WC;
-			Achievements = new GameObject[FriendsListNum];
+			WinnersCount = FacebookUserData.WinnersCount_WC;
+			Achievements = new GameObject[WinnersCount];
 			foreach (GameObject shown in winners_Dic.Values)
 				Destroy(shown);
 			winners_Dic.Clear();
 			
-			for( int i=0; i< FriendsListNum ; i++)
+			for( int i=0; i< WinnersCount ; i++)
 			{
 				Achievements[i] = GameObject.Instantiate(Achievement) as GameObject;
 				Achievements[i].transform.parent = gameObject.transform;
