@@ -55,10 +55,10 @@ namespace ZalreLia.GameBalancing
                                     fileInfo.isRequiredOnLaunch + ", isFileDownloaded: " + fileInfo.isFileDownloaded);
                     }
                     
-                    bool value = fileInfoList.Any(x => (!x.isFileDownloaded && x.isRequiredOnLaunch));
-                    ZalreLiaLogs.Log("GameBalancingPlugin.IsAllRequiredFilesDownloaded()->>Returning: " + !value);
+                    bool isAnyRequiredFileMissing = fileInfoList.Any(x => (!x.isFileDownloaded && x.isRequiredOnLaunch));
+                    ZalreLiaLogs.Log("GameBalancingPlugin.IsAllRequiredFilesDownloaded()->>Returning: " + !isAnyRequiredFileMissing);
                     
-                    return !value;
+                    return !isAnyRequiredFileMissing;
                 }
             }
             catch (Exception e)
@@ -77,9 +77,9 @@ namespace ZalreLia.GameBalancing
                 var fileInfoList = GameVariableAPI.GetAllFilesInfo();
                 if (fileInfoList != null)
                 {
-                    bool value = fileInfoList.Any((x => (!x.isFileDownloaded )));
-                    Debug.Log("GameBalancingPlugin.IsAllFilesDownloaded()->>Returning Result: " + !value);
-                    return !value;
+                    bool isAnyFileMissing = fileInfoList.Any((x => (!x.isFileDownloaded )));
+                    Debug.Log("GameBalancingPlugin.IsAllFilesDownloaded()->>Returning Result: " + !isAnyFileMissing);
+                    return !isAnyFileMissing;
                 }
             }
             catch (Exception e)
