@@ -86,7 +86,7 @@ namespace ZalreLia.GameUpdate
         private static bool isFrequencyCountEnable = false;
         private static bool isNewRequest = false;
 
-        private static bool flag = false;
+        private static bool skipSavedDataCallback = false;
         
         private static string deviceCurrentCountry = "null";
 
@@ -108,7 +108,7 @@ namespace ZalreLia.GameUpdate
         internal static AppStoreData CheckForGameUpdate(GameUpdateManager.OnGameUpdateDataReceived callback = null,
             string filePath = null,string data = null)
         {
-            flag = false;
+            skipSavedDataCallback = false;
             appStoreMetaInfoDicationary = new Dictionary<string, object>();
             pluginSettingDictionary = new Dictionary<string, object>();
             gameSettingDictionary = new Dictionary<string, object>();
@@ -149,7 +149,7 @@ namespace ZalreLia.GameUpdate
             ZalreLiaLogs.Log(" Update Time Interval : " + updateInterval + " Hours");
 
             ZalreLiaLogs.Log(" Time Difference : " + ts.Seconds);
-            if (ts.TotalSeconds == 0 || ts.TotalSeconds >= (updateInterval * 3600f) || flag == true)
+            if (ts.TotalSeconds == 0 || ts.TotalSeconds >= (updateInterval * 3600f) || skipSavedDataCallback == true)
             {
                 frequencyCount = 0;
                 isNewRequest = true;
@@ -173,7 +173,7 @@ namespace ZalreLia.GameUpdate
             {
                 ZalreLiaLogs.Log("New Request !!");
                 Util.putStringInPref(SAVE_TIME_KEY, currentTimeString);
-                flag = true;
+                skipSavedDataCallback = true;
                 DownloadAppStoreData();
             }
             ZalreLiaLogs.Log("Saved Data Request !!");
@@ -297,7 +297,7 @@ namespace ZalreLia.GameUpdate
 
         private static void SendLastSavedAppStoreDataCallback()
         {
-            if (flag)
+            if (skipSavedDataCallback)
                 return;
             if (savedAppStoreData != null)
                 ZalreLiaLogs.Log(" AppstoreData Last Saved Object : " + savedAppStoreData.Print());
@@ -305,7 +305,7 @@ namespace ZalreLia.GameUpdate
             if (onGameUpdateDataReceived != null)
             {
                 ZalreLiaLogs.Log(" SendLastSavedAppStoreDataCallback : ");
-                flag = true;
+                skipSavedDataCallback = true;
                 onGameUpdateDataReceived(savedAppStoreData);
                 onGameUpdateDataReceived = null;
             }
@@ -322,7 +322,7 @@ namespace ZalreLia.GameUpdate
 
             if (onGameUpdateDataReceived != null)
             {
-                flag = true;
+                skipSavedDataCallback = true;
                 onGameUpdateDataReceived(savedAppStoreData);
             }
             else
@@ -412,7 +412,7 @@ namespace ZalreLia.GameUpdate
             else
             {
                 ZalreLiaLogs.Log("Network Not Available !!");
-                flag = false;
+                skipSavedDataCallback = false;
                 SendLastSavedAppStoreDataCallback();
             }
         }
@@ -459,7 +459,7 @@ namespace ZalreLia.GameUpdate
 
                 if (gameSettingDictionary.ContainsKey("isForceUpdate"))
                 {
-                    flag = false;
+                    skipSavedDataCallback = false;
                     SendLastSavedAppStoreDataCallback();
                 }
             }
@@ -478,7 +478,7 @@ namespace ZalreLia.GameUpdate
             }
 
             ZalreLiaLogs.Log("#### SDK Not Enabled ####");
-            flag = false;
+            skipSavedDataCallback = false;
             SendLastSavedAppStoreDataCallback();
             return false;
         }
@@ -497,7 +497,7 @@ namespace ZalreLia.GameUpdate
             else
             {
                 ZalreLiaLogs.Log("App Not Found !!");
-                flag = false;
+                skipSavedDataCallback = false;
                 SendLastSavedAppStoreDataCallback();
             }
         }
@@ -540,13 +540,13 @@ namespace ZalreLia.GameUpdate
                             appStoreMetaInfoDicationary.Add("version", outputVersion);
                             ZalreLiaLogs.Log("Version Found : " + outputVersion);
                             SendCurrentStateCallback();
-                            flag = true;
+                            skipSavedDataCallback = true;
                             return;
                         }
                     }
                 }
                 
-                flag = false;
+                skipSavedDataCallback = false;
                 SendLastSavedAppStoreDataCallback();
             }
         }
@@ -588,19 +588,19 @@ namespace ZalreLia.GameUpdate
                                 ZalreLiaLogs.Log(" App Track Id : " + iosStoreTrackId);
                                 
                                 SendCurrentStateCallback();
-                                flag = true;
+                                skipSavedDataCallback = true;
                                 return;
                             }
                         }
                     }
                     
-                    flag = false;
+                    skipSavedDataCallback = false;
                     SendLastSavedAppStoreDataCallback();
                 }
                 catch (Exception e)
                 {
                     ZalreLiaLogs.Log(e.ToString());
-                    flag = false;
+                    skipSavedDataCallback = false;
                     SendLastSavedAppStoreDataCallback();
                 }
             }
@@ -629,13 +629,13 @@ namespace ZalreLia.GameUpdate
                             appStoreMetaInfoDicationary.Add("version", outputVersion);
                             ZalreLiaLogs.Log("Version Found : " + outputVersion);
                             SendCurrentStateCallback();
-                            flag = true;
+                            skipSavedDataCallback = true;
                             return;
                         }
                     }
                 }
                 
-                flag = false;
+                skipSavedDataCallback = false;
                 SendLastSavedAppStoreDataCallback();
             }
             
