@@ -666,24 +666,24 @@ namespace ZalreLia.AssetBundleAPI
                 return null;
             }
 
-            List<ABMetaData> _softResourceList = metaDataList;
+            List<ABMetaData> abMetaDataList = metaDataList;
             Dictionary<string, HashSet<string>> _abMapFilesDict = ABCachingManager.abMapFilesDict;
-            int num = _softResourceList.Count;
-            for (int i = 0; i < num; i++)
+            int listSize = abMetaDataList.Count;
+            for (int i = 0; i < listSize; i++)
             {
-                ABMetaData elem = _softResourceList[i];
+                ABMetaData elem = abMetaDataList[i];
                 if (_abMapFilesDict.ContainsKey(elem.destPath))
                 {
                     if (_abMapFilesDict[elem.destPath].Any(x => x.Contains(name)))
                     {
                         ZalreLiaLogs.Log(name + " found  in Asset file: " + elem.fileName);
-                        UnityEngine.AssetBundle obj = null;
+                        UnityEngine.AssetBundle ab = null;
                         if (ABCachingManager.abChachedFilesDict.ContainsKey(elem.destPath))
                         {
-                            obj = ABCachingManager.abChachedFilesDict[elem.destPath];
-                            if (obj != null && obj.Contains(name))
+                            ab = ABCachingManager.abChachedFilesDict[elem.destPath];
+                            if (ab != null && ab.Contains(name))
                             {
-                                return obj;
+                                return ab;
                             }
                             else
                             {
@@ -750,12 +750,12 @@ namespace ZalreLia.AssetBundleAPI
                 return null;
             }
 
-            List<ABMetaData> _softResourceList = metaDataList;
+            List<ABMetaData> abMetaDataList = metaDataList;
             Dictionary<string, HashSet<string>> _abMapFilesDict = ABCachingManager.abMapFilesDict;
-            int num = _softResourceList.Count;
-            for (int i = 0; i < num; i++)
+            int listSize = abMetaDataList.Count;
+            for (int i = 0; i < listSize; i++)
             {
-                ABMetaData elem = _softResourceList[i];
+                ABMetaData elem = abMetaDataList[i];
                 if (_abMapFilesDict.ContainsKey(elem.destPath))
                 {
                     if (_abMapFilesDict[elem.destPath].Any(x => x.Contains(name)))
